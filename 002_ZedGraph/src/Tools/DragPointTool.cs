@@ -350,13 +350,13 @@ namespace ZedGraph.Tools
             // Each move starts again from the pair saved on mouse down plus the whole offset since
             // _mouseStart, so small rounding steps do not pile up over a long drag.
             PointPair curPointPair = new PointPair(_dragStartPair);
-            Scale scale = _dragCurve.GetXAxis(_pane)._scale;
+            Scale scale = _dragCurve.GetXAxis(_pane).Scale;
             // Dragging moves the point by the mouse offset measured in linearized scale units, not
             // raw values, so a log axis shifts by a ratio. Example on a log axis: start value 10,
             // mouse moved from 100 to 1000 gives log10 1 + 3 - 2 = 2, so the new X is 100.
             if (_isEnableHEdit) curPointPair.X = scale.DeLinearize(scale.Linearize(curPointPair.X) + scale.Linearize(x) - scale.Linearize(xStart));
 
-            scale = _dragCurve.GetYAxis(_pane)._scale;
+            scale = _dragCurve.GetYAxis(_pane).Scale;
             if (_isEnableVEdit) curPointPair.Y = scale.DeLinearize(scale.Linearize(curPointPair.Y) + scale.Linearize(y) - scale.Linearize(yStart));
 
             // Only lists that support editing are written back; on any other list the drag changes

@@ -88,7 +88,7 @@ namespace ZedGraph.Tools
 				ControlPaint.DrawReversibleLine( screenStart, screenRecent, _control.BackColor );
 				// The end point is clamped to the chart rectangle so the band never leaves the
 				// plot area.
-				_mouseRecent = Point.Round( _control.BoundPointToRect( ptMouse, _pane.Chart._rect ) );
+				_mouseRecent = Point.Round( _control.BoundPointToRect( ptMouse, _pane.Chart.Rect ) );
 				screenRecent = _control.PointToScreen( _mouseRecent );
 				ControlPaint.DrawReversibleLine( screenStart, screenRecent, _control.BackColor );
 			}

@@ -176,8 +176,8 @@ namespace ZedGraph.Tools {
                         _mouseRecent = new Point( e.X, e.Y );
                         // Both ends are clamped to the chart rectangle before conversion so the
                         // resize stays inside the axes.
-                        PointF startPoint = _control.BoundPointToRect( _mouseStart, _pane.Chart._rect ); ;
-                        PointF endPoint = _control.BoundPointToRect( _mouseRecent, _pane.Chart._rect ); ;
+                        PointF startPoint = _control.BoundPointToRect( _mouseStart, _pane.Chart.Rect ); ;
+                        PointF endPoint = _control.BoundPointToRect( _mouseRecent, _pane.Chart.Rect ); ;
                         double startXValue, startYValue;
                         _pane.ReverseTransform( startPoint, out startXValue, out startYValue );
                         double endXValue, endYValue;
@@ -198,8 +198,8 @@ namespace ZedGraph.Tools {
                 if (_pane != null) {
                     _mouseRecent = new Point( e.X, e.Y );
 
-                    PointF startPoint = _control.BoundPointToRect( _mouseStart, _pane.Chart._rect ); ;
-                    PointF endPoint = _control.BoundPointToRect( _mouseRecent, _pane.Chart._rect ); ;
+                    PointF startPoint = _control.BoundPointToRect( _mouseStart, _pane.Chart.Rect ); ;
+                    PointF endPoint = _control.BoundPointToRect( _mouseRecent, _pane.Chart.Rect ); ;
                     // Drags under 5 pixels in either direction create no shape, so a plain click
                     // does not add one.
                     if (Math.Abs( endPoint.X - startPoint.X ) > 5f && Math.Abs( endPoint.Y - startPoint.Y ) > 5f) {
@@ -311,7 +311,7 @@ namespace ZedGraph.Tools {
                 // draws the new one, so the calls must stay paired.
                 ControlPaint.DrawReversibleFrame( tmpRect, _control.BackColor, FrameStyle.Dashed );
                 // The rubber band end is clamped to the chart rectangle.
-                _mouseRecent = Point.Round( _control.BoundPointToRect( ptMouse, _pane.Chart._rect ) );
+                _mouseRecent = Point.Round( _control.BoundPointToRect( ptMouse, _pane.Chart.Rect ) );
                 tmpRect = _control.CalcScreenRect( _mouseStart, _mouseRecent );
                 ControlPaint.DrawReversibleFrame( tmpRect, _control.BackColor, FrameStyle.Dashed );
             }

@@ -212,7 +212,7 @@ namespace ZedGraph.Tools
                 ControlPaint.DrawReversibleLine(ptMouseStart, ptMouseRecent, _control.BackColor);
             }
 
-            _mouseRecent = Point.Round(_control.BoundPointToRect(ptMouse, _pane.Chart._rect));
+            _mouseRecent = Point.Round(_control.BoundPointToRect(ptMouse, _pane.Chart.Rect));
             ptMouseRecent = _control.PointToScreen(_mouseRecent);
             // The hovered edge is picked again on every mouse move, and it decides the preview
             // colour.
@@ -252,7 +252,7 @@ namespace ZedGraph.Tools
                     // reverses it.
                     ControlPaint.DrawReversibleFrame(GetDragHandler(ptMouseRecent), Color.Yellow, System.Windows.Forms.FrameStyle.Thick);
                 }
-                _mouseRecent = Point.Round(_control.BoundPointToRect(ptMouse, _pane.Chart._rect));
+                _mouseRecent = Point.Round(_control.BoundPointToRect(ptMouse, _pane.Chart.Rect));
 
                 ptMouseRecent = _control.PointToScreen(_mouseRecent);
                 Vertex vertex = this._graphRegion.GetVertex(_pane, this._mouseRecent);

@@ -52,7 +52,7 @@ namespace ZedGraph.Tools
                 Point ptStart = _control.PointToScreen(_mouseStart);
                 Point ptEnd = _control.PointToScreen(_mouseRecent);
                 ControlPaint.DrawReversibleLine(ptStart, ptEnd, _control.BackColor);
-                _mouseRecent = Point.Round(_control.BoundPointToRect(ptMouse, _pane.Chart._rect));
+                _mouseRecent = Point.Round(_control.BoundPointToRect(ptMouse, _pane.Chart.Rect));
                 ptStart = _control.PointToScreen(_mouseStart);
                 ptEnd = _control.PointToScreen(_mouseRecent);
                 ControlPaint.DrawReversibleLine(ptStart, ptEnd, _control.BackColor);

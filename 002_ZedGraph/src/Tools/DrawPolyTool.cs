@@ -61,7 +61,7 @@ namespace ZedGraph.Tools
                 ControlPaint.DrawReversibleLine(ptStart, ptEnd, _control.BackColor);
                 // The preview end is clamped to the chart rectangle so the band never leaves the
                 // plot area.
-                _mouseRecent = Point.Round(_control.BoundPointToRect(ptMouse, _pane.Chart._rect));
+                _mouseRecent = Point.Round(_control.BoundPointToRect(ptMouse, _pane.Chart.Rect));
                 ptStart = _control.PointToScreen(_mouseStart);
                 ptEnd = _control.PointToScreen(_mouseRecent);
                 ControlPaint.DrawReversibleLine(ptStart, ptEnd, _control.BackColor);

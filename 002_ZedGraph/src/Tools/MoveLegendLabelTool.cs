@@ -171,7 +171,7 @@ namespace ZedGraph.Tools
                 _mouseCurrent = new Point((int)mousePt.X, (int)mousePt.Y);
                 // The position is clamped to the chart rectangle so the label cannot be dragged
                 // outside the plot area.
-                _mouseCurrent = Point.Round(pane.ZedControl.BoundPointToRect(_mouseCurrent, _pane.Chart._rect));
+                _mouseCurrent = Point.Round(pane.ZedControl.BoundPointToRect(_mouseCurrent, _pane.Chart.Rect));
 
                 Rectangle oldRect1 = oldRect;
                 oldRect1.Offset(_mouseCurrent.X - _mouseStart.X, _mouseCurrent.Y - _mouseStart.Y);

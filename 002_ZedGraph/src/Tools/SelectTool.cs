@@ -79,7 +79,7 @@ namespace ZedGraph.Tools
 			ControlPaint.DrawReversibleFrame( rect, _control.BackColor, FrameStyle.Dashed );
 
 			// The rubber band is clamped to the chart rectangle.
-			_mouseRecent = Point.Round( _control.BoundPointToRect( ptMouse , _pane.Chart._rect ) );
+			_mouseRecent = Point.Round( _control.BoundPointToRect( ptMouse , _pane.Chart.Rect ) );
 			rect = _control.CalcScreenRect( _mouseStart, _mouseRecent );
 
 			ControlPaint.DrawReversibleFrame( rect, _control.BackColor, FrameStyle.Dashed );
@@ -89,7 +89,7 @@ namespace ZedGraph.Tools
 		{
 			// The box corner is clamped to the chart rectangle, while the click point is clamped
 			// to the whole pane rectangle.
-			PointF pt2 = _control.BoundPointToRect( ptMouse, _pane.Chart._rect );
+			PointF pt2 = _control.BoundPointToRect( ptMouse, _pane.Chart.Rect );
 			PointF pt = _control.BoundPointToRect( ptMouse, _pane.Rect );
 			Point client = ((Control)sender).PointToScreen( Point.Round( pt ) );
 

@@ -35,8 +35,8 @@ namespace ZedGraph.Tools
 				_mouseRecent = new Point( e.X, e.Y );
 				// Both corners are clamped to the chart rectangle, so a drag that goes outside the
 				// chart still only selects within it.
-				PointF startMouse = _control.BoundPointToRect( _mouseStart, _pane.Chart._rect );
-				PointF endMouse = _control.BoundPointToRect( _mouseRecent, _pane.Chart._rect);
+				PointF startMouse = _control.BoundPointToRect( _mouseStart, _pane.Chart.Rect );
+				PointF endMouse = _control.BoundPointToRect( _mouseRecent, _pane.Chart.Rect);
 				// The size can come out negative when the drag runs up or to the left; BoxInRect
 				// receives it as given.
 				RectangleF rect = new RectangleF( startMouse,

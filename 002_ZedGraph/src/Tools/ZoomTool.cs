@@ -44,7 +44,7 @@ namespace ZedGraph.Tools
             System.Windows.Forms.ControlPaint.DrawReversibleFrame(rect, _control.BackColor, FrameStyle.Dashed);
 
             //计算新线条
-            _mouseRecent = Point.Round(_control.BoundPointToRect(ptMouse, _pane.Chart._rect));
+            _mouseRecent = Point.Round(_control.BoundPointToRect(ptMouse, _pane.Chart.Rect));
             rect = _control.CalcScreenRect(_mouseStart, _mouseRecent);
             System.Windows.Forms.ControlPaint.DrawReversibleFrame(rect, _control.BackColor, FrameStyle.Dashed);
 
@@ -60,7 +60,7 @@ namespace ZedGraph.Tools
 
             // Clamped the same way as the rubber frame, so the zoomed range stays within the
             // current axes.
-            PointF ptMouseRect = _control.BoundPointToRect(ptMouse, _pane.Chart._rect);
+            PointF ptMouseRect = _control.BoundPointToRect(ptMouse, _pane.Chart.Rect);
             //判断是否真的拉动了
             if ((System.Math.Abs(ptMouseRect.X - _mouseStart.X) > 4 || !_isEnableHZoom) && (System.Math.Abs(ptMouseRect.Y - _mouseStart.Y) > 4 || !_isEnableVZoom))
             {
@@ -85,15 +85,15 @@ namespace ZedGraph.Tools
 
                     // Min and Max make a drag in either direction give min <= max. Turning auto
                     // off keeps AxisChange from recalculating these limits.
-                    _pane.XAxis._scale._min = System.Math.Min(valueStartX, valueOverX);
-                    _pane.XAxis._scale._minAuto = false;
-                    _pane.XAxis._scale._max = System.Math.Max(valueStartX, valueOverX);
-                    _pane.XAxis._scale._maxAuto = false;
+                    _pane.XAxis.Scale.Min = System.Math.Min(valueStartX, valueOverX);
+                    _pane.XAxis.Scale.MinAuto = false;
+                    _pane.XAxis.Scale.Max = System.Math.Max(valueStartX, valueOverX);
+                    _pane.XAxis.Scale.MaxAuto = false;
 
-                    _pane.X2Axis._scale._min = System.Math.Min(valueStartX2, valueOverX2);
-                    _pane.X2Axis._scale._minAuto = false;
-                    _pane.X2Axis._scale._max = System.Math.Max(valueStartX2, valueOverX2);
-                    _pane.X2Axis._scale._maxAuto = false;
+                    _pane.X2Axis.Scale.Min = System.Math.Min(valueStartX2, valueOverX2);
+                    _pane.X2Axis.Scale.MinAuto = false;
+                    _pane.X2Axis.Scale.Max = System.Math.Max(valueStartX2, valueOverX2);
+                    _pane.X2Axis.Scale.MaxAuto = false;
 
 
                 }
@@ -106,18 +106,18 @@ namespace ZedGraph.Tools
                     // YAxisList.
                     for (int i = 0; i < yValueStartList.Length; i++)
                     {
-                        _pane.YAxisList[i]._scale._min = System.Math.Min(yValueStartList[i], yValueOverList[i]);
-                        _pane.YAxisList[i]._scale._max = System.Math.Max(yValueStartList[i], yValueOverList[i]);
-                        _pane.YAxisList[i]._scale._minAuto = false;
-                        _pane.YAxisList[i]._scale._maxAuto = false;
+                        _pane.YAxisList[i].Scale.Min = System.Math.Min(yValueStartList[i], yValueOverList[i]);
+                        _pane.YAxisList[i].Scale.Max = System.Math.Max(yValueStartList[i], yValueOverList[i]);
+                        _pane.YAxisList[i].Scale.MinAuto = false;
+                        _pane.YAxisList[i].Scale.MaxAuto = false;
 
                     }
                     for (int i = 0; i < y2ValueStartList.Length; i++)
                     {
-                        _pane.Y2AxisList[i]._scale._min = System.Math.Min(y2ValueStartList[i], y2ValueOverList[i]);
-                        _pane.Y2AxisList[i]._scale._max = System.Math.Max(y2ValueStartList[i], y2ValueOverList[i]);
-                        _pane.Y2AxisList[i]._scale._minAuto = false;
-                        _pane.Y2AxisList[i]._scale._maxAuto = false;
+                        _pane.Y2AxisList[i].Scale.Min = System.Math.Min(y2ValueStartList[i], y2ValueOverList[i]);
+                        _pane.Y2AxisList[i].Scale.Max = System.Math.Max(y2ValueStartList[i], y2ValueOverList[i]);
+                        _pane.Y2AxisList[i].Scale.MinAuto = false;
+                        _pane.Y2AxisList[i].Scale.MaxAuto = false;
 
                     }
                 }
@@ -130,7 +130,7 @@ namespace ZedGraph.Tools
                 using (Graphics g = _control.CreateGraphics())
                 {
                     _pane.AxisChange(g);
-                    foreach (GraphPane pane in _control.MasterPane._paneList)
+                    foreach (GraphPane pane in _control.MasterPane.PaneList)
                     {
                         // Other panes are recalculated only when axis synchronisation is on.
                         if ((object)pane != (object)_pane && (_control.IsSynchronizeXAxes || _control.IsSynchronizeYAxes))
