@@ -6,6 +6,8 @@ using System.Windows.Forms;
 
 namespace ZedGraph.Dialog
 {
+    using Label = System.Windows.Forms.Label;
+
     /// <summary>
     /// Edits one Axis. Assign Axis to load the controls, then call UpdateAxis to write them back.
     /// </summary>
@@ -65,7 +67,7 @@ namespace ZedGraph.Dialog
             {
                 if (_textLabels != null)
                 {
-                    axis.Scale.TextLabels = _textLabels;
+                    axis.Scale.TextLabels = Array.ConvertAll(_textLabels, t => t.Label);
                 }
             }
 
@@ -228,9 +230,10 @@ namespace ZedGraph.Dialog
                 formulaControl1.Formula = value.Formula;
 
                 cbAutoScale.Checked = !value.Scale.MinAuto;
-                // The axis's array is kept as is, and UpdateAxis writes it back only when the type
+                // The axis holds label texts only; UpdateAxis writes them back only when the type
                 // is Text.
-                _textLabels = value.Scale.TextLabels;
+                _textLabels = value.Scale.TextLabels == null ? null
+                    : Array.ConvertAll(value.Scale.TextLabels, t => new TextLabel(t, null));
             }
         }
 
@@ -279,16 +282,12 @@ namespace ZedGraph.Dialog
                 {
                     return ZedGraph.AxisType.Text;
                 }
-                else if (cbAxisType.Text == "对数-线性")
-                {
-                    return ZedGraph.AxisType.LinearLog;
-                }
                 else
                 {
                     return ZedGraph.AxisType.Log;
                 }
             }
-            // A type outside these four leaves the combo text unchanged.
+            // A type outside these three leaves the combo text unchanged.
             set
             {
                 if (value == ZedGraph.AxisType.Linear)
@@ -302,10 +301,6 @@ namespace ZedGraph.Dialog
                 else if (value == ZedGraph.AxisType.Text)
                 {
                     cbAxisType.Text = "文本";
-                }
-                else if (value == ZedGraph.AxisType.LinearLog)
-                {
-                    cbAxisType.Text = "对数-线性";
                 }
             }
         }
@@ -454,8 +449,7 @@ namespace ZedGraph.Dialog
             this.cbAxisType.Items.AddRange(new object[] {
             "线性",
             "对数",
-            "文本",
-            "对数-线性"});
+            "文本"});
             this.cbAxisType.Location = new System.Drawing.Point(74, 6);
             this.cbAxisType.Name = "cbAxisType";
             this.cbAxisType.Size = new System.Drawing.Size(95, 20);

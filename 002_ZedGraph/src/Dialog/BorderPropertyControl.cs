@@ -20,9 +20,9 @@ namespace ZedGraph.Dialog
         {
             if (border != null)
             {
-                border._width = cbLineWidth.LineWidth;
-                border._style = cbLineStyle.SelectedLineStyle;
-                border._color = ultraColorPicker1.Color;
+                border.Width = cbLineWidth.LineWidth;
+                border.Style = cbLineStyle.SelectedLineStyle;
+                border.Color = ultraColorPicker1.Color;
             }
         }
 
@@ -30,13 +30,13 @@ namespace ZedGraph.Dialog
         {
             if (line != null)
             {
-                line._width = cbLineWidth.LineWidth;
-                line._style = cbLineStyle.SelectedLineStyle;
+                line.Width = cbLineWidth.LineWidth;
+                line.Style = cbLineStyle.SelectedLineStyle;
                 // When isSetAll is true the line keeps its current colour; only width, style and
                 // mode are copied.
                 if (!isSetAll)
                 {
-                    line._color = ultraColorPicker1.Color;
+                    line.Color = ultraColorPicker1.Color;
                 }
                 // Must match the item text added in InitializeComponent exactly, or IsSmooth is
                 // always false. SelectedItem must not be null here.
@@ -47,9 +47,9 @@ namespace ZedGraph.Dialog
         {
             if (line != null)
             {
-                line._width = cbLineWidth.LineWidth;
-                line._style = cbLineStyle.SelectedLineStyle;
-                line._color = ultraColorPicker1.Color;
+                line.Width = cbLineWidth.LineWidth;
+                line.Style = cbLineStyle.SelectedLineStyle;
+                line.Color = ultraColorPicker1.Color;
 
                 line.IsSmooth = (cbLineMode.SelectedItem.ToString() == "光滑");
             }
@@ -62,9 +62,9 @@ namespace ZedGraph.Dialog
         {
             if (line != null)
             {
-                line._width = cbLineWidth.LineWidth;
-                line._style = cbLineStyle.SelectedLineStyle;
-                line._color = ultraColorPicker1.Color;
+                line.Width = cbLineWidth.LineWidth;
+                line.Style = cbLineStyle.SelectedLineStyle;
+                line.Color = ultraColorPicker1.Color;
             }
         }
 
@@ -86,9 +86,9 @@ namespace ZedGraph.Dialog
                     _line = value;
                     if (_line != null)
                     {
-                        cbLineWidth.LineWidth = value._width;
-                        cbLineStyle.SelectedLineStyle = value._style;
-                        ultraColorPicker1.Color = value._color;
+                        cbLineWidth.LineWidth = value.Width;
+                        cbLineStyle.SelectedLineStyle = value.Style;
+                        ultraColorPicker1.Color = value.Color;
                         // Setting SelectedItem raises SelectedIndexChanged when the index changes,
                         // so loading a line can raise ValueChanged.
                         cbLineMode.SelectedItem = value.IsSmooth ? "光滑" : "直线";
@@ -113,8 +113,8 @@ namespace ZedGraph.Dialog
                     _border = value;
                     if (_border != null)
                     {
-                        cbLineWidth.LineWidth = value._width;
-                        cbLineStyle.SelectedLineStyle = value._style;
+                        cbLineWidth.LineWidth = value.Width;
+                        cbLineStyle.SelectedLineStyle = value.Style;
                         ultraColorPicker1.Color = value.Color;
                     }
                 }

@@ -120,7 +120,7 @@ namespace ZedGraph.Dialog
             borderPropertyControl1.UpdateBorder(_ellipse.Border);
             // The dash on/off inputs are only meaningful, and only enabled, for a Custom dash
             // style.
-            if (_ellipse.Border._style == System.Drawing.Drawing2D.DashStyle.Custom)
+            if (_ellipse.Border.Style == System.Drawing.Drawing2D.DashStyle.Custom)
             {
                 this.dashLineControl1.Enabled = true;
                 this._ellipse.Border.Style = System.Drawing.Drawing2D.DashStyle.Custom;

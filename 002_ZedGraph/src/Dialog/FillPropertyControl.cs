@@ -4,6 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 namespace ZedGraph.Dialog
 {
+    using Label = System.Windows.Forms.Label;
+
 	/// <summary>
 	///渐变色面板
 	/// </summary>

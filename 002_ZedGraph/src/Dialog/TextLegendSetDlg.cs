@@ -4,6 +4,8 @@ using System.Windows.Forms;
 
 namespace ZedGraph.Dialog
 {
+	using Label = System.Windows.Forms.Label;
+
 	/// <summary>
 	/// 设置图例。
 	/// </summary>

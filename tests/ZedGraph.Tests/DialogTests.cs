@@ -1,0 +1,219 @@
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+using ZedGraph;
+using ZedGraph.Dialog;
+
+namespace DialogTests
+{
+    /// <summary>Reaches a dialog's own controls, as its user would through the screen.</summary>
+    static class Ui
+    {
+        public static T Get<T>(object owner, string field) =>
+            (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+
+        public static void Click(object owner, string button) => Get<Button>(owner, button).PerformClick();
+
+        /// <summary>Shows the control in a form, so its Load handlers run, and returns the form.</summary>
+        public static Form Host(Control c)
+        {
+            Form f = new Form { ClientSize = new Size(c.Width + 10, c.Height + 10) };
+            f.Controls.Add(c);
+            f.Show();
+            Application.DoEvents();
+            return f;
+        }
+
+        /// <summary>Acts on the next modal form that opens (a dialog or a message box), once it shows.</summary>
+        public static void OnNextDialog(Action<Form> act)
+        {
+            int before = Application.OpenForms.Count;
+            Timer t = new Timer { Interval = 50 };
+            t.Tick += (s, e) =>
+            {
+                if (Application.OpenForms.Count <= before) return;
+                t.Stop(); t.Dispose();
+                act(Application.OpenForms[Application.OpenForms.Count - 1]);
+            };
+            t.Start();
+        }
+    }
+
+    public class DialogTests
+    {
+        [Fact]
+        public void BorderPropertyControlWritesWidthStyleColorAndMode()
+        {
+            Border border = new Border(Color.Black, 1);
+            Line line = new Line(Color.Green);
+            using (BorderPropertyControl c = new BorderPropertyControl())
+            {
+                c.Border = border;
+                Ui.Get<LineWidthCombo>(c, "cbLineWidth").LineWidth = 3;
+                Ui.Get<LineStyleCombo>(c, "cbLineStyle").SelectedLineStyle = DashStyle.Dash;
+                Ui.Get<ColorPicker>(c, "ultraColorPicker1").Color = Color.Red;
+                Ui.Get<ComboBox>(c, "cbLineMode").SelectedItem = "光滑";
+                c.UpdateBorder(border);
+                Assert.Equal(3f, border.Width);
+                Assert.Equal(DashStyle.Dash, border.Style);
+                Assert.Equal(Color.Red, border.Color);
+                // Setting all lines keeps each line's own colour.
+                c.UpdateLine(line, true);
+                Assert.Equal(3f, line.Width);
+                Assert.True(line.IsSmooth);
+                Assert.Equal(Color.Green, line.Color);
+            }
+        }
+
+        [Fact]
+        public void FillPropertyControlLoadsAGradientAndWritesTheEditedOne()
+        {
+            Line line = new Line { Fill = new Fill(Color.Red, Color.Blue, 30f) };
+            using (FillPropertyControl c = new FillPropertyControl())
+            {
+                c.Line = line;
+                Assert.Equal(Color.Blue, Ui.Get<ColorPicker>(c, "ultraColorPicker2").Color);
+                Assert.Equal(30m, Ui.Get<NumericUpDown>(c, "numericAngle").Value);
+                Ui.Get<ColorPicker>(c, "ultraColorPicker3").Color = Color.Lime;
+                Ui.Get<NumericUpDown>(c, "numericAngle").Value = 45;
+                Ui.Get<TrackBar>(c, "trackBar1").Value = 128;
+                Ui.Get<CheckBox>(c, "checkBox1").Checked = true;
+                c.Update();
+                Assert.Equal(Color.FromArgb(128, Color.Lime), line.Fill.Color3);
+                Assert.Equal(Color.FromArgb(128, Color.Red), line.Fill.Color1);
+                Assert.Equal(45f, line.Fill.Angle);
+                Assert.True(line.Fill.IsVisible);
+                // Without a second colour the fill is solid.
+                Ui.Get<ColorPicker>(c, "ultraColorPicker2").Color = Color.Empty;
+                Ui.Get<ColorPicker>(c, "ultraColorPicker3").Color = Color.Empty;
+                c.Update();
+                Assert.Equal(FillType.Solid, line.Fill.Type);
+                Assert.Equal(Color.FromArgb(128, Color.Red), line.Fill.Color);
+            }
+        }
+
+        [Fact]
+        public void ArrowControlWritesSizeAndLine()
+        {
+            ArrowObj arrow = new ArrowObj(Color.Black, 12, 0, 0, 1, 1);
+            using (ArrowControl c = new ArrowControl())
+            {
+                c.Arrow = arrow;
+                Ui.Get<NumericUpDown>(c, "numericUpDown1").Value = 20;
+                BorderPropertyControl border = Ui.Get<BorderPropertyControl>(c, "borderPropertyControl1");
+                border.LineColor = Color.Red;
+                border.LineWidth = 2;
+                c.UpdateArrow(arrow);
+                Assert.Equal(20f, arrow.Size);
+                Assert.Equal(Color.Red, arrow.Line.Color);
+                Assert.Equal(2f, arrow.Line.Width);
+            }
+        }
+
+        [Fact]
+        public void PolyPropertyControlWritesClosingBorderAndFill()
+        {
+            PolyObj poly = new PolyObj(new[] { new PointD(0, 0), new PointD(1, 0), new PointD(1, 1) }, Color.Black, Color.White);
+            PolyPropertyControl c = new PolyPropertyControl();
+            c.Border = poly.Border;
+            c.Fill = poly.Fill;
+            using (Form f = Ui.Host(c))
+            {
+                Ui.Get<CheckBox>(c, "checkBox1").Checked = true;
+                BorderPropertyControl border = Ui.Get<BorderPropertyControl>(c, "borderPropertyControl1");
+                border.LineWidth = 4;
+                Ui.Get<ColorPicker>(Ui.Get<FillPropertyControl>(c, "fillPropertyControl1"), "ultraColorPicker1").Color = Color.Yellow;
+                c.UpdatePoly(poly);
+                Assert.True(poly.IsClosedFigure);
+                Assert.Equal(4f, poly.Border.Width);
+                Assert.Equal(Color.Yellow.ToArgb(), poly.Fill.Color.ToArgb());
+                // An open figure keeps its border.
+                Ui.Get<CheckBox>(c, "showBorder").Checked = false;
+                Ui.Get<CheckBox>(c, "checkBox1").Checked = false;
+                Assert.True(Ui.Get<CheckBox>(c, "showBorder").Checked);
+            }
+        }
+
+        [Fact]
+        public void GraphPaneSetWritesChartFillBorderAndTitleFont()
+        {
+            GraphPane pane = new GraphPane();
+            pane.Chart.Fill = new Fill(Color.White);
+            using (GraphPaneSet dlg = new GraphPaneSet())
+            {
+                dlg.InitFromGraphPane(pane);
+                FillPropertyControl fill = Ui.Get<FillPropertyControl>(dlg, "fillPropertyControl1");
+                Assert.Equal(Color.White, Ui.Get<ColorPicker>(fill, "ultraColorPicker1").Color);
+                Ui.Get<ColorPicker>(fill, "ultraColorPicker1").Color = Color.Beige;
+                Ui.Get<BorderPropertyControl>(dlg, "borderPropertyControl1").LineWidth = 2;
+                TextPropertyControl text = Ui.Get<TextPropertyControl>(dlg, "textPropertyControl1");
+                Ui.Get<CheckBox>(text, "chkItalic").Checked = true;
+                Ui.Get<NumericUpDown>(text, "numSize").Value = 20;
+                Ui.Get<ColorPicker>(text, "colorPicker1").Color = Color.Navy;
+                dlg.UpdateGraphPane(pane);
+                Assert.Equal(Color.Beige.ToArgb(), pane.Chart.Fill.Color.ToArgb());
+                Assert.Equal(2f, pane.Chart.Border.Width);
+                Assert.True(pane.Title.FontSpec.IsItalic);
+                Assert.Equal(20f, pane.Title.FontSpec.Size);
+                Assert.Equal(Color.Navy, pane.Title.FontSpec.FontColor);
+            }
+        }
+
+        [Fact]
+        public void DashLineControlPreviewsTheDashes()
+        {
+            using (DashLineControl c = new DashLineControl())
+            {
+                c.DashOn = 4;
+                c.DashOff = 2;
+                Assert.Equal(4f, c.DashLine.DashOn);
+                Assert.Equal(2f, c.DashLine.DashOff);
+            }
+        }
+
+        [Fact]
+        public void ToolTipFontDrawsInItsFontAndRefusesABalloon()
+        {
+            using (Form f = new Form())
+            using (ToolTipFont tip = new ToolTipFont(new System.ComponentModel.Container()))
+            {
+                tip.Font = new Font(FontFamily.GenericSansSerif, 9);
+                tip.SetToolTip(f, "x = 1, y = 2");
+                MethodInfo popup = typeof(ToolTipFont).GetMethod("OnPopup", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(object), typeof(PopupEventArgs) }, null);
+                PopupEventArgs e = new PopupEventArgs(f, f, false, new Size(1, 1));
+                popup.Invoke(tip, new object[] { tip, e });
+                Assert.Equal(new Size(12 * 8 + 3, 12), e.ToolTipSize);
+                tip.IsBalloon = true;
+                Assert.Throws<TargetInvocationException>(() => popup.Invoke(tip, new object[] { tip, e }));
+            }
+        }
+            [Fact]
+        public void FontPickerPutsAChosenFontFirstAndReportsIt()
+        {
+            using (FontPicker picker = new FontPicker())
+            {
+                Assert.True(picker.Items.Count > 2);
+                bool changed = false;
+                picker.ValueChanged += (s, e) => changed = true;
+                string name = picker.Items[picker.Items.Count - 1].ToString();
+                picker.SelectedIndex = picker.Items.Count - 1;
+                Assert.True(changed);
+                Assert.Equal(name, picker.Items[0]);
+            }
+        }
+
+        [Fact]
+        public void MyHScrollBarIgnoresTheWheel()
+        {
+            using (MyHScrollBar bar = new MyHScrollBar { Minimum = 0, Maximum = 100, Value = 50 })
+            {
+                typeof(MyHScrollBar).GetMethod("OnMouseWheel", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(bar, new object[] { new MouseEventArgs(MouseButtons.None, 0, 0, 0, -120) });
+                Assert.Equal(50, bar.Value);
+            }
+        }
+    }
+}
