@@ -75,6 +75,7 @@ namespace ZedGraph
 			this.but_Close.Size = new System.Drawing.Size(90, 25);
 			this.but_Close.TabIndex = 1;
 			this.but_Close.Text = "关闭";
+			this.but_Close.Click += new System.EventHandler(this.but_Close_Click);
 			// 
 			// uC_Graph
 			// 
