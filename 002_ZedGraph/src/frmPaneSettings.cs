@@ -16,16 +16,16 @@ namespace ZedGraph
     private ZedGraph.GraphPane mSelectedGraphPane = null;
     private bool mAutoUpdate = false;
     private bool mAllowSave = false;
-    private Label lblDisplayOrder;
+    private System.Windows.Forms.Label lblDisplayOrder;
     private ComboBox cboDisplayOrder;
     private NumericUpDown nudHeight;
     private CheckBox chkShowGridLines;
-    private Label lblHeight;
-    private Label lblBackgroundColor;
+    private System.Windows.Forms.Label lblHeight;
+    private System.Windows.Forms.Label lblBackgroundColor;
     private Button btnSave;
     private Button btnCancel;
     private OfficePickers.ColorPicker.ComboBoxColorPicker ccpBackgroundColor;
-    private Label lblBorderColor;
+    private System.Windows.Forms.Label lblBorderColor;
     private OfficePickers.ColorPicker.ComboBoxColorPicker ccpBorderColor;
     /// <summary>
     /// Required designer variable.

@@ -128,9 +128,9 @@ namespace ZedGraph
             // The image indices follow the designer keys: 3 is Pane.png, 1 is Line.png and 2 is
             // Marker.png.
             ZedGraphControl.AddToPropertiesWindow(mfrmPaneSettings, imgList.Images[3]);
-            mfrmLineSettings = new frmLineSettings();
+            mfrmLineSettings = new frmLineSettings(_ZedGraphControl);
             ZedGraphControl.AddToPropertiesWindow(mfrmLineSettings, imgList.Images[1]);
-            mfrmMarkerSettings = new frmMarkerSettings();
+            mfrmMarkerSettings = new frmMarkerSettings(_ZedGraphControl);
             ZedGraphControl.AddToPropertiesWindow(mfrmMarkerSettings, imgList.Images[2]);
             mfrmPaneSettings.SetGraphControl(_ZedGraphControl);
         }

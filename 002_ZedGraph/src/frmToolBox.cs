@@ -601,6 +601,7 @@ namespace ZedGraph
         }
         void IPropertiesPage.ControlChange(ZedGraphControl pZedGraphControl)
         {
+            mZedGraphControl = pZedGraphControl;
         }
         void IPropertiesPage.DisplayControlButtons(bool pVisible)
         {
