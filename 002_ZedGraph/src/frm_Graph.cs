@@ -90,8 +90,8 @@ namespace ZedGraph
 			// 
 			this.AutoScaleBaseSize = new System.Drawing.Size(6, 14);
 			this.ClientSize = new System.Drawing.Size(642, 400);
-			this.Controls.Add(this.uC_Graph);
 			this.Controls.Add(this.but_Close);
+			this.Controls.Add(this.uC_Graph);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
