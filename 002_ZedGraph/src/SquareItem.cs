@@ -11,7 +11,7 @@ namespace ZedGraph
 	/// Square object
 	/// </summary>
 	[Serializable]
-    public class SquareItem : LineItem, ISerializable
+    public class SquareItem : CurveItem, ISerializable
     {
 		private Line		_border;
         private Line _majorTicLine;
@@ -167,7 +167,7 @@ namespace ZedGraph
         /// <param name="minX">X轴最小值</param>
         /// <param name="maxX">X轴最大值</param>
 		public SquareItem( double minX, double maxX )
-            : base(string.Empty)
+            : base()
 		{
             // The square's data corners come from minX and maxX on both axes, so the plot area is
             // always square in data units.
@@ -282,7 +282,7 @@ namespace ZedGraph
 		/// 构造函数
 		/// </summary>
         public SquareItem()
-            : base(string.Empty)
+            : base()
 		{
             // This constructor sets only the four labels. Border, lines, fill, font and points
             // stay null, and Min, Max and MajorTic stay 0, until they are assigned.
@@ -336,10 +336,9 @@ namespace ZedGraph
             _formulaTop = (TextLabel)info.GetValue("formulaTop", typeof(TextLabel));
             _formulaRight = (TextLabel)info.GetValue("formulaRight", typeof(TextLabel));
             _formulaBottom = (TextLabel)info.GetValue("formulaBottom", typeof(TextLabel));
-            // Streams from before the grid line (curve schema below this core's) have no
-            // "gridline" entry. For those, the grid line is rebuilt with the same defaults the main
-            // constructor uses.
-            if (info.GetInt32("schema") >= CurveItem.schema)
+            // Older streams do not contain the "gridline" entry. For those, the grid line is
+            // rebuilt with the same defaults the main constructor uses.
+            if (_sch > 11)
             {
                 _gridLine = (Line)info.GetValue("gridline", typeof(Line));
             }
@@ -387,7 +386,15 @@ namespace ZedGraph
         }
 		#endregion
 		
+		internal override bool IsZIncluded( GraphPane pane )
+		{
+            return false;
+		}
 
+		internal override bool IsXIndependent( GraphPane pane )
+		{
+		 	return true;
+		}
 
         public bool GetVertexPoints(GraphPane pane, out PointF[] points, int pos, float scaleFactor)
         {
@@ -524,7 +531,7 @@ namespace ZedGraph
             }
 
             //绘制图例 
-            SizeF size = _fontSpec.MeasureString(g, (min - _majorTic).ToString("0.00"), scaleFactor); // the last value label drawn
+            SizeF size = _fontSpec._tmpFontSize;
             _fontSpec.Draw(g, pane, _formulaLeft.Label, points[0].X - size.Width, points[0].Y + (points[3].Y - points[0].Y) / 2, AlignH.Right, AlignV.Center, scaleFactor);
             _fontSpec.Draw(g, pane, _formulaRight.Label, points[1].X + size.Width, points[0].Y + (points[3].Y - points[0].Y) / 2, AlignH.Left, AlignV.Center, scaleFactor);
             _fontSpec.Draw(g, pane, _formulaTop.Label, points[0].X + (points[1].X - points[0].X) / 2, points[0].Y - size.Height, AlignH.Center, AlignV.Bottom, scaleFactor);

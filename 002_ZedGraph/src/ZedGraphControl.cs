@@ -416,5 +416,32 @@ namespace ZedGraph
             }
         }
         #endregion
+
+        #region zg-dialogs
+        private System.Resources.ResourceManager _resourceManager;
+
+        /// <summary>
+        /// The control's resources (the packaged control's locale strings), handed to the property
+        /// dialogs that DialogOpener opens.
+        /// </summary>
+        public System.Resources.ResourceManager ResourceManager
+        {
+            get
+            {
+                if ( _resourceManager == null )
+                    _resourceManager = new System.Resources.ResourceManager( "ZedGraph.ZedGraph.ZedGraphLocale",
+                        typeof( ZedGraphCore::ZedGraph.ZedGraphControl ).Assembly );
+                return _resourceManager;
+            }
+        }
+
+        /// <summary>
+        /// The resources handed to the value-region dialog: the same as <see cref="ResourceManager"/>.
+        /// </summary>
+        public System.Resources.ResourceManager SymbolResource
+        {
+            get { return ResourceManager; }
+        }
+        #endregion
     }
 }

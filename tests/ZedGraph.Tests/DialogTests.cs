@@ -12,8 +12,14 @@ namespace DialogTests
     /// <summary>Reaches a dialog's own controls, as its user would through the screen.</summary>
     static class Ui
     {
-        public static T Get<T>(object owner, string field) =>
-            (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        public static T Get<T>(object owner, string field)
+        {
+            for (Type t = owner.GetType(); ; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(field, BindingFlags.NonPublic | BindingFlags.Instance);
+                if (f != null) return (T)f.GetValue(owner);
+            }
+        }
 
         public static void Click(object owner, string button) => Get<Button>(owner, button).PerformClick();
 
@@ -213,6 +219,125 @@ namespace DialogTests
                 typeof(MyHScrollBar).GetMethod("OnMouseWheel", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(bar, new object[] { new MouseEventArgs(MouseButtons.None, 0, 0, 0, -120) });
                 Assert.Equal(50, bar.Value);
+            }
+        }
+            /// <summary>A control with one pane, the object on it and selected.</summary>
+        static ZedGraphControl Selected(GraphObj obj, out Selection selection)
+        {
+            ZedGraphControl control = new ZedGraphControl { Size = new Size(400, 300) };
+            control.GraphPane.GraphObjList.Add(obj);
+            selection = new Selection();
+            selection.GraphObjs.Add(obj);
+            return control;
+        }
+
+        [Fact]
+        public void EllipseSetWritesBorderDashesAndFillToTheSelectedBoxes()
+        {
+            EllipseObj ellipse = new EllipseObj(1, 1, 2, 2, Color.Black, Color.White);
+            using (ZedGraphControl control = Selected(ellipse, out Selection selection))
+            using (EllipseSet dlg = new EllipseSet(control.ResourceManager, selection))
+            {
+                dlg.Show();
+                Ui.Get<LineStyleCombo>(Ui.Get<BorderPropertyControl>(dlg, "borderPropertyControl1"), "cbLineStyle").SelectedLineStyle = DashStyle.Custom;
+                Assert.True(Ui.Get<DashLineControl>(dlg, "dashLineControl1").Enabled);
+                Ui.Get<DashLineControl>(dlg, "dashLineControl1").DashOn = 5;
+                Ui.Get<ColorPicker>(Ui.Get<FillPropertyControl>(dlg, "fillPropertyControl1"), "ultraColorPicker1").Color = Color.Pink;
+                Ui.Click(dlg, "btnOk");
+                Assert.Equal(DialogResult.OK, dlg.DialogResult);
+                Assert.Equal(DashStyle.Custom, ellipse.Border.Style);
+                Assert.Equal(5f, ellipse.Border.DashOn);
+                Assert.Equal(Color.Pink.ToArgb(), ellipse.Fill.Color.ToArgb());
+            }
+        }
+
+        [Fact]
+        public void FontSetWritesTheTextAndFont()
+        {
+            TextObj text = new TextObj("old", 1, 1);
+            using (ZedGraphControl control = Selected(text, out Selection selection))
+            using (FontSet dlg = new FontSet(control.ResourceManager, selection))
+            {
+                dlg.Show();
+                TextPropertyControl c = Ui.Get<TextPropertyControl>(dlg, "textProperty");
+                Assert.Equal("old", c.TextObjectText);
+                c.TextObjectText = "new";
+                Ui.Get<CheckBox>(c, "chkBold").Checked = true;
+                Ui.Click(dlg, "btnOk");
+                Assert.Equal("new", text.Text);
+                Assert.True(text.FontSpec.IsBold);
+            }
+        }
+
+        [Fact]
+        public void ArrowSetWritesTheArrow()
+        {
+            ArrowObj arrow = new ArrowObj(Color.Black, 12, 0, 0, 1, 1);
+            using (ZedGraphControl control = Selected(arrow, out Selection selection))
+            using (ArrowSet dlg = new ArrowSet(control.ResourceManager, selection))
+            {
+                dlg.Show();
+                Ui.Get<NumericUpDown>(Ui.Get<ArrowControl>(dlg, "arrowControl"), "numericUpDown1").Value = 30;
+                Ui.Click(dlg, "btnOk");
+                Assert.Equal(30f, arrow.Size);
+            }
+        }
+
+        [Fact]
+        public void PolySetWritesThePolygon()
+        {
+            PolyObj poly = new PolyObj(new[] { new PointD(0, 0), new PointD(1, 0), new PointD(1, 1) }, Color.Black, Color.White);
+            using (ZedGraphControl control = Selected(poly, out Selection selection))
+            using (PolySet dlg = new PolySet(control.ResourceManager, selection))
+            {
+                dlg.Show();
+                PolyPropertyControl c = Ui.Get<PolyPropertyControl>(dlg, "polyProperty");
+                c.IsCloseFigure = true;
+                Ui.Get<BorderPropertyControl>(c, "borderPropertyControl1").LineColor = Color.Blue;
+                Ui.Click(dlg, "btnOk");
+                Assert.True(poly.IsClosedFigure);
+                Assert.Equal(Color.Blue, poly.Border.Color);
+            }
+        }
+
+        [Fact]
+        public void LineObjDlgWritesTheLine()
+        {
+            LineObj line = new LineObj(Color.Black, 0, 0, 1, 1);
+            using (ZedGraphControl control = Selected(line, out Selection selection))
+            using (LineObjDlg dlg = new LineObjDlg(control.ResourceManager, selection))
+            {
+                dlg.Show();
+                BorderPropertyControl c = Ui.Get<BorderPropertyControl>(dlg, "borderProperty");
+                Assert.Equal(Color.Black, c.LineColor);
+                c.LineWidth = 5;
+                c.LineStyle = DashStyle.Dot;
+                Ui.Click(dlg, "btnOk");
+                Assert.Equal(5f, line.Line.Width);
+                Assert.Equal(DashStyle.Dot, line.Line.Style);
+            }
+        }
+
+        [Fact]
+        public void ValueRegionPropertyWritesOutlineAndFillOfTheSelectedCurves()
+        {
+            using (ZedGraphControl control = new ZedGraphControl())
+            {
+                LineItem region = control.GraphPane.AddCurve("r", new double[] { 0, 1, 1 }, new double[] { 0, 0, 1 }, Color.Black);
+                Selection selection = new Selection();
+                selection.Add(region);
+                using (ValueRegionProperty dlg = new ValueRegionProperty(control.SymbolResource, selection))
+                {
+                    dlg.Show();
+                    Ui.Get<BorderPropertyControl>(dlg, "borderProperty").LineWidth = 3;
+                    FillPropertyControl fill = Ui.Get<FillPropertyControl>(dlg, "fillProperty");
+                    Ui.Get<ColorPicker>(fill, "ultraColorPicker1").Color = Color.Orange;
+                    Ui.Get<CheckBox>(fill, "checkBox1").Checked = true;
+                    Ui.Click(dlg, "btnOk");
+                    Assert.Equal(3f, region.Line.Width);
+                    Assert.Equal(Color.Orange.ToArgb(), region.Line.Fill.Color.ToArgb());
+                    Assert.True(region.Line.Fill.IsVisible);
+                }
             }
         }
     }
