@@ -68,7 +68,7 @@ namespace ZedGraph
 
     public interface IRulerEditor
     {
-        DialogResult Edit(Scale scale, Ruler ruler);
+        DialogResult Edit(Scale scale, object ruler); // a Ruler (kept out of the build)
     }
 
     public enum RulerTypes

@@ -70,13 +70,13 @@ namespace ZedGraph
 			{
 				lock( _filtLockObject )
 				{
-					int index = _x.BinarySearch( value.X );
-					if( index < 0 )
-						index = ~index;
-					if( index <= _x.Count )
+					int pos = _x.BinarySearch( value.X );
+					if( pos < 0 )
+						pos = ~pos;
+					if( pos <= _x.Count )
 					{
-						_x.Insert( index, value.X );
-						_y.Insert( index, value.Y );
+						_x.Insert( pos, value.X );
+						_y.Insert( pos, value.Y );
 					}
 				}
 			}

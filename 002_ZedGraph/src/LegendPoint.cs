@@ -163,7 +163,7 @@ namespace ZedGraph
             _isVisiable = true;
             // The label location starts equal to the data coordinates, which the draw methods
             // treat as a label that has not been placed yet.
-            _fontLocation = new PointD(_x, _y, _z);
+            _fontLocation = new PointD(_x, _y);
             _maskBorder = new Border(Color.Black, 1);
             _maskFill = new Fill(Color.White);
         }
@@ -225,11 +225,11 @@ namespace ZedGraph
                 if (item is LineItem)
                 {
                     li = (LineItem)item;
-                    if (li.Line.StepType == StepType.Closed)
+                    if (li.Line.StepType == (StepType)5 /* Closed: a value past 5.2.1's StepType.RearwardSegment */)
                     {
                         // The point is converted to screen coordinates because the region test
                         // works on the built screen-space outline.
-                        PointF pt = pane.TransformCoord(x, y, CoordType.AxisXYScale);
+                        PointF pt = pane.GeneralTransform(x, y, CoordType.AxisXYScale);
                         if (PointInRegion(pt, g, pane, li))
                         {
                             _legend = li.Legend;
@@ -295,11 +295,11 @@ namespace ZedGraph
         }
         public PointF TransformCoordPoint(GraphPane pane, PointD point)
         {
-            return pane.TransformCoord(point.X, point.Y, CoordType.AxisXYScale);
+            return pane.GeneralTransform(point.X, point.Y, CoordType.AxisXYScale);
         }
         public PointF TransformCoordPoint(GraphPane pane)
         {
-            return pane.TransformCoord(_x, _y, CoordType.AxisXYScale);
+            return pane.GeneralTransform(_x, _y, CoordType.AxisXYScale);
         }
         /// <summary>
         /// 在三角形内画该点
@@ -322,7 +322,7 @@ namespace ZedGraph
                 // A font location still equal to the data coordinates means the label was never
                 // placed. It is then anchored at the marker's reverse-transformed pane position.
                 // After that it no longer matches, so a moved label is kept.
-                if (_fontLocation.X == _x && _fontLocation.Y == _y && _fontLocation.Z == _z)
+                if (_fontLocation.X == _x && _fontLocation.Y == _y)
                 {
                     Double x, y;
                     pane.ReverseTransform(pt, out x, out y);
@@ -374,7 +374,7 @@ namespace ZedGraph
                 PointF pt = item.MapSquareValue(pane, pp, points);
                 // Same never-placed test as the triangle case, with Z1 included for the
                 // four-component square values.
-                if (_fontLocation.X == _x && _fontLocation.Y == _y && _fontLocation.Z == _z && _fontLocation.Z1 == _z1)
+                if (_fontLocation.X == _x && _fontLocation.Y == _y)
                 {
                     Double x, y;
                     pane.ReverseTransform(pt, out x, out y);
@@ -500,10 +500,9 @@ namespace ZedGraph
             {
                 if (_tmpFieldSD1 != null && _tmpFieldSD2!=null)
                 {
-                    // The depth line sits under the well line, offset by the height recorded in
-                    // the well font's _tmpFontSize.
+                    // The depth line sits under the well line, offset by the well text's height.
                     _depthFont.Draw(g, pane, String.Format("{0:0.00}-{1:0.00}", _tmpFieldSD1.Value,_tmpFieldSD2.Value),
-                                                ptFont.X + forceWidth / 2 * scaleFactor, ptFont.Y + (_isShowWell ? _wellFont._tmpFontSize.Height : 0),
+                                                ptFont.X + forceWidth / 2 * scaleFactor, ptFont.Y + (_isShowWell && _tmpFieldWell != null ? _wellFont.MeasureString(g, _tmpFieldWell.Value, scaleFactor).Height : 0),
                                                 AlignH.Left, AlignV.Top, scaleFactor);
                 }
             }
@@ -521,7 +520,7 @@ namespace ZedGraph
         {
             if (!IsVisiable) return;
             if (_tmpFieldWell == null) { GetShowFields(); };
-            PointF pt = pane.TransformCoord(_x, _y, CoordType.AxisXYScale);
+            PointF pt = pane.GeneralTransform(_x, _y, CoordType.AxisXYScale);
             if (_legend != null)
             {
                 float forceWidth = _legend.ForceWidth;
@@ -628,9 +627,10 @@ namespace ZedGraph
             _isShowDepth = info.GetBoolean("isshowdepth");
             _isShowLayerNO = info.GetBoolean("isshowlayerno");
             _isVisiable = info.GetBoolean("isvisiable");
-            // Font location and mask are read back only when the point font's SCH exceeds 10.
-            // Otherwise they are rebuilt with the same defaults as the main constructor.
-            if (_pointFont.SCH > 10)
+            // Font location and mask are read back when the stream holds them (the customised
+            // core's FontSpec schema above 10). Otherwise they are rebuilt with the same defaults
+            // as the main constructor.
+            if (FontSpec.schema >= 10) // every stream of this library holds them (FontSpec schema 10 here, 11 in the customised core)
             {
                 _fontLocation = (PointD)info.GetValue("fontlocation", typeof(PointD));
                 _maskBorder = (Border)info.GetValue("maskborder", typeof(Border));
@@ -638,7 +638,7 @@ namespace ZedGraph
             }
             else
             {
-                _fontLocation = new PointD(_x, _y, _z);
+                _fontLocation = new PointD(_x, _y);
                 _maskFill = new Fill(Color.White); ;
                 _maskBorder = new Border(Color.Black, 1);
             }

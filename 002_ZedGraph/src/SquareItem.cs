@@ -11,7 +11,7 @@ namespace ZedGraph
 	/// Square object
 	/// </summary>
 	[Serializable]
-    public class SquareItem : CurveItem, ISerializable
+    public class SquareItem : LineItem, ISerializable
     {
 		private Line		_border;
         private Line _majorTicLine;
@@ -167,7 +167,7 @@ namespace ZedGraph
         /// <param name="minX">X轴最小值</param>
         /// <param name="maxX">X轴最大值</param>
 		public SquareItem( double minX, double maxX )
-            : base()
+            : base(string.Empty)
 		{
             // The square's data corners come from minX and maxX on both axes, so the plot area is
             // always square in data units.
@@ -282,7 +282,7 @@ namespace ZedGraph
 		/// 构造函数
 		/// </summary>
         public SquareItem()
-            : base()
+            : base(string.Empty)
 		{
             // This constructor sets only the four labels. Border, lines, fill, font and points
             // stay null, and Min, Max and MajorTic stay 0, until they are assigned.
@@ -336,9 +336,10 @@ namespace ZedGraph
             _formulaTop = (TextLabel)info.GetValue("formulaTop", typeof(TextLabel));
             _formulaRight = (TextLabel)info.GetValue("formulaRight", typeof(TextLabel));
             _formulaBottom = (TextLabel)info.GetValue("formulaBottom", typeof(TextLabel));
-            // Older streams do not contain the "gridline" entry. For those, the grid line is
-            // rebuilt with the same defaults the main constructor uses.
-            if (_sch > 11)
+            // Streams from before the grid line (curve schema below this core's) have no
+            // "gridline" entry. For those, the grid line is rebuilt with the same defaults the main
+            // constructor uses.
+            if (info.GetInt32("schema") >= CurveItem.schema)
             {
                 _gridLine = (Line)info.GetValue("gridline", typeof(Line));
             }
@@ -386,15 +387,7 @@ namespace ZedGraph
         }
 		#endregion
 		
-		internal override bool IsZIncluded( GraphPane pane )
-		{
-            return false;
-		}
 
-		internal override bool IsXIndependent( GraphPane pane )
-		{
-		 	return true;
-		}
 
         public bool GetVertexPoints(GraphPane pane, out PointF[] points, int pos, float scaleFactor)
         {
@@ -531,7 +524,7 @@ namespace ZedGraph
             }
 
             //绘制图例 
-            SizeF size = _fontSpec._tmpFontSize;
+            SizeF size = _fontSpec.MeasureString(g, (min - _majorTic).ToString("0.00"), scaleFactor); // the last value label drawn
             _fontSpec.Draw(g, pane, _formulaLeft.Label, points[0].X - size.Width, points[0].Y + (points[3].Y - points[0].Y) / 2, AlignH.Right, AlignV.Center, scaleFactor);
             _fontSpec.Draw(g, pane, _formulaRight.Label, points[1].X + size.Width, points[0].Y + (points[3].Y - points[0].Y) / 2, AlignH.Left, AlignV.Center, scaleFactor);
             _fontSpec.Draw(g, pane, _formulaTop.Label, points[0].X + (points[1].X - points[0].X) / 2, points[0].Y - size.Height, AlignH.Center, AlignV.Bottom, scaleFactor);

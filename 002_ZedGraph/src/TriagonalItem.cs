@@ -4,14 +4,13 @@ using System.Drawing.Drawing2D;
 using ZedGraph;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
-using ZedGraph.Tools;
 
 namespace ZedGraph {
     /// <summary>
     /// 三角形相图类, inherits from <see cref="CurveItem" />
     /// </summary>
     [Serializable]
-    public class TriagonalItem : CurveItem {
+    public class TriagonalItem : LineItem {
         private Line _border;
         private Line _majorTicLine;
         private Line _gridLine;
@@ -151,7 +150,7 @@ namespace ZedGraph {
         /// <summary>
         /// 构造函数
         /// </summary>
-        public TriagonalItem(double minX, double maxX) {
+        public TriagonalItem(double minX, double maxX) : base(string.Empty) {
             // The vertex list spans the X range as the base of an equilateral triangle; Draw and
             // GetVertexPoints read only its first two points.
             _points = new TrianglePoints(minX, maxX);
@@ -267,7 +266,7 @@ namespace ZedGraph {
         /// <summary>
         /// 缺省构造函数
         /// </summary>
-        public TriagonalItem() {
+        public TriagonalItem() : base(string.Empty) {
             _formula1 = new TextLabel("C3/∑C", "QCSJB.C3GZIZ/(QCSJB.C1GZIZ+QCSJB.C2GZIZ+QCSJB.C3GZIZ+QCSJB.IC4GZIZ+QCSJB.NC4GZIZ)");
             _formula3 = new TextLabel("C2/∑C", "QCSJB.C2GZIZ/(QCSJB.C1GZIZ+QCSJB.C2GZIZ+QCSJB.C3GZIZ+QCSJB.IC4GZIZ+QCSJB.NC4GZIZ)");
             _formula2 = new TextLabel("C4/∑C", "(QCSJB.IC4GZIZ+QCSJB.NC4GZIZ)/(QCSJB.C1GZIZ+QCSJB.C2GZIZ+QCSJB.C3GZIZ+QCSJB.IC4GZIZ+QCSJB.NC4GZIZ)");
@@ -318,9 +317,9 @@ namespace ZedGraph {
             // The vertex list is not serialized and is rebuilt from the restored range.
             _points = new TrianglePoints(_min, _max);
 
-            // Streams whose schema number is 11 or lower hold no grid line, so the default dashed
-            // light-green line is built instead.
-            if (_sch > 11) {
+            // Streams whose curve schema is below this core's hold no grid line, so the default
+            // dashed light-green line is built instead.
+            if (info.GetInt32("schema") >= CurveItem.schema) {
                 _gridLine = (Line)info.GetValue("gridline", typeof(Line));
             } else {
                 _gridLine = new Line(Color.LightGreen);
@@ -353,24 +352,6 @@ namespace ZedGraph {
 
         #endregion
         #region // 绘图
-
-        /// <summary>
-        /// 判断Z轴是否参与图像的布局，无论绘图与否
-        /// </summary>
-        /// <param name="pane"></param>
-        /// <returns></returns>
-        internal override bool IsZIncluded( GraphPane pane ) {
-            return false;
-        }
-
-        /// <summary>
-        /// 判断轴是否参与图像的布局，无论绘图与否
-        /// </summary>
-        /// <param name="pane"></param>
-        /// <returns></returns>
-        internal override bool IsXIndependent( GraphPane pane ) {
-            return true;
-        }
 
         /// <summary>
         /// 按照间隔均匀设定图像的各个顶点的屏幕坐标值

@@ -131,7 +131,7 @@ namespace ZedGraph.Algorithm
         {
             string tempFormula = string.Empty;
             int i = 0;
-            int lastCharType = (int)CharType.Letter;
+            int lastCharType = (int)MathEvalCode.SYMBOL;
             char[] splitChar = new char[] { '.' };
             uniqueTables = new ArrayList();
             uniqueFields = new ArrayList();
@@ -142,10 +142,10 @@ namespace ZedGraph.Algorithm
                 // A token starts at a letter and may go on with digits, so a number after an
                 // operator joins no token, and a comma always ends one. lastCharType starts as
                 // Letter, so leading digits do begin a token here, unlike ConvertFormula.
-                if (formula[i] != ',' && (curCharType == (int)CharType.Letter || (lastCharType == (int)CharType.Letter && curCharType == (int)CharType.Number)))
+                if (formula[i] != ',' && (curCharType == (int)MathEvalCode.SYMBOL || (lastCharType == (int)MathEvalCode.SYMBOL && curCharType == (int)MathEvalCode.NUMBER)))
                 {
                     tempFormula += formula[i];
-                    lastCharType = (int)CharType.Letter;
+                    lastCharType = (int)MathEvalCode.SYMBOL;
                 }
                 else
                 {
@@ -264,10 +264,10 @@ namespace ZedGraph.Algorithm
             while (i < formula.Length)
             {
                 int curCharType = CalculateFormula.GetCharType(formula[i]);
-                if (formula[i] != ',' && (curCharType == (int)CharType.Letter || (lastCharType == (int)CharType.Letter && curCharType == (int)CharType.Number)))
+                if (formula[i] != ',' && (curCharType == (int)MathEvalCode.SYMBOL || (lastCharType == (int)MathEvalCode.SYMBOL && curCharType == (int)MathEvalCode.NUMBER)))
                 {
                     tempFormula += formula[i];
-                    lastCharType = (int)CharType.Letter;
+                    lastCharType = (int)MathEvalCode.SYMBOL;
                 }
                 else
                 {

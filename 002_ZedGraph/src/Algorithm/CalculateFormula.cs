@@ -667,6 +667,52 @@ namespace ZedGraph.Algorithm
 		}
 		
 		/// <summary>
+		/// 读取函数的参数：index指向函数名后的'('，参数以顶层逗号分隔，读到配对的')'为止
+		/// </summary>
+		/// <param name="Formula">函数所在表达式</param>
+		/// <param name="index">当前位置，成功后移到')'之后</param>
+		/// <param name="count">函数需要的参数个数</param>
+		/// <returns>参数表达式数组，括号不配对或参数个数不对时返回null</returns>
+		private string[] GetParam(string Formula,ref int index,int count)
+		{
+			ArrayList param = new ArrayList();
+			string current = "";
+			int nDepth = 0;
+			for(int i=index+1;i<Formula.Length;i++)
+			{
+				char c = Formula[i];
+				if(c=='(')
+				{
+					nDepth++;
+				}
+				else if(c==')')
+				{
+					if(nDepth==0)
+					{
+						param.Add(current);
+						if(param.Count!=count)
+						{
+							m_strErrorMessage="函数参数个数不正确"+Formula.Substring(index,i-index+1);
+							return null;
+						}
+						index = i+1;
+						return (string[])param.ToArray(typeof(string));
+					}
+					nDepth--;
+				}
+				else if(c==',' && nDepth==0)
+				{
+					param.Add(current);
+					current = "";
+					continue;
+				}
+				current+=c;
+			}
+			m_strErrorMessage="函数缺少右括号"+Formula.Substring(index);
+			return null;
+		}
+
+		/// <summary>
 		/// 求两个数的加减乘除
 		/// </summary>
 		/// <param name="v1">值1</param>

@@ -317,6 +317,19 @@ namespace ZedGraph.Algorithm
         }
     }
 
+    public class VFNumberElement : VFFormelElement
+    {
+        private double _value;
+        public VFNumberElement(double value)
+        {
+            _value = value;
+        }
+        public override double Value
+        {
+            get { return _value; }
+        }
+    }
+
     public abstract class VFCalc
     {
         public static double Multiply(double v1, double v2) { return v1 * v2; }

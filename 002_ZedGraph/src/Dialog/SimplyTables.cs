@@ -31,6 +31,36 @@ namespace ZedGraph.Dialog
         }
     }
 
+    /// <summary>
+    /// A linked table: its name, the two key fields it joins on, and its fields (FieldName) keyed
+    /// by upper-case field name.
+    /// </summary>
+    public class SimplyTable : System.Collections.Hashtable
+    {
+        private string _name;
+        private string _caption;
+        private string _jhField;
+        private string _jsField;
+        private string _condition;
+        private string _type;
+
+        public SimplyTable(string name, string caption, string jhField, string jsField, string condition, string type)
+        {
+            _name = name;
+            _caption = caption;
+            _jhField = jhField;
+            _jsField = jsField;
+            _condition = condition;
+            _type = type;
+        }
+
+        public string Name { get { return _name; } }
+
+        public string JhField { get { return _jhField; } }
+
+        public string JsField { get { return _jsField; } }
+    }
+
     public struct FieldName
     {
         /// <summary>

@@ -33,7 +33,7 @@ namespace ZedGraph.Legends
             {
                 // The top edge runs from the center to the right, and the bottom edge runs from
                 // the left to the center, which gives the slant.
-                case SymbolType.Parallelogram:
+                case (SymbolType)13: // Parallelogram: a value past 5.2.1's SymbolType.None
                     path.AddLine(centerX, centerY - halfsize, centerX + halfsize, centerY - halfsize);
                     path.AddLine(centerX + halfsize, centerY - halfsize, centerX, centerY + halfsize);
                     path.AddLine(centerX, centerY + halfsize, centerX - halfsize, centerY + halfsize);

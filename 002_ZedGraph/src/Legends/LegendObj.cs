@@ -568,9 +568,9 @@ namespace ZedGraph.Legends
 			_name=xn.Attributes["NAME"].Value;
 			// The leading '#' is dropped and the eight hex digits parse into a signed int. For
 			// example, #FF000000 becomes -16777216, which FromArgb reads as opaque black.
-			_forcePen=Color.FromArgb(int.Parse(xn.Attributes["FORCEPEN"].Value.Substring(1),System.Globalization.NumberStyles.HexNumber));
-			_forceBrush=Color.FromArgb(int.Parse(xn.Attributes["FORCEBRUSH"].Value.Substring(1),System.Globalization.NumberStyles.HexNumber));
-			_borderBackColor=Color.FromArgb(int.Parse(xn.Attributes["BORDERBKCOLOR"].Value.Substring(1),System.Globalization.NumberStyles.HexNumber));
+			_forcePen=ColorFromXml(xn.Attributes["FORCEPEN"].Value);
+			_forceBrush=ColorFromXml(xn.Attributes["FORCEBRUSH"].Value);
+			_borderBackColor=ColorFromXml(xn.Attributes["BORDERBKCOLOR"].Value);
 			_formula=xn.Attributes["FORMULA"].Value;
 			// The name must match a SymbolType member exactly, as written by SaveToXml through
 			// ToString.
@@ -579,6 +579,14 @@ namespace ZedGraph.Legends
 			BuildCmd();
 			// The method ends in true whenever no exception is thrown.
 			return true;
+		}
+		/// <summary>
+		/// Color.Empty (no forced colour) is written as #00000000 and read back as Color.Empty.
+		/// </summary>
+		private static Color ColorFromXml(string value)
+		{
+			int argb=int.Parse(value.Substring(1),System.Globalization.NumberStyles.HexNumber);
+			return argb==0 ? Color.Empty : Color.FromArgb(argb);
 		}
         #endregion
         #region ICloneable 成员

@@ -29,5 +29,10 @@ namespace ZedGraph.Properties
         public static Bitmap MarkerRemove { get { return Get("MarkerRemove"); } }
         public static Bitmap Pane { get { return Get("Pane"); } }
         public static Bitmap PaneRemove { get { return Get("PaneRemove"); } }
+
+        /// <summary>
+        /// The heat-map palette (HeatMapObj): one colour per column, 256 columns.
+        /// </summary>
+        public static Bitmap image3 { get { return Get("image3"); } }
     }
 }

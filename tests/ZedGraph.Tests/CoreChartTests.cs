@@ -1,0 +1,183 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using ZedGraph;
+using ZedGraph.Algorithm;
+using ZedGraph.Legends;
+using Xunit;
+
+// Statistics and FFT, spline, square and triangle diagrams, heat map, point lists.
+public class CoreChartTests
+{
+    [Fact]
+    public void GraphStatistics_CoversOnlyTheSelectedRangeOfACurve()
+    {
+        using (ZedGraphControl zgc = new ZedGraphControl())
+        {
+            zgc.Size = new Size(400, 300);
+            GraphPane pane = zgc.GraphPane;
+            PointPairList points = new PointPairList();
+            for (int x = 0; x < 10; x++)
+                points.Add(x, x * x);
+            LineItem curve = pane.AddCurve("A", points, Color.Blue, SymbolType.None);
+            zgc.AxisChange();
+            RangeSelection range = new RangeSelection(pane, pane.GeneralTransform(1.5, 0, CoordType.AxisXYScale),
+                pane.GeneralTransform(5.5, 0, CoordType.AxisXYScale), Color.Blue);
+            GraphStatistics stats = new GraphStatistics(zgc, range);
+            stats.CalculateStatistics();
+
+            GraphStatistics.StatisticVar s = stats.Statistics[curve];
+            Assert.Equal(4, stats.NSamples);
+            Assert.Equal(4, s.min);
+            Assert.Equal(25, s.max);
+            Assert.Equal(13.5, s.mean, 9);
+            Assert.Equal(21, s.variation);
+        }
+    }
+
+    [Fact]
+    public void GraphStatistics_FftOfACosineHasItsEnergyInItsBin()
+    {
+        const int n = 16;
+        double[] re = new double[n], im = new double[n];
+        for (int i = 0; i < n; i++)
+            re[i] = Math.Cos(2 * Math.PI * 3 * i / n);
+        Complex[] fft = GraphStatistics.FFT(re, im, n, true);
+        Complex[] dft = GraphStatistics.DFT(re, im, n);
+        for (int k = 0; k < n; k++)
+        {
+            double expected = k == 3 || k == n - 3 ? n / 2.0 : 0;
+            Assert.Equal(expected, fft[k].Magnitude(), 6);
+            Assert.Equal(expected, dft[k].Magnitude(), 6);
+        }
+        Assert.Equal(16, GraphStatistics.FFT(new double[12], new double[12], 12, true).Length);  // padded up to 2^n
+    }
+
+    [Fact]
+    public void Spline_PassesThroughThePointsAndFillsTheGaps()
+    {
+        PointPairList nodes = new PointPairList();
+        for (int x = 0; x < 5; x++)
+            nodes.Add(x, x * x);
+        PointPairList fit = new PointPairList();
+        SmoothCurve.SPLine(nodes, fit, 3, 1);
+        Assert.Equal(4 * 3 + 5, fit.Count);
+        for (int i = 0; i < fit.Count; i++)
+        {
+            if (i % 4 == 0)
+                Assert.Equal(nodes[i / 4].Y, fit[i].Y, 9);
+            Assert.Equal(i / 4.0, fit[i].X, 9);
+            Assert.Equal(fit[i].X * fit[i].X, fit[i].Y, 0);  // near the parabola between the nodes
+        }
+
+        PointPairList square = new PointPairList(new double[] { 0, 1, 1, 0 }, new double[] { 0, 0, 1, 1 });
+        PointPairList closed = new PointPairList();
+        SmoothCurve.SPLine(square, closed, 2, 0);
+        Assert.Equal(4 * 2 + 5, closed.Count);
+        Assert.Equal(closed[0].X, closed[closed.Count - 1].X, 9);
+        Assert.Equal(closed[0].Y, closed[closed.Count - 1].Y, 9);
+    }
+
+    [Fact]
+    public void SquareAndTriangleItems_PlaceAPointFromItsComponents()
+    {
+        PointPair sq = new SquareItem(0, 100).CalcValue(30, 40, 50, 20);
+        Assert.Equal(60, sq.X, 9);
+        Assert.Equal(60, sq.Y, 9);
+
+        PointPair tri = new TriagonalItem(0, 100).CalcValue(20, 30, 50);
+        Assert.Equal(55, tri.X, 9);
+        Assert.Equal(25 * Math.Sqrt(3), tri.Y, 9);
+        PointPair apex = new TriagonalItem(0, 100).CalcValue(0, 0, 100);
+        Assert.Equal(50, apex.X, 9);
+        Assert.Equal(50 * Math.Sqrt(3), apex.Y, 9);
+    }
+
+    [Fact]
+    public void HeatMapObj_DrawsOnAPane()
+    {
+        List<HeatPoint> heat = new List<HeatPoint>();
+        for (int r = 0; r < 3; r++)
+            for (int y = 1; y < 10; y += 2)
+                heat.Add(new HeatPoint(1 + 4 * r, y, 20 + 10 * r + y, r, false));
+        GraphPane pane = new GraphPane(new RectangleF(0, 0, 400, 300), "", "", "");
+        pane.Chart.Fill = new Fill(Color.Black);
+        pane.XAxis.Scale.Min = pane.YAxis.Scale.Min = 0;
+        pane.XAxis.Scale.Max = pane.YAxis.Scale.Max = 10;
+        pane.GraphObjList.Add(new HeatMapObj(heat));
+        Bitmap bmp = new Bitmap(400, 300);
+        using (Graphics g = Graphics.FromImage(bmp))
+        {
+            pane.AxisChange(g);
+            pane.Draw(g);
+        }
+        PointF inside = pane.GeneralTransform(5, 5, CoordType.AxisXYScale);
+        PointF outside = pane.GeneralTransform(9.5, 9.5, CoordType.AxisXYScale);
+        Assert.True(bmp.GetPixel((int)inside.X, (int)inside.Y).GetBrightness() > 0.5);  // the blank palette paints light
+        Assert.Equal(Color.Black.ToArgb(), bmp.GetPixel((int)outside.X, (int)outside.Y).ToArgb());
+    }
+
+    class Table : IDataSource
+    {
+        public string[] Columns = { "CH", "X", "Y" };
+        public List<string[]> Rows = new List<string[]>();
+        public bool RowIsChecked(int row) { return true; }
+        public int GetColumnIndex(string colName) { return Array.IndexOf(Columns, colName); }
+        public double GetNumericValue(int row, int col) { return double.Parse(Rows[row][col]); }
+        public string GetCharValue(int row, int col) { return Rows[row][col]; }
+        public void SetValue(int row, int col, string value) { Rows[row][col] = value; }
+        public int GetRowCount() { return Rows.Count; }
+        public int GetColumnCount(bool bMini) { return Columns.Length; }
+        public string GetColumnName(int col) { return Columns[col]; }
+        public string[] GetColumns(ColumnType type) { return Columns; }
+        public string Keys { get; set; }
+        public string FormatString { get; set; }
+    }
+
+    // Places a record at its X and Y fields and gives it the legend of its layer (CH).
+    class Agent : PolicyAgent
+    {
+        public LegendList Legends = new LegendList("CH") { new LegendObj("1", "R10,10 G5,5 C3,3") };
+        public bool SetGraphPane(ZedGraphControl contol, GraphPane pane) { return true; }
+        public bool CalculateXYZ(object data, out double x, out double y, out double z, out double z1)
+        {
+            FieldValues fvs = (FieldValues)data;
+            z = z1 = 0;
+            y = 0;
+            return double.TryParse(fvs.Find("X").Value, out x) && double.TryParse(fvs.Find("Y").Value, out y);
+        }
+        public bool GetLegend(object data, out LegendObj legend)
+        {
+            legend = Legends.Find(((LegendPoint)data).DataSource);
+            return legend != null;
+        }
+    }
+
+    [Fact]
+    public void PointList_IsFilledThroughAPolicyAgent()
+    {
+        Table table = new Table();
+        table.Rows.Add(new[] { "1", "2", "3" });
+        table.Rows.Add(new[] { "2", "5", "1" });
+        table.Rows.Add(new[] { "1", "bad", "1" });
+        Agent agent = new Agent();
+        GraphPane pane = new GraphPane();
+        PointList points = pane.GetDataList(ExplainedDataType.Explaining);
+
+        points.AddLegendPoints(table, agent, "CH", -1, false);
+        Assert.Equal(2, points.Count);  // the row the agent cannot place is left out
+        Assert.Same(agent.Legends[0], points[0].Legend);
+        Assert.Null(points[1].Legend);  // no legend for layer 2
+        Assert.Equal(new[] { 2.0, 5, 1, 3 }, new[] { points.MinX, points.MaxX, points.MinY, points.MaxY });
+
+        table.Rows[0][1] = "4";
+        points.AddLegendPoints(table, agent, "CH", 0, false);
+        Assert.Equal(2, points.Count);  // the older point of layer 1 gives way to the new one
+        Assert.Equal(4, points[1].X);
+
+        points.AddLegendPoint(new FieldValues(table, 1), agent);  // this form keeps only points with a legend
+        Assert.Equal(2, points.Count);
+        FieldValues values = AutoValueMaker.GetUniqueValues(pane, "CH", ExplainedDataType.Explaining);
+        Assert.Equal(2, values.Count);
+    }
+}

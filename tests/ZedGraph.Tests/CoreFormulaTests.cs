@@ -1,0 +1,103 @@
+using System;
+using System.Collections;
+using ZedGraph;
+using ZedGraph.Algorithm;
+using ZedGraph.Dialog;
+using ZedGraph.Legends;
+using Xunit;
+
+// Formula evaluation: CalculateFormula, Interpreter2, AutoValueMaker.
+public class CoreFormulaTests
+{
+    static double Symbol(string name, object value, out bool ok)
+    {
+        ok = name == "M1";
+        return ok ? 10 : 0;
+    }
+
+    [Theory]
+    [InlineData("2+3*4", 14)]
+    [InlineData("(1+2)*3", 9)]
+    [InlineData("2*-3", -6)]
+    [InlineData("pow(2,3)+M1", 18)]
+    [InlineData("log(100,10)", 2)]
+    [InlineData("sqrt(pow2(3))+sin(0)", 3)]
+    [InlineData("pow(M1/5,pow2(2)-1)", 8)]
+    public void CalculateFormula_EvaluatesVariablesAndFunctions(string formula, double expected)
+    {
+        double result;
+        Assert.True(new CalculateFormula(Symbol, null).Calculate(formula, out result));
+        Assert.Equal(expected, result, 9);
+    }
+
+    [Theory]
+    [InlineData("2+")]          // an operator without its operand
+    [InlineData("X1*2")]        // an unknown variable
+    [InlineData("foo(1)")]      // an unknown function
+    [InlineData("pow(2)")]      // too few arguments
+    [InlineData("sin(1")]       // no closing bracket
+    [InlineData("4/(2-2)")]     // division by zero
+    public void CalculateFormula_RejectsABadFormula(string formula)
+    {
+        double result;
+        CalculateFormula calc = new CalculateFormula(Symbol, null);
+        Assert.False(calc.Calculate(formula, out result));
+        Assert.NotEqual("", calc.ErrMessage);
+    }
+
+    [Fact]
+    public void Interpreter2_ParsesOnceAndReadsVariablesWhenEvaluated()
+    {
+        VFFormelElement tree = Interpreter2.DoFormula("x^2+sin(90)*(a-1)");
+        Assert.False(Interpreter2.Error);
+        Interpreter2.SetVariable(0, 3);  // x
+        Interpreter2.SetVariable(1, 5);  // a
+        Assert.Equal(13, tree.Value, 9);
+        Interpreter2.SetVariable(0, 1);
+        Assert.Equal(5, tree.Value, 9);
+        Assert.Equal(Math.PI * 2, Interpreter2.DoFormula("PI*2").Value, 9);
+    }
+
+    [Theory]
+    [InlineData("1+")]
+    [InlineData("")]
+    [InlineData("q*2")]
+    public void Interpreter2_FlagsABadFormula(string formula)
+    {
+        Assert.Equal(0, Interpreter2.DoFormula(formula).Value);
+        Assert.True(Interpreter2.Error);
+    }
+
+    static SimplyTables Tables()
+    {
+        SimplyTables tables = AutoValueMaker.CovertLinkedTables("QCSJB,Gas,JH,JS,gas,YXB,Oil,JH,JS,oil,short");
+        tables[0].Add("C1GZIZ", new FieldName("C1", "c1gziz", "C1L", true, 0));
+        tables[0].Add("C2GZIZ", new FieldName("C2", "c2gziz", "C2L", true, 0));
+        tables[1].Add("DEN", new FieldName("Den", "den", "DENL", true, 0));
+        return tables;
+    }
+
+    [Fact]
+    public void AutoValueMaker_ConvertsTableFieldsToColumnsAndBuildsTheJoin()
+    {
+        SimplyTables tables = Tables();
+        Assert.Equal(2, tables.Count);  // the trailing short group is dropped
+        bool ok;
+        Assert.Equal("C1GZIZ/(C1GZIZ+C2GZIZ)*100",
+            AutoValueMaker.ConvertFormula("QCSJB.C1GZIZ/(QCSJB.C1GZIZ+QCSJB.c2gziz)*100", tables, ExplainType.Points, out ok));
+        Assert.Equal("C1L+DENL", AutoValueMaker.ConvertFormula("QCSJB.C1GZIZ+YXB.DEN", tables, ExplainType.Layer, out ok));
+
+        SimplyTable first;
+        Assert.Equal("select QCSJB.JH JH,QCSJB.JS JS,QCSJB.EXTFIELDS,YXB.EXTFIELDS,C1GZIZ,DEN from QCSJB,YXB Where 1=1 And QCSJB.JH=YXB.JH and QCSJB.JS=YXB.JS",
+            AutoValueMaker.GetSQLFromFormula("QCSJB.C1GZIZ*2+YXB.DEN", tables, ExplainType.Points, out first, out ok));
+        Assert.True(ok);
+        Assert.Same(tables[0], first);
+        AutoValueMaker.GetSQLFromFormula("NOPE.X+1", tables, ExplainType.Points, out first, out ok);
+        Assert.False(ok);
+
+        FieldValues fvs = new FieldValues();
+        fvs.Add("C1GZIZ", new FieldValue("C1GZIZ", "1"));
+        Assert.True(AutoValueMaker.ContainField(fvs, tables, "QCSJB.C1GZIZ*2"));
+        Assert.False(AutoValueMaker.ContainField(fvs, tables, "QCSJB.C1GZIZ+YXB.DEN"));
+    }
+}

@@ -1,0 +1,103 @@
+using System.Drawing;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Xml;
+using ZedGraph;
+using ZedGraph.Legends;
+using Xunit;
+
+// Legend shapes: ShapeParser, LegendObj record/replay and save/load, LegendList lookup.
+public class CoreLegendTests
+{
+    // A 100x100 canvas: a red square of half-size 30 round (50,50), a blue disc of radius 10 on it.
+    const string Shape = "R100,100 G50,50 B255.0.0 S30,30 B0.0.255 C10,10";
+
+    static Bitmap Paint(System.Action<Graphics> draw)
+    {
+        Bitmap bmp = new Bitmap(100, 100);
+        using (Graphics g = Graphics.FromImage(bmp))
+        {
+            g.Clear(Color.White);
+            draw(g);
+        }
+        return bmp;
+    }
+
+    static Bitmap Replay(LegendObj legend)
+    {
+        return Paint(g => legend.Draw(g, new RectangleF(0, 0, 100, 100), ZedGraph.Legends.AlignV.Center, ZedGraph.Legends.AlignH.Center));
+    }
+
+    static void AssertSame(Bitmap expected, Bitmap actual)
+    {
+        for (int x = 0; x < 100; x++)
+            for (int y = 0; y < 100; y++)
+                Assert.Equal(expected.GetPixel(x, y).ToArgb(), actual.GetPixel(x, y).ToArgb());
+    }
+
+    [Fact]
+    public void ShapeParser_DrawsAndLegendObjReplaysTheSameShapeAfterXmlAndBinaryRoundTrips()
+    {
+        Bitmap drawn = Paint(g =>
+        {
+            ShapeParser.Reset();
+            ShapeParser.SetScale(10, 10);
+            ShapeParser.Draw(g, new RectangleF(0, 0, 1000, 1000), Shape);
+        });
+        Assert.Equal(Color.Blue.ToArgb(), drawn.GetPixel(50, 50).ToArgb());
+        Assert.Equal(Color.Red.ToArgb(), drawn.GetPixel(25, 50).ToArgb());
+        Assert.Equal(Color.White.ToArgb(), drawn.GetPixel(10, 10).ToArgb());
+
+        LegendObj legend = new LegendObj("gas", Shape);
+        Assert.Equal(new SizeF(100, 100), legend.FormulaSize);
+        AssertSame(drawn, Replay(legend));
+        AssertSame(drawn, Replay(legend));  // replaying again draws the same
+
+        XmlDocument doc = new XmlDocument();
+        XmlElement root = doc.CreateElement("ROOT");
+        doc.AppendChild(root);
+        legend.SaveToXml(root);
+        LegendObj fromXml = new LegendObj("", "", false);
+        Assert.True(fromXml.LoadFromXml(root));
+        Assert.Equal("gas", fromXml.Name);
+        AssertSame(drawn, Replay(fromXml));
+
+        MemoryStream stream = new MemoryStream();
+        new BinaryFormatter().Serialize(stream, legend);
+        stream.Position = 0;
+        AssertSame(drawn, Replay((LegendObj)new BinaryFormatter().Deserialize(stream)));
+    }
+
+    [Fact]
+    public void LegendBorder_ClipsTheShapeToTheParallelogram()
+    {
+        LegendObj legend = new LegendObj("gas", Shape, Color.Black, Color.Empty, (SymbolType)13, Color.Empty, 12, 12, ZedGraph.Legends.LegendType.Point);
+        Bitmap bmp = Replay(legend);
+        Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(25, 30).ToArgb());  // left of the slanted edge
+        Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(70, 25).ToArgb());
+    }
+
+    static FieldValues Record(string field, string value)
+    {
+        FieldValues fvs = new FieldValues();
+        fvs.Add(field, new FieldValue(field, value));
+        return fvs;
+    }
+
+    [Theory]
+    [InlineData("CW", "S2", "S2")]
+    [InlineData("CW", "S9", null)]
+    [InlineData("JH", "S2", null)]            // the list's field is missing
+    [InlineData("QSJS", "15", "10-20")]
+    [InlineData("QSJS", "10", "0-10")]        // ranges are inclusive, the first one wins
+    [InlineData("QSJS", "25", null)]
+    public void LegendLists_FindTheLegendOfARecord(string field, string value, string expected)
+    {
+        LegendList layers = new LegendList("CW") { new LegendObj("S1", Shape), new LegendObj("S2", Shape) };
+        LegendList depths = new LegendList("QSJS-ZZJS") { new LegendObj("0-10", Shape), new LegendObj("10-20", Shape) };
+        LegendLists lists = new LegendLists { layers, depths };
+        LegendObj found = lists.FindLegend(Record(field, value));
+        Assert.Equal(expected, found == null ? null : found.Name);
+        Assert.Same(depths, lists.Find("QSJS-ZZJS"));
+    }
+}
