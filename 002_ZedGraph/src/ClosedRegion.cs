@@ -222,7 +222,7 @@ namespace ZedGraph{
                     {
                         // Only the first extraPoint points are used as the curve, with the
                         // region's smoothing tension.
-                        region1.AddCurve(curve1, 0, extraPoint - 1, region.SmoothTension);
+                        GraphRegion.AddCurve(region1, curve1, extraPoint, region.SmoothTension);
                     }
                     vertex = e.GetOtherVertex(vertex);
                      
@@ -256,7 +256,7 @@ namespace ZedGraph{
 
                         if (region.GetEdgeLinePoints(pane, vertex, e.GetOtherVertex(vertex), scaleFactor, out curve1, out extraPoint))
                         {
-                            curFilledRegion.AddCurve(curve1, 0, extraPoint - 1, region.SmoothTension);
+                            GraphRegion.AddCurve(curFilledRegion, curve1, extraPoint, region.SmoothTension);
                         }
                         vertex = e.GetOtherVertex(vertex);
 

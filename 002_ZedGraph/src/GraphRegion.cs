@@ -16,17 +16,12 @@ namespace ZedGraph
     /// a collection of <see cref="PointPair" /> values to define a graph area.
     /// </summary>
 	[Serializable]
-	public class GraphRegion : CurveItem ,ISerializable
+	public class GraphRegion : LineItem ,ISerializable
 	{
 	    
        
         #region Fields
-        /// <summary>
-        /// Symbol drawn on every corner while the network is being edited or is selected.
-        /// </summary>
-        Symbol _symbol;
         float _smoothTension;
-        private Line _line;
         /// <summary>
         /// Cache of the closed regions; it stays null until SplitRegions first builds it.
         /// </summary>
@@ -39,9 +34,7 @@ namespace ZedGraph
 		{
 			base.GetObjectData(info, context);
 
-			info.AddValue("symbol", _symbol);
 			info.AddValue("smoothTension", _smoothTension);
-			info.AddValue("line", _line);
 			// Regions hold references to the same edges and corners, so the formatter must keep
 			// object identity for them to stay linked.
 			info.AddValue("regions", _regions);
@@ -50,9 +43,7 @@ namespace ZedGraph
 
 		protected GraphRegion(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
-			_symbol = (Symbol)info.GetValue("symbol", typeof(Symbol));
 			_smoothTension = info.GetSingle("smoothTension");
-			_line = (Line)info.GetValue("line", typeof(Line));
 			_regions = (CloseRegions)info.GetValue("regions", typeof(CloseRegions));
 			_selectedRegion = (ClosedRegion)info.GetValue("selectedRegion", typeof(ClosedRegion));
 		}
@@ -338,8 +329,9 @@ namespace ZedGraph
 		/// Default constructor that sets all <see cref="GraphRegion" /> properties to
 		/// default values.
 		/// </summary>
-		public GraphRegion()                    
+		public GraphRegion() : base( string.Empty )
 		{
+            _symbol = null;
             // The points list must be a VertexList, since List and the edge walks cast to it.
             _points = new VertexList();
             _smoothTension = 0.6F;
@@ -524,14 +516,6 @@ namespace ZedGraph
             }
         }
 		#endregion
-        internal override bool IsZIncluded(GraphPane pane)
-        {
-            return false;
-        }
-        internal override bool IsXIndependent(GraphPane pane)
-        {
-            return true;
-        }
 		//// <summary>Build close region(全局,优化)
 		//// </summary>Build close region cache
 		public CloseRegions GetRegions()
@@ -658,7 +642,7 @@ namespace ZedGraph
             }
             if (this._symbol != null)
             {
-                if (base.IsEditing || base.IsSelected)
+                if (this.IsEditing || base.IsSelected)
                 {
                     this._symbol.Draw(g, pane, this, scaleFactor, this._isSelected);
                 }
@@ -708,6 +692,18 @@ namespace ZedGraph
             return true;
         }
 
+        /// <summary>
+        /// Adds the curve through the first <paramref name="count"/> points to the path. The
+        /// points are copied to an array of their own because libgdiplus (Mono) refuses the
+        /// offset form of AddCurve for a two-point curve, which every edge is.
+        /// </summary>
+        internal static void AddCurve(GraphicsPath path, PointF[] points, int count, float tension)
+        {
+            PointF[] curve = new PointF[count];
+            Array.Copy(points, curve, count);
+            path.AddCurve(curve, tension);
+        }
+
         protected void DrawEdge(GraphicsPath path, GraphPane pane, Vertex v, float scaleFactor)
         {
 			foreach (Edge edge in v.Edges)
@@ -721,7 +717,7 @@ namespace ZedGraph
                     {
                         // StartFigure after each edge keeps the edges as separate figures, so the
                         // path never joins them.
-                        path.AddCurve(arrLines, 0, count - 1, this.SmoothTension);
+                        AddCurve(path, arrLines, count, this.SmoothTension);
                         path.StartFigure();
                     }
 					this.DrawEdge(path, pane, edge.GetOtherVertex(v), scaleFactor);
@@ -729,7 +725,7 @@ namespace ZedGraph
 			}
 		
 		}
-        public override HitType HitTest(GraphPane pane, PointF ptMouse)
+        public HitType HitTest(GraphPane pane, PointF ptMouse)
         {
 			// A hit on a corner or an edge both count as hitting the border; the fill is never
 			// reported as a hit.
@@ -743,7 +739,7 @@ namespace ZedGraph
             }
             return HitType.HitNothing;
         }
-        public override GraphicsPath MakePath(GraphPane pane, out Pen pen)
+        public GraphicsPath MakePath(GraphPane pane, out Pen pen)
         {
 			// Flags are reset by hand; this has the same effect as SetEdgeVisited(false).
 			foreach (Vertex vertexOfPoints in this.List)

@@ -40,7 +40,17 @@ namespace ZedGraph
 
         private GraphPane PaneAt( Point pt )
         {
-            return MasterPane.FindPane( pt ) ?? GraphPane;
+            GraphPane pane = MasterPane.FindPane( pt ) ?? GraphPane;
+            if ( pane != null )
+                pane.ZedControl = this;
+            return pane;
+        }
+
+        protected override void OnPaint( PaintEventArgs e )
+        {
+            foreach ( GraphPane pane in MasterPane.PaneList )
+                pane.ZedControl = this;
+            base.OnPaint( e );
         }
 
         protected override void OnMouseDown( MouseEventArgs e )

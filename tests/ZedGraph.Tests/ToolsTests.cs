@@ -36,6 +36,11 @@ namespace ToolTests
         public void Move( Point p ) { OnMouseMove( new MouseEventArgs( MouseButtons.Left, 0, p.X, p.Y, 0 ) ); }
         public void Up( Point p, int clicks = 1 ) { OnMouseUp( new MouseEventArgs( MouseButtons.Left, clicks, p.X, p.Y, 0 ) ); }
 
+        public void Click( Point p ) { Down( p ); Up( p ); }
+
+        /// <summary>What the system sends for a double click.</summary>
+        public void DoubleClick( Point p ) { Down( p ); Up( p ); Down( p, 2 ); Up( p, 2 ); }
+
         public void Drag( Point from, Point to, int clicks = 1 )
         {
             Down( from, clicks );
@@ -72,6 +77,122 @@ namespace ToolTests
                 Assert.InRange( c.GraphPane.XAxis.Scale.Min, 1.8, 2.2 );
                 Assert.InRange( c.GraphPane.YAxis.Scale.Max, 10.8, 11.2 );
                 Assert.Equal( Cursors.Hand, c.Cursor );
+            }
+        }
+    
+        [Fact]
+        public void SelectToolPicksObjectsByClickAndByBox()
+        {
+            using ( ToolControl c = new ToolControl() )
+            {
+                BoxObj box = new BoxObj( 1, 9, 2, -2 );
+                TextObj text = new TextObj( "t", 7, 8 );
+                c.GraphPane.GraphObjList.Add( box );
+                c.GraphPane.GraphObjList.Add( text );
+                c.Redraw();
+                c.Tool = new SelectTool( c );
+
+                c.Click( c.Pix( 2, 8 ) );
+                Assert.Equal( new GraphObj[] { box }, c.Selection.GraphObjs );
+                Assert.True( box.IsSelected );
+
+                c.Drag( c.Pix( 0.5, 9.5 ), c.Pix( 9, 6 ) );
+                Assert.Equal( 2, c.Selection.GraphObjs.Count );
+                Assert.True( text.IsSelected );
+
+                // a box over empty space selects none, and deselects what was selected
+                c.Drag( c.Pix( 4, 4 ), c.Pix( 6, 2 ) );
+                Assert.Empty( c.Selection.GraphObjs );
+                Assert.False( box.IsSelected );
+            }
+        }
+
+        [Fact]
+        public void SelectToolPicksTheClosedRegionUnderThePress()
+        {
+            using ( ToolControl c = new ToolControl() )
+            {
+                GraphRegion region = BuildSplitNetwork( c );
+                c.Tool = new SelectTool( c );
+                c.Down( c.Pix( 8, 8 ) );
+                ClosedRegion picked = region.SelectedRegion;
+                Assert.True( picked.IsSelected );
+                Assert.True( picked.PointInRegion( region, c.GraphPane, 1, c.Pix( 6, 9 ) ) );
+                Assert.False( picked.PointInRegion( region, c.GraphPane, 1, c.Pix( 2, 2 ) ) );
+                c.Up( c.Pix( 8, 8 ) );
+                Assert.False( picked.IsSelected );
+            }
+        }
+
+        /// <summary>
+        /// Draws a region network with the graph tool: the first click makes the frame on the axes,
+        /// then (with the frame inside the view) two corners joined by a diagonal split it in two.
+        /// </summary>
+        private static GraphRegion BuildSplitNetwork( ToolControl c )
+        {
+            c.Tool = new DrawGraphTool( c );
+            c.Click( c.Pix( 5, 5 ) );
+            GraphRegion region = c.GraphPane.GetLineRegion();
+            Assert.Equal( 4, region.List.Count );
+            Assert.Same( region, c.GraphPane.CurveList[0] );
+            c.GraphPane.XAxis.Scale.Min = c.GraphPane.YAxis.Scale.Min = -1;
+            c.GraphPane.XAxis.Scale.Max = c.GraphPane.YAxis.Scale.Max = 11;
+            c.Redraw();
+            c.Click( c.Pix( 0, 10 ) );
+            c.DoubleClick( c.Pix( 10, 0 ) );
+            return region;
+        }
+
+        [Fact]
+        public void DrawGraphToolBuildsAndSplitsARegionNetwork()
+        {
+            using ( ToolControl c = new ToolControl() )
+            {
+                GraphRegion region = BuildSplitNetwork( c );
+                Assert.True( region.IsEditing );
+                Vertex corner = region.GetVertex( c.GraphPane, c.Pix( 0, 10 ) );
+                Assert.Equal( 3, corner.Edges.Count );
+                Assert.Equal( 5, corner.Edges[2].GetOtherVertex( corner ).Edges.Count + 2 );
+
+                // joining the same corners again removes the diagonal and merges the two regions
+                c.Click( c.Pix( 0, 10 ) );
+                c.DoubleClick( c.Pix( 10, 0 ) );
+                Assert.Equal( 2, corner.Edges.Count );
+                c.Tool = new SelectTool( c );
+                c.Down( c.Pix( 8, 8 ) );
+                Assert.True( region.SelectedRegion.PointInRegion( region, c.GraphPane, 1, c.Pix( 2, 2 ) ) );
+                Assert.Equal( 4, region.SelectedRegion.EdgeList.Count );
+            }
+        }
+
+        [Fact]
+        public void DragPointToolMovesInsertsAndDeletesPoints()
+        {
+            using ( ToolControl c = new ToolControl() )
+            {
+                LineItem curve = c.GraphPane.AddCurve( "d", new double[] { 1, 3, 5, 7 }, new double[] { 1, 5, 1, 5 }, Color.Red );
+                c.Redraw();
+                c.Tool = new DragPointTool( c );
+
+                // the first press picks the curve, the next drags its point
+                c.Click( c.Pix( 3, 5 ) );
+                Assert.True( curve.IsEditing );
+                c.Drag( c.Pix( 3, 5 ), c.Pix( 4, 6 ) );
+                Assert.InRange( curve.Points[1].X, 3.8, 4.2 );
+                Assert.InRange( curve.Points[1].Y, 5.8, 6.2 );
+
+                // a double click beside a segment inserts a point there
+                c.DoubleClick( c.Pix( 6, 3 ) );
+                Assert.Equal( 5, curve.Points.Count );
+                Assert.InRange( curve.Points[3].X, 5.8, 6.2 );
+
+                // a double click on a point deletes it; under three points the curve goes
+                c.DoubleClick( c.Pix( 1, 1 ) );
+                Assert.Equal( 4, curve.Points.Count );
+                Assert.InRange( curve.Points[0].X, 3.8, 4.2 );
+                c.DoubleClick( c.Pix( 4, 6 ) );
+                c.DoubleClick( c.Pix( 6, 3 ) );
+                Assert.DoesNotContain( curve, c.GraphPane.CurveList );
             }
         }
     }

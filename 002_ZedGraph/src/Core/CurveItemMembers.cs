@@ -1,3 +1,5 @@
+using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Runtime.CompilerServices;
 
 namespace ZedGraph
@@ -37,6 +39,72 @@ namespace ZedGraph
             {
                 get => _customKinds.TryGetValue(curve, out CustomKind k) && k.Indicator;
                 set => _customKinds.GetOrCreateValue(curve).Indicator = value;
+            }
+        }
+        #endregion
+
+        #region zg-tools
+        private sealed class EditState { public bool IsEditing; }
+
+        private static readonly ConditionalWeakTable<CurveItem, EditState> _editStates = new ConditionalWeakTable<CurveItem, EditState>();
+
+        extension( CurveItem curve )
+        {
+            /// <summary>The curve is being edited by a mouse tool (its points can be dragged).</summary>
+            public bool IsEditing
+            {
+                get { return _editStates.TryGetValue( curve, out EditState s ) && s.IsEditing; }
+                set { _editStates.GetOrCreateValue( curve ).IsEditing = value; }
+            }
+
+            /// <summary>
+            /// Whether <paramref name="ptMouse"/> (pixels) lies on the curve's line; a
+            /// <see cref="GraphRegion"/> answers for itself.
+            /// </summary>
+            public HitType HitTest( GraphPane pane, PointF ptMouse )
+            {
+                if ( curve is GraphRegion region )
+                    return region.HitTest( pane, ptMouse );
+                Pen pen;
+                using ( GraphicsPath path = curve.MakePath( pane, out pen ) )
+                {
+                    if ( path == null )
+                        return HitType.HitNothing;
+                    using ( pen )
+                    {
+                        pen.Width = System.Math.Max( pen.Width, 2 * (float)GraphPane.Default.NearestTol );
+                        return path.IsOutlineVisible( ptMouse, pen ) ? HitType.HitBorder : HitType.HitNothing;
+                    }
+                }
+            }
+
+            /// <summary>
+            /// The curve's line as a path in pixels, with the pen it is drawn with; a
+            /// <see cref="GraphRegion"/> makes its own.
+            /// </summary>
+            public GraphicsPath MakePath( GraphPane pane, out Pen pen )
+            {
+                if ( curve is GraphRegion region )
+                    return region.MakePath( pane, out pen );
+                pen = null;
+                if ( curve.Points == null || curve.Points.Count == 0 )
+                    return null;
+                Scale xScale = curve.GetXAxis( pane ).Scale, yScale = curve.GetYAxis( pane ).Scale;
+                GraphicsPath path = new GraphicsPath();
+                PointF last = PointF.Empty;
+                for ( int i = 0; i < curve.Points.Count; i++ )
+                {
+                    PointPair p = curve.Points[i];
+                    if ( p.IsInvalid )
+                        continue;
+                    PointF pt = new PointF( xScale.Transform( curve.IsOverrideOrdinal, i, p.X ),
+                        yScale.Transform( curve.IsOverrideOrdinal, i, p.Y ) );
+                    path.AddLine( i == 0 ? pt : last, pt );
+                    last = pt;
+                }
+                LineItem line = curve as LineItem;
+                pen = line != null ? line.Line.GetPen( pane, pane.CalcScaleFactor() ) : new Pen( curve.Color );
+                return path;
             }
         }
         #endregion

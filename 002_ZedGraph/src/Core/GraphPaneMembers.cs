@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Runtime.CompilerServices;
 
 namespace ZedGraph
@@ -63,6 +64,57 @@ namespace ZedGraph
             {
                 State state = _state.GetOrCreateValue(pane);
                 return dataType == ExplainedDataType.Achieve ? state.Achieve : state.Explaining;
+            }
+        }
+        #endregion
+
+        #region zg-tools
+        private sealed class ToolState
+        {
+            public ZedGraphControl ZedControl;
+        }
+
+        private static readonly ConditionalWeakTable<GraphPane, ToolState> _toolState = new ConditionalWeakTable<GraphPane, ToolState>();
+
+        extension( GraphPane pane )
+        {
+            /// <summary>The control showing the pane (set by the control when it draws the pane or hands it a mouse event).</summary>
+            public ZedGraphControl ZedControl
+            {
+                get { return _toolState.TryGetValue( pane, out ToolState s ) ? s.ZedControl : null; }
+                set { _toolState.GetOrCreateValue( pane ).ZedControl = value; }
+            }
+
+            /// <summary>The pane's region network (the first <see cref="GraphRegion"/> of its curves), or null.</summary>
+            public GraphRegion GetLineRegion()
+            {
+                foreach ( CurveItem curve in pane.CurveList )
+                    if ( curve is GraphRegion region )
+                        return region;
+                return null;
+            }
+
+            /// <summary>
+            /// Finds the first curve whose line or points lie under <paramref name="pt"/> (pixels);
+            /// with <paramref name="isEditableOnly"/>, only curves whose points can be edited.
+            /// </summary>
+            public bool FIndNearestCurve( PointF pt, bool isEditableOnly, out CurveItem nearestCurve )
+            {
+                foreach ( CurveItem curve in pane.CurveList )
+                {
+                    if ( !curve.IsVisible || ( isEditableOnly && !( curve.Points is IPointListEdit ) ) )
+                        continue;
+                    CurveItem hitCurve;
+                    int index;
+                    if ( curve.HitTest( pane, pt ) != HitType.HitNothing
+                        || pane.FindNearestPoint( pt, curve, out hitCurve, out index ) )
+                    {
+                        nearestCurve = curve;
+                        return true;
+                    }
+                }
+                nearestCurve = null;
+                return false;
             }
         }
         #endregion
