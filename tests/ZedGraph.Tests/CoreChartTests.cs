@@ -93,6 +93,28 @@ public class CoreChartTests
         Assert.Equal(50 * Math.Sqrt(3), apex.Y, 9);
     }
 
+    static T RoundTrip<T>(T item)
+    {
+        System.IO.MemoryStream stream = new System.IO.MemoryStream();
+        var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+        formatter.Serialize(stream, item);
+        stream.Position = 0;
+        return (T)formatter.Deserialize(stream);
+    }
+
+    [Fact]
+    public void SquareAndTriangleItems_KeepTheirGridLineThroughABinaryRoundTrip()
+    {
+        SquareItem square = new SquareItem(0, 100);
+        square.GridLine.Color = Color.Purple;
+        Assert.Equal(Color.Purple.ToArgb(), RoundTrip(square).GridLine.Color.ToArgb());
+        TriagonalItem triangle = new TriagonalItem(0, 100);
+        triangle.GridLine.Color = Color.Purple;
+        TriagonalItem loaded = RoundTrip(triangle);
+        Assert.Equal(Color.Purple.ToArgb(), loaded.GridLine.Color.ToArgb());
+        Assert.Equal(55, loaded.CalcValue(20, 30, 50).X, 9);
+    }
+
     [Fact]
     public void HeatMapObj_DrawsOnAPane()
     {
@@ -115,6 +137,25 @@ public class CoreChartTests
         PointF outside = pane.GeneralTransform(9.5, 9.5, CoordType.AxisXYScale);
         Assert.True(bmp.GetPixel((int)inside.X, (int)inside.Y).GetBrightness() > 0.5);  // the blank palette paints light
         Assert.Equal(Color.Black.ToArgb(), bmp.GetPixel((int)outside.X, (int)outside.Y).ToArgb());
+    }
+
+    [Fact]
+    public void RegionLabel_SavesAndLoadsItsTextPlaceAndFont()
+    {
+        RegionLabel label = new RegionLabel("Gas zone", new PointF(3, 4), ZedGraph.AlignH.Left, ZedGraph.AlignV.Top);
+        label.FontSpec.Size = 17;
+        label.FontSpec.IsBold = true;
+        label.FontSpec.FontColor = Color.Red;
+        System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+        doc.AppendChild(doc.CreateElement("ROOT"));
+        label.SaveToXml(doc.DocumentElement);
+
+        RegionLabel loaded = new RegionLabel();
+        Assert.True(loaded.LoadFromXml(doc.DocumentElement));
+        Assert.Equal(new PointF(3, 4), loaded.Location);
+        Assert.Equal(17, loaded.FontSpec.Size);
+        Assert.True(loaded.FontSpec.IsBold);
+        Assert.Equal(Color.Red.ToArgb(), loaded.FontSpec.FontColor.ToArgb());
     }
 
     class Table : IDataSource
