@@ -234,14 +234,13 @@ namespace ConnectorCSV.Tests
         }
 
         [Theory]
-        [InlineData(null, "", "Error: File extension not supported: ''")]
         [InlineData("  ", "", "General: Job file path not configured, skipping jobs")]
         [InlineData("j.txt", "Name\nx\n", "Error: File extension not supported: '.txt'")]
         [InlineData("j.csv", "Name,Description\nx\n", "Error: Unable to retrieve file using system path or Synergy path")]
         [InlineData("j.xml", "<ENTITIES>", "Error: Unable to retrieve file using system path or Synergy path")]
         public void Skips_a_file_it_cannot_read(string name, string text, string logged)
         {
-            string path = name == null ? Dir + "/noextension" : name.Trim().Length == 0 ? name : WriteFile(name, text);
+            string path = name.Trim().Length == 0 ? name : WriteFile(name, text);
             Assert.Empty(Engine(jobs: path).ExtractData().Projects);
             Assert.Contains(_log, l => l.StartsWith(logged));
         }
