@@ -225,7 +225,7 @@ namespace ZedGraph
                 if (item is LineItem)
                 {
                     li = (LineItem)item;
-                    if (li.Line.StepType == (StepType)5 /* Closed: a value past 5.2.1's StepType.RearwardSegment */)
+                    if (li.Line.StepType == StepType.Closed)
                     {
                         // The point is converted to screen coordinates because the region test
                         // works on the built screen-space outline.

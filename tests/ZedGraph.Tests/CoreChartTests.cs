@@ -221,4 +221,27 @@ public class CoreChartTests
         FieldValues values = AutoValueMaker.GetUniqueValues(pane, "CH", ExplainedDataType.Explaining);
         Assert.Equal(2, values.Count);
     }
+
+    [Fact]
+    public void LegendPoint_TakesTheLegendOfTheClosedRegionAroundIt()
+    {
+        GraphPane pane = new GraphPane(new RectangleF(0, 0, 400, 300), "", "", "");
+        pane.XAxis.Scale.Min = pane.YAxis.Scale.Min = 0;
+        pane.XAxis.Scale.Max = pane.YAxis.Scale.Max = 10;
+        LineItem region = pane.AddCurve("gas", new double[] { 1, 4, 4, 1, 1 }, new double[] { 1, 1, 4, 4, 1 }, Color.Red, SymbolType.None);
+        region.Line.StepType = StepType.Closed;
+        region.Line.IsSmooth = true;  // as DrawRegionTool draws a region
+        region.Legend = new LegendObj("gas", "R10,10 G5,5 C3,3");
+        PointList points = new PointList();
+        using (Bitmap bmp = new Bitmap(400, 300))
+        using (Graphics g = Graphics.FromImage(bmp))
+        {
+            pane.AxisChange(g);
+            pane.Draw(g);
+            points.AddLegendPoint(2, 3, g, pane, new FieldValues());
+            points.AddLegendPoint(6, 3, g, pane, new FieldValues());
+        }
+        Assert.Same(region.Legend, points[0].Legend);
+        Assert.Null(points[1].Legend);
+    }
 }
