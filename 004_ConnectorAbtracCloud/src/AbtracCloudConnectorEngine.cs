@@ -2,13 +2,9 @@ using Contracts.Data;
 using Contracts.Data.ImportModel;
 using Synergy.Connector.Support;
 using SynergyServerScripting.Connectors;
-using SynergyServerScripting.Entities;
-using SynergyServerScripting.Util.ConnectorHelpers;
-using SynergyServerScripting.Util;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Linq.Expressions;
 using Attribute = Contracts.Data.ImportModel.Attribute;
 using Contracts.Databases;
 
