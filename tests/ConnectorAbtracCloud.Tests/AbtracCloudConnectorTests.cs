@@ -118,6 +118,26 @@ namespace ConnectorAbtracCloud.Tests
         }
 
         [Fact]
+        public void Host_DescribesTheConnectorAndRefusesItForWantOfALicence()
+        {
+            var output = new StringWriter();
+
+            int code = ConnectorHost.Program.Run(new[] { "ConnectorAbtracCloud", "--config", Settings.BASE_URL + "=" + _server.BaseUrl }, output);
+
+            string text = output.ToString();
+            Assert.Equal(2, code);
+            Assert.Contains("Connector: Abtrac Cloud Connector (ConnectorAbtracCloud.AbtracCloudDescriber, engine ConnectorAbtracCloud.AbtracCloudConnectorEngine)", text);
+            Assert.Contains("Small logo: 98 bytes; large logo: 292 bytes", text);
+            Assert.Contains("  Only Current Jobs (Bool) = \"1\": Only import jobs marked as current.", text);
+            Assert.Contains("  Project | Job Owner 1 -> Job Owner 1 | Contact", text);
+            Assert.Contains("  Client Contact Email (Contact.Email): Enter the email of a single client contact to import from Abtrac", text);
+            Assert.Contains("Custom fields supported: True", text);
+            Assert.Contains("Licence: 9112b78a-1581-4f2b-be80-fbdded5f6477, required: True", text);
+            Assert.Contains("Licence refused, the connector does not run", text);
+            Assert.DoesNotContain("Preloaded custom fields", text);
+        }
+
+        [Fact]
         public void Preload_OffersOneProjectFieldPerCustomFieldName()
         {
             List<ConnectorCustomField> fields = Engine(Info()).ExtractPreLoadAttributes();
