@@ -63,26 +63,17 @@ namespace ConnectorAbtracCloud.Tests
             public void LogException(string message, Exception exception) { _log.Add("Exception: " + message); }
         }
 
-        private static void Sql(string sql, params object[] values)
+        /// <summary>Runs the SQL on the Synergy database, commits, and gives its first value.</summary>
+        private static object Sql(string sql, params object[] values)
         {
             using (IDatabase db = Databases.Create(true))
             {
                 IDBCommand command = db.CreateCommand(sql);
                 foreach (var value in values)
                     command.AddParameter(value);
-                command.ExecuteNonQuery();
+                object result = command.ExecuteScalar();
                 db.CommitChanges();
-            }
-        }
-
-        private static object Scalar(string sql, params object[] values)
-        {
-            using (IDatabase db = Databases.Create(false))
-            {
-                IDBCommand command = db.CreateCommand(sql);
-                foreach (var value in values)
-                    command.AddParameter(value);
-                return command.ExecuteScalar();
+                return result;
             }
         }
 
@@ -248,7 +239,7 @@ namespace ConnectorAbtracCloud.Tests
 
             ModelRoot model = Engine(Info(Settings.LINK_BY_PROPOSAL_NUM, "1")).ExtractData();
 
-            Assert.Equal(expected, Scalar("SELECT Value FROM ProjectAttribute WHERE ProjectID = 3 AND AttributeID = 5"));
+            Assert.Equal(expected, Sql("SELECT Value FROM ProjectAttribute WHERE ProjectID = 3 AND AttributeID = 5"));
             Assert.Equal(new[] { "J-100", "J-200" }, model.Projects.Select(p => p.Name));
         }
 
@@ -261,7 +252,7 @@ namespace ConnectorAbtracCloud.Tests
 
             Assert.Equal(new[] { "J-200" }, model.Projects.Select(p => p.Name));
             Assert.Contains("Error: AbtracID attribute not found in system.", _log);
-            Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM ProjectAttribute"));
+            Assert.Equal(0L, Sql("SELECT COUNT(*) FROM ProjectAttribute"));
         }
 
         [Fact]
@@ -301,7 +292,7 @@ namespace ConnectorAbtracCloud.Tests
 
             // Delta's address (190) is the highest; the skipped jobs (220 to 240) do not count.
             Assert.Equal(expected, info.configuration.Single(c => c.name == Settings.LAST_SYNC_VERSION).value);
-            Assert.Equal(expected, Scalar("SELECT Value FROM ConnectorConfig WHERE ID = 1"));
+            Assert.Equal(expected, Sql("SELECT Value FROM ConnectorConfig WHERE ID = 1"));
         }
 
         [Fact]
@@ -315,8 +306,8 @@ namespace ConnectorAbtracCloud.Tests
 
             ModelRoot model = Engine(info).ExtractData();
 
-            Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM Setting"));
-            Assert.Equal("175", Scalar("SELECT Value FROM ConnectorConfig WHERE ID = 1"));
+            Assert.Equal(0L, Sql("SELECT COUNT(*) FROM Setting"));
+            Assert.Equal("175", Sql("SELECT Value FROM ConnectorConfig WHERE ID = 1"));
             Assert.Equal("175", info.configuration.Single(c => c.name == Settings.LAST_SYNC_VERSION).value);
             // 175 is the threshold of this run: Acme's skipped jobs (220 to 240), Gamma's contact (180)
             // and Delta's address (190) are newer.
