@@ -40,6 +40,7 @@ namespace ConnectorAbtracCloud.Tests
         public void Dispose()
         {
             _server.Dispose();
+            Directory.Delete(_folder, true);
         }
 
         /// <summary>The port the setting ABTRAC_CLOUD_PORT names, else a free one.</summary>
