@@ -452,6 +452,30 @@ namespace ZedGraph
         {
             get { return ResourceManager; }
         }
+
+        /// <summary>
+        /// Opens the pane's coordinate settings: an axis page for the X and the Y axis. OK writes
+        /// them to the axes and redraws; an entry an axis page refuses opens the dialog again.
+        /// </summary>
+        public void SetCoord( GraphPane pane )
+        {
+            ZedGraph.Dialog.AxisProperty xAxis = new ZedGraph.Dialog.AxisProperty { Text = "X 轴" };
+            ZedGraph.Dialog.AxisProperty yAxis = new ZedGraph.Dialog.AxisProperty { Text = "Y 轴" };
+            xAxis.Axis = pane.XAxis;
+            yAxis.Axis = pane.YAxis;
+            using ( ZedGraph.Dialog.PropertySetDlg dlg = new ZedGraph.Dialog.PropertySetDlg( ResourceManager, null, "坐标设置", xAxis, yAxis ) )
+            {
+                while ( dlg.ShowDialog( this ) == DialogResult.OK )
+                {
+                    if ( xAxis.UpdateAxis( pane.XAxis ) && yAxis.UpdateAxis( pane.YAxis ) )
+                    {
+                        AxisChange();
+                        Invalidate();
+                        break;
+                    }
+                }
+            }
+        }
         #endregion
     }
 }

@@ -1,11 +1,19 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.IO;
 using System.Reflection;
+using System.Text;
+using System.Xml;
 using System.Windows.Forms;
 using Xunit;
 using ZedGraph;
 using ZedGraph.Dialog;
+using ZedGraph.Legends;
+
+// Windows Forms under Mono runs one message loop: the dialogs' modal loops must not run beside
+// other tests' controls on other threads.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace DialogTests
 {
@@ -337,6 +345,257 @@ namespace DialogTests
                     Assert.Equal(3f, region.Line.Width);
                     Assert.Equal(Color.Orange.ToArgb(), region.Line.Fill.Color.ToArgb());
                     Assert.True(region.Line.Fill.IsVisible);
+                }
+            }
+        }
+            [Fact]
+        public void AxisPropertyLoadsAnAxisAndWritesItBack()
+        {
+            GraphPane pane = new GraphPane();
+            Axis axis = pane.XAxis;
+            axis.Scale.Min = 0; axis.Scale.Max = 10;
+            axis.Title.Text = "Depth";
+            AxisProperty c = new AxisProperty();
+            using (Form f = Ui.Host(c))
+            {
+                c.Axis = axis;
+                Assert.Equal("Depth", Ui.Get<TextBox>(c, "tbAxisName").Text);
+                Assert.Equal("10", Ui.Get<TextBox>(c, "tbAxisMax").Text);
+                Ui.Get<TextBox>(c, "tbAxisMin").Text = "2";
+                Ui.Get<TextBox>(c, "tbAxisMax").Text = "8";
+                Ui.Get<TextBox>(c, "tbFormat").Text = "0.00";
+                Ui.Get<CheckBox>(c, "cbAutoScale").Checked = true;
+                Ui.Get<CheckBox>(c, "chkShowMajorTic").Checked = false;
+                Ui.Get<ComboBox>(c, "cbMajorTicDir").Text = "向外";
+                Ui.Get<CheckBox>(c, "chkShowMajorGrid").Checked = true;
+                Ui.Get<ColorPicker>(c, "colorMajorGrid").Color = Color.Red;
+                c.FormulaControl.Formula = "JH";
+                Assert.True(c.UpdateAxis(axis));
+                Assert.Equal(2, axis.Scale.Min);
+                Assert.Equal(8, axis.Scale.Max);
+                Assert.False(axis.Scale.MinAuto || axis.Scale.MaxAuto);
+                Assert.Equal("0.00", axis.Scale.Format);
+                Assert.False(axis.MajorTic.IsVisiable);
+                Assert.True(axis.MajorTic.IsOutside && !axis.MajorTic.IsInside);
+                Assert.True(axis.MajorGrid.IsVisible);
+                Assert.Equal(Color.Red, axis.MajorGrid.Color);
+                Assert.Equal("JH", axis.Formula);
+                // A shown tic gets its colour back.
+                axis.MajorTic.IsVisiable = true;
+                Assert.Equal(Color.Black.ToArgb(), axis.MajorTic.Color.ToArgb());
+            }
+        }
+
+        [Fact]
+        public void AxisPropertyRefusesABadFormat()
+        {
+            Axis axis = new GraphPane().YAxis;
+            AxisProperty c = new AxisProperty();
+            using (Form f = Ui.Host(c))
+            {
+                c.Axis = axis;
+                Ui.Get<TextBox>(c, "tbFormat").Text = "Z";
+                string message = null;
+                Ui.OnNextDialog(box => { message = box.Text + box.Controls.Count; box.Close(); });
+                Assert.False(c.UpdateAxis(axis));
+                Assert.NotNull(message);
+                Assert.NotEqual("Z", axis.Scale.Format);
+            }
+        }
+
+        [Fact]
+        public void AxisPropertyEditsTextLabelsInItsDialog()
+        {
+            Axis axis = new GraphPane().XAxis;
+            AxisProperty c = new AxisProperty();
+            using (Form f = Ui.Host(c))
+            {
+                c.Axis = axis;
+                Ui.Get<ComboBox>(c, "cbAxisType").Text = "文本";
+                Button setting = Ui.Get<Button>(c, "btSetting");
+                Assert.True(setting.Enabled);
+                Ui.OnNextDialog(dlg =>
+                {
+                    DataGridView grid = Ui.Get<DataGridView>(dlg, "gridLabels");
+                    grid.Rows.Add("Sand", "JH");
+                    grid.Rows.Add("", "dropped");
+                    grid.Rows.Add("Shale", null);
+                    Ui.Click(dlg, "btOK");
+                });
+                setting.PerformClick();
+                Assert.True(c.UpdateAxis(axis));
+                Assert.Equal(AxisType.Text, axis.Type);
+                Assert.Equal(new[] { "Sand", "Shale" }, axis.Scale.TextLabels);
+            }
+        }
+
+        [Fact]
+        public void SetCoordWritesBothAxesOnOk()
+        {
+            using (ZedGraphControl control = new ZedGraphControl { Size = new Size(400, 300) })
+            {
+                GraphPane pane = control.GraphPane;
+                Ui.OnNextDialog(dlg =>
+                {
+                    foreach (AxisProperty page in new[] { (AxisProperty)dlg.Controls[0].Controls[0], (AxisProperty)dlg.Controls[1].Controls[0] })
+                    {
+                        Ui.Get<CheckBox>(page, "cbAutoScale").Checked = true;
+                        Ui.Get<TextBox>(page, "tbAxisMax").Text = "50";
+                    }
+                    Ui.Click(dlg, "btnOk");
+                });
+                control.SetCoord(pane);
+                Assert.Equal(50, pane.XAxis.Scale.Max);
+                Assert.Equal(50, pane.YAxis.Scale.Max);
+            }
+        }
+
+        [Fact]
+        public void CurveItemSetDlgSetsOneCurveAndThenAll()
+        {
+            GraphPane pane = new GraphPane();
+            LineItem a = pane.AddCurve("a", new double[] { 0, 1 }, new double[] { 0, 1 }, Color.Red);
+            LineItem b = pane.AddCurve("b", new double[] { 0, 1 }, new double[] { 1, 0 }, Color.Blue);
+            using (CurveItemSetDlg dlg = new CurveItemSetDlg())
+            {
+                dlg.SetCurveList(pane);
+                dlg.Show();
+                CurveItemListBox list = Ui.Get<CurveItemListBox>(dlg, "curveItemListBox1");
+                Assert.Equal(2, list.Items.Count);
+                list.SelectedIndex = 1;
+                Ui.OnNextDialog(set =>
+                {
+                    Assert.Equal("b", Ui.Get<TextBox>(set, "tbName").Text);
+                    Ui.Get<SymbolTypeCombo>(set, "symbolTypeCombo").SelectedType = SymbolType.Diamond;
+                    Ui.Get<TextBox>(set, "tbName").Text = "b2";
+                    Ui.Click(set, "btnOk");
+                });
+                Ui.Click(dlg, "btSetting");
+                Assert.Equal(SymbolType.Diamond, b.Symbol.Type);
+                Assert.Equal("b2", b.Label.Text);
+                Ui.OnNextDialog(set =>
+                {
+                    Ui.Get<BorderPropertyControl>(set, "borderProperty").LineWidth = 4;
+                    Ui.Click(set, "btnOk");
+                });
+                Ui.Click(dlg, "button1");
+                Assert.Equal(4f, a.Line.Width);
+                Assert.Equal(4f, b.Line.Width);
+                Assert.Equal(Color.Red, a.Line.Color);
+                Assert.Equal("a", a.Label.Text);
+            }
+        }
+
+        const string Library = "<LIB><LEGEND NAME='Rocks'><LEGEND NAME='Sand'>R100,100 B255.0.0 S30,30</LEGEND>" +
+            "<LEGEND NAME='Shale'>R100,100 B0.0.255 C10,10</LEGEND></LEGEND></LIB>";
+
+        [Fact]
+        public void LegendSelectorPicksALegendFromTheLibrary()
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(Library);
+            using (LegendSelector dlg = new LegendSelector(doc.DocumentElement))
+            {
+                dlg.Show();
+                TreeView tree = Ui.Get<TreeView>(dlg, "treeView1");
+                Assert.Equal("Rocks", tree.Nodes[0].Text);
+                tree.SelectedNode = tree.Nodes[0].Nodes[1];
+                Ui.Get<ColorPicker>(dlg, "ultraColorPicker1").Color = Color.Green;
+                Ui.Click(dlg, "buttonOK");
+                Assert.Equal(DialogResult.OK, dlg.DialogResult);
+                LegendObj legend = dlg.LegendObj;
+                Assert.Equal("Shale", legend.Name);
+                Assert.Equal("R100,100 B0.0.255 C10,10", legend.Formula);
+                Assert.Equal(Color.Green, legend.ForcePen);
+                Assert.Equal(Color.Green, Ui.Get<LegendShower>(dlg, "legendShower1").ForcePen);
+            }
+            // OK without a formula is refused.
+            using (LegendSelector dlg = new LegendSelector(doc.DocumentElement))
+            {
+                dlg.Show();
+                Ui.Click(dlg, "buttonOK");
+                Assert.Equal(DialogResult.Cancel, dlg.DialogResult);
+            }
+        }
+
+        [Fact]
+        public void LegendListBoxAndComboLoadALegendFile()
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(Library);
+            using (LegendListBox list = new LegendListBox("CW") { Size = new Size(200, 100) })
+            using (LegendCombo combo = new LegendCombo())
+            using (Form f = new Form())
+            {
+                f.Controls.Add(list);
+                f.Controls.Add(combo);
+                f.Show();
+                list.LoadLegends(new MemoryStream(Encoding.UTF8.GetBytes(Library)), "LEGEND");
+                combo.LoadLegends(doc.DocumentElement, "LEGEND");
+                Application.DoEvents();
+                LegendList legends = list.GetLegends();
+                Assert.Equal(new[] { "Sand", "Shale" }, new[] { legends[0].Name, legends[1].Name });
+                Assert.Equal(2, combo.Items.Count);
+                combo.SelectedIndex = 1;
+                Assert.Equal("R100,100 B0.0.255 C10,10", combo.SelectedLegendObj.Formula);
+                // An XPath that matches nothing keeps the list.
+                list.LoadLegends(new MemoryStream(Encoding.UTF8.GetBytes(Library)), "NONE");
+                Assert.Equal(2, list.Items.Count);
+            }
+        }
+
+        [Fact]
+        public void TextLegendSetDlgReturnsTheChosenSymbolAndBorder()
+        {
+            using (TextLegendSetDlg dlg = new TextLegendSetDlg())
+            {
+                dlg.Show();
+                Ui.Get<SymbolTypeCombo>(dlg, "symbolTypeCombo1").SelectedIndex = 1;
+                dlg.BorderProperty.LineWidth = 2;
+                Ui.Click(dlg, "btOK");
+                Assert.Equal(DialogResult.OK, dlg.DialogResult);
+                Assert.Equal((SymbolType)Enum.Parse(typeof(SymbolType), Enum.GetNames(typeof(SymbolType))[1]), dlg.SymbolType);
+                Border border = new Border();
+                dlg.BorderProperty.UpdateBorder(border);
+                Assert.Equal(2f, border.Width);
+            }
+        }
+
+        [Fact]
+        public void LegendFilterDlgHidesAndDeletesThePointsOfALayer()
+        {
+            using (ZedGraphControl control = new ZedGraphControl())
+            {
+                GraphPane pane = control.GraphPane;
+                foreach (string layer in new[] { "S1", "S2", "S1" })
+                {
+                    FieldValues ds = new FieldValues();
+                    ds.Add("CW", new FieldValue("CW", layer));
+                    pane.PointList.Add(new LegendPoint(1, 2, 0, 0, null, ds));
+                }
+                using (LegendFilterDlg dlg = new LegendFilterDlg(control, pane))
+                {
+                    dlg.Show();
+                    Ui.Get<ComboBox>(dlg, "cbFields").SelectedIndex = 1;
+                    ListView list = Ui.Get<ListView>(dlg, "lvFilter");
+                    Assert.Equal(2, list.Items.Count);
+                    list.Items[0].Checked = false;
+                    Button close = Ui.Get<Button>(dlg, "button1");
+                    void Run(string button)
+                    {
+                        Ui.Click(dlg, button);
+                        Application.DoEvents();
+                        for (int i = 0; i < 200 && !close.Enabled || i < 3; i++)
+                        {
+                            System.Threading.Thread.Sleep(20);
+                            Application.DoEvents();
+                        }
+                    }
+                    Run("btOK");
+                    Assert.Equal(new[] { false, true, false }, pane.PointList.ConvertAll(p => p.IsVisiable).ToArray());
+                    Run("btDelData");
+                    Assert.Single(pane.PointList);
+                    Assert.Equal("S2", pane.PointList[0].DataSource.Find("CW").Value);
                 }
             }
         }

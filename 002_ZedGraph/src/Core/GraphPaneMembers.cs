@@ -118,5 +118,18 @@ namespace ZedGraph
             }
         }
         #endregion
+
+        #region zg-dialogs
+        extension(GraphPane pane)
+        {
+            /// <summary>
+            /// The pane's own points: the explaining points (<see cref="GetDataList"/>).
+            /// </summary>
+            public PointList PointList
+            {
+                get { return pane.GetDataList(ExplainedDataType.Explaining); }
+            }
+        }
+        #endregion
     }
 }

@@ -6,6 +6,9 @@ using ZedGraph.Legends;
 
 namespace ZedGraph.Dialog
 {
+	using AlignH = ZedGraph.Legends.AlignH;
+	using AlignV = ZedGraph.Legends.AlignV;
+
 	/// <summary>
 	/// Summary description for LegendCombo.
 	/// </summary>

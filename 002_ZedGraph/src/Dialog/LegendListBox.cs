@@ -1,6 +1,5 @@
 using System;
 using ZedGraph;
-using ZedGraph.Geo;
 using ZedGraph.Legends;
 using System.Drawing;
 using System.Drawing.Drawing2D;
@@ -12,6 +11,9 @@ using System.Resources;
 
 namespace ZedGraph.Dialog
 {
+	using AlignH = ZedGraph.Legends.AlignH;
+	using AlignV = ZedGraph.Legends.AlignV;
+
     /// <summary>
     /// 显示图例符号与说明文字的列表框
     /// </summary>

@@ -7,6 +7,8 @@ using System.Xml;
 
 namespace ZedGraph.Dialog
 {
+	using LegendType = ZedGraph.Legends.LegendType;
+
 	/// <summary>
 	/// 图例选择与设置窗口。
 	/// </summary>

@@ -6,6 +6,9 @@ using System.Windows.Forms;
 
 namespace ZedGraph.Dialog
 {
+	using AlignH = ZedGraph.Legends.AlignH;
+	using AlignV = ZedGraph.Legends.AlignV;
+
 	/// <summary>
 	/// Summary description for LegendShower.
 	/// </summary>

@@ -22,6 +22,7 @@ namespace ZedGraph.Dialog
 		public TextLegendSetDlg()
 		{
 			InitializeComponent();
+			symbolTypeCombo1.Init();
 		}
 
 		protected override void Dispose(bool disposing)
