@@ -31,6 +31,11 @@ namespace ZedGraph
         /// Handle rectangles, rebuilt by Draw only while the object is selected. HitTest returns a
         /// handle's list index cast to ActionType, so the order they are added in is significant.
         /// </summary>
+        /// <summary>
+        /// Current schema value that defines the version of the serialized file
+        /// </summary>
+        public const int schema2 = 16;
+
         private List<System.Drawing.RectangleF> _tmpStubs = new List<System.Drawing.RectangleF>();
         #endregion
 
@@ -146,8 +151,8 @@ namespace ZedGraph
             float maxWidth = 0;
             foreach (ZedGraph.Legends.LegendObj legend in list)
             {
-                // The label is drawn first because _tmpFontSize, read below, holds the size
-                // measured by this Draw call.
+                // The label's size, read below, is measured with the font and text of this Draw
+                // call.
                 this._font.Draw(g, pane, legend.Name, x + _legendWidth, y, AlignH.Left, AlignV.Top, scaleFactor);
                 if (pane.IsCurveGraph)
                 {
@@ -157,12 +162,12 @@ namespace ZedGraph
                 }
                 else
                 {
-                    legend.Draw(g, new System.Drawing.RectangleF(x, y, _legendWidth, _legendHeight), AlignV.Center, AlignH.Center, scaleFactor);
+                    legend.Draw(g, new System.Drawing.RectangleF(x, y, _legendWidth, _legendHeight), Legends.AlignV.Center, Legends.AlignH.Center, scaleFactor);
                 }
                 // Row height is the larger of the key height and the text height. For example, a
                 // key of 15 and text of 12 give a row of 15.
-                float maxHeight = Math.Max(_legendHeight, _font._tmpFontSize.Height);
-                maxWidth = Math.Max(_font._tmpFontSize.Width, maxWidth);
+                float maxHeight = Math.Max(_legendHeight, _font.MeasureString(g, legend.Name, scaleFactor).Height);
+                maxWidth = Math.Max(_font.MeasureString(g, legend.Name, scaleFactor).Width, maxWidth);
                 // Wraps when a second row would pass the bottom. With a row height of 15, a wrap
                 // happens once y + 30 > Bottom.
                 if (y + maxHeight + maxHeight > _rect.Bottom)
@@ -196,8 +201,8 @@ namespace ZedGraph
             {
                 this._font.Draw(g, pane, curve.Label.Text, x + _legendWidth, y, AlignH.Left, AlignV.Top, scaleFactor);
                 curve.DrawLegendKey(g, pane, new System.Drawing.RectangleF(x, y, _legendWidth, _legendHeight), scaleFactor);
-                float maxHeight = Math.Max(_legendHeight, _font._tmpFontSize.Height);
-                maxWidth = Math.Max(maxWidth, _font._tmpFontSize.Width);
+                float maxHeight = Math.Max(_legendHeight, _font.MeasureString(g, curve.Label.Text, scaleFactor).Height);
+                maxWidth = Math.Max(maxWidth, _font.MeasureString(g, curve.Label.Text, scaleFactor).Width);
                 if (y + maxHeight + maxHeight > _rect.Bottom)
                 {
                     y = _rect.Top + 5;
@@ -260,7 +265,7 @@ namespace ZedGraph
             // The clip is restored before drawing handles, because handles overhang the rectangle
             // by 5 pixels.
             g.SetClip(clipRegion, System.Drawing.Drawing2D.CombineMode.Replace);
-            if (_isSelected)
+            if (this.IsSelected)
             {
                 _tmpStubs.Clear();
                 // 加入回调信息
@@ -339,15 +344,16 @@ namespace ZedGraph
             this._border = (Border)info.GetValue("border", typeof(Border));
             this._fill = (Fill)info.GetValue("fill", typeof(Fill));
             this._dockStyle = (LegendListsDockStyle)info.GetValue("dockstyle", typeof(LegendListsDockStyle));
+            int _curSch = info.GetInt32("schema2");
 
             // Older streams lack these keys. In that case the field initializers keep the
             // defaults: 15 for width and height, and 1 for row padding.
-            if (this._curSch > 10)
+            if (_curSch > 10)
             {
                 _legendHeight = info.GetSingle("legendheight");
                 _legendWidth = info.GetSingle("legendwidth");
             }
-            if (this._curSch > 15)
+            if (_curSch > 15)
             {
                 _rowpadding = info.GetSingle("rowpadding");
             }
@@ -363,6 +369,7 @@ namespace ZedGraph
             // Every key is always written, so newly saved data satisfies both schema checks in the
             // deserialization constructor.
             base.GetObjectData(info, context);
+            info.AddValue("schema2", schema2);
             info.AddValue("rect", this._rect);
             info.AddValue("font", this._font);
             info.AddValue("border", this._border);
@@ -449,7 +456,7 @@ namespace ZedGraph
             return _rect.Contains(pt);
         }
 
-        public override bool BoxInRect(System.Drawing.RectangleF rc, PaneBase pane,
+        public bool BoxInRect(System.Drawing.RectangleF rc, PaneBase pane,
                         System.Drawing.Graphics g, float scaleFactor)
         {
             System.Drawing.RectangleF intersection = _rect;
@@ -480,7 +487,7 @@ namespace ZedGraph
         /// <see cref="PaneBase.CalcScaleFactor"/> method, and is used to proportionally adjust
         /// font sizes, etc. according to the actual size of the graph.
         /// </param>
-        public override ActionType HitTest(System.Drawing.PointF pt, PaneBase pane,
+        public ActionType HitTest(System.Drawing.PointF pt, PaneBase pane,
                                 System.Drawing.Graphics g, float scaleFactor)
         {
             // Handles are tested before the body, so a point on a handle that also lies inside the

@@ -163,6 +163,14 @@ namespace ZedGraph
             CallCore( "HandlePanFinish" );
         }
 
+        private Legends.LegendList _achieveLegends = new Legends.LegendList();
+
+        /// <summary>The legends of the achieved data, shown by the panes' legend panels after their own lists.</summary>
+        public Legends.LegendList AchieveLegends
+        {
+            get { return _achieveLegends; }
+        }
+
         public new void PanScale( Axis axis, double startVal, double endVal )
         {
             base.PanScale( axis, startVal, endVal );

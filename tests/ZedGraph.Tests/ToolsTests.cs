@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Xunit;
@@ -193,6 +194,156 @@ namespace ToolTests
                 c.DoubleClick( c.Pix( 4, 6 ) );
                 c.DoubleClick( c.Pix( 6, 3 ) );
                 Assert.DoesNotContain( curve, c.GraphPane.CurveList );
+            }
+        }
+    
+        public static TheoryData<Func<ZedGraphControl, GraphTool>, Type> DrawTools = new TheoryData<Func<ZedGraphControl, GraphTool>, Type>
+        {
+            { c => new DrawBoxTool( c ), typeof( BoxObj ) },
+            { c => new DrawEllipseTool( c ), typeof( EllipseObj ) },
+            { c => new DrawLineTool( c ), typeof( LineObj ) },
+            { c => new DrawArrowTool( c ), typeof( ArrowObj ) },
+            { c => new DrawTextTool( c ), typeof( TextObj ) },
+        };
+
+        [Theory]
+        [MemberData( nameof( DrawTools ) )]
+        public void DrawToolAddsItsObjectWhereDragged( Func<ZedGraphControl, GraphTool> make, Type type )
+        {
+            using ( ToolControl c = new ToolControl() )
+            {
+                c.Tool = make( c );
+                c.Drag( c.Pix( 2, 8 ), c.Pix( 6, 4 ) );
+                GraphObj obj = Assert.Single( c.GraphPane.GraphObjList );
+                Assert.IsType( type, obj );
+                Assert.InRange( obj.Location.X, 1.9, 2.1 );
+                Assert.InRange( obj.Location.Y, 7.9, 8.1 );
+                Assert.True( obj.IsSelected );
+                Assert.Same( obj, Assert.Single( c.Selection.GraphObjs ) );
+                if ( !( obj is TextObj ) )
+                {
+                    Assert.InRange( obj.Location.Width, 3.9, 4.1 );
+                    Assert.InRange( obj.Location.Height, -4.1, -3.9 );
+                    // the end grip of the selected object resizes it
+                    c.Redraw();
+                    c.Drag( c.Pix( 6, 4 ), c.Pix( 8, 2 ) );
+                    Assert.Single( c.GraphPane.GraphObjList );
+                    Assert.InRange( obj.Location.Width, 5.9, 6.1 );
+                    Assert.InRange( obj.Location.Height, -6.1, -5.9 );
+                }
+                // a click with no drag adds nothing
+                c.Tool = make( c );
+                c.Click( c.Pix( 9, 1 ) );
+                Assert.Single( c.GraphPane.GraphObjList );
+            }
+        }
+
+        [Fact]
+        public void DrawPolyToolAddsAVertexPerClickUntilADoubleClick()
+        {
+            using ( ToolControl c = new ToolControl() )
+            {
+                c.Tool = new DrawPolyTool( c );
+                c.Drag( c.Pix( 2, 8 ), c.Pix( 6, 4 ) );
+                c.Move( c.Pix( 8, 8 ) );
+                c.Up( c.Pix( 8, 8 ) );
+                c.DoubleClick( c.Pix( 8, 8 ) );
+                PolyObj poly = Assert.IsType<PolyObj>( Assert.Single( c.GraphPane.GraphObjList ) );
+                Assert.Equal( 3, poly.Points.Length );
+                Assert.InRange( poly.Points[2].X, 7.9, 8.1 );
+
+                // a new figure with under three points is dropped at the double click
+                c.Tool = new DrawPolyTool( c );
+                c.Drag( c.Pix( 1, 1 ), c.Pix( 3, 3 ) );
+                c.DoubleClick( c.Pix( 3, 3 ) );
+                Assert.Single( c.GraphPane.GraphObjList );
+            }
+        }
+
+        [Fact]
+        public void DrawGraphObjToolSwitchesToTheToolOfTheObjectPressedAndMovesIt()
+        {
+            using ( ToolControl c = new ToolControl() )
+            {
+                LineObj line = new LineObj( 1, 1, 4, 4 );
+                c.GraphPane.GraphObjList.Add( line );
+                c.Redraw();
+                c.Tool = new DrawGraphObjTool( c );
+                c.Drag( c.Pix( 2, 2 ), c.Pix( 3, 5 ) );
+                Assert.IsType<DrawLineTool>( c.Tool );
+                Assert.True( line.IsSelected );
+                Assert.InRange( line.Location.X, 1.9, 2.1 );
+                Assert.InRange( line.Location.Y, 3.9, 4.1 );
+                Assert.Equal( 3, line.Location.Width, 6 );
+            }
+        }
+
+        [Fact]
+        public void SelectionToolAddsTheObjectsInTheDraggedBox()
+        {
+            using ( ToolControl c = new ToolControl() )
+            {
+                BoxObj inside = new BoxObj( 1, 9, 1, -1 ), outside = new BoxObj( 7, 3, 1, -1 );
+                c.GraphPane.GraphObjList.Add( inside );
+                c.GraphPane.GraphObjList.Add( outside );
+                c.Redraw();
+                c.Tool = new SelectionTool( c );
+                c.Drag( c.Pix( 0.5, 9.5 ), c.Pix( 4, 6 ) );
+                Assert.Same( inside, Assert.Single( c.Selection.GraphObjs ) );
+                Assert.False( outside.IsSelected );
+                Assert.Equal( 2, c.GraphPane.GraphObjList.Count );
+            }
+        }
+
+        [Fact]
+        public void LegendListsToolMovesTheLegendPanel()
+        {
+            using ( ToolControl c = new ToolControl() )
+            {
+                LegendListsObj legends = new LegendListsObj( new RectangleF( 100, 60, 80, 50 ) );
+                c.GraphPane.LegendObjects = legends;
+                c.Tool = new DrawGraphObjTool( c );
+                c.Drag( new Point( 120, 80 ), new Point( 150, 70 ) );
+                Assert.IsType<DrawLegendListsTool>( c.Tool );
+                Assert.Equal( new RectangleF( 130, 50, 80, 50 ), legends.Rect );
+            }
+        }
+
+        [Fact]
+        public void DrawRegionToolAddsAClosedRegion()
+        {
+            using ( ToolControl c = new ToolControl() )
+            {
+                c.Tool = new DrawRegionTool( c );
+                c.Click( c.Pix( 2, 2 ) );
+                foreach ( Point p in new[] { c.Pix( 8, 2 ), c.Pix( 8, 8 ) } )
+                {
+                    c.Move( p );
+                    c.Click( p );
+                }
+                c.Move( c.Pix( 2, 8 ) );
+                c.DoubleClick( c.Pix( 2, 8 ) );
+                LineItem region = Assert.IsType<LineItem>( c.GraphPane.CurveList[0] );
+                Assert.Equal( 4, region.Points.Count );
+                Assert.InRange( region.Points[3].Y, 7.9, 8.1 );
+                Assert.Equal( StepType.Closed, region.Line.StepType );
+                Assert.Same( region, region.Line.Label.ValueRegion );
+                Assert.NotNull( region.Legend );
+                Assert.False( region.IsEditing );
+            }
+        }
+
+        [Fact]
+        public void MoveLegendLabelToolMovesTheLabel()
+        {
+            using ( ToolControl c = new ToolControl() )
+            {
+                LineItem line = c.GraphPane.AddCurve( "d", new double[] { 1, 2 }, new double[] { 1, 2 }, Color.Red );
+                line.FontLocation = new PointD( 2, 8 );
+                c.MouseTool = new MoveLegendLabelTool( line );
+                c.Drag( c.Pix( 2, 8 ), c.Pix( 5, 6 ) );
+                Assert.InRange( line.FontLocation.X, 4.9, 5.1 );
+                Assert.InRange( line.FontLocation.Y, 5.9, 6.1 );
             }
         }
     }

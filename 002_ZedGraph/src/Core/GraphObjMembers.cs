@@ -56,6 +56,8 @@ namespace ZedGraph
             /// </summary>
             public ActionType HitTest( PointF pt, PaneBase pane, Graphics g, float scaleFactor )
             {
+                if ( obj is LegendListsObj legends )
+                    return legends.HitTest( pt, pane, g, scaleFactor );
                 float tol = GripSize * scaleFactor;
                 if ( obj is PolyObj poly )
                 {
@@ -105,6 +107,8 @@ namespace ZedGraph
             /// </summary>
             public bool BoxInRect( RectangleF rect, PaneBase pane, Graphics g, float scaleFactor )
             {
+                if ( obj is LegendListsObj legends )
+                    return legends.BoxInRect( rect, pane, g, scaleFactor );
                 RectangleF box = obj is PolyObj poly && poly.Points.Length > 0
                     ? BoundsOf( PolyPixels( poly, pane ) )
                     : Normalize( obj.Location.TransformRect( pane ) );

@@ -72,6 +72,10 @@ namespace ZedGraph
         private sealed class ToolState
         {
             public ZedGraphControl ZedControl;
+            public LegendListsObj LegendObjects;
+            public bool IsCurveGraph;
+            public ExplainType ExplainType = ExplainType.Layer;
+            public Legends.LegendLists LegendLists = new Legends.LegendLists();
         }
 
         private static readonly ConditionalWeakTable<GraphPane, ToolState> _toolState = new ConditionalWeakTable<GraphPane, ToolState>();
@@ -83,6 +87,33 @@ namespace ZedGraph
             {
                 get { return _toolState.TryGetValue( pane, out ToolState s ) ? s.ZedControl : null; }
                 set { _toolState.GetOrCreateValue( pane ).ZedControl = value; }
+            }
+
+            /// <summary>The pane's legend panel, hit before its other graph objects by the drawing tools.</summary>
+            public LegendListsObj LegendObjects
+            {
+                get { return _toolState.TryGetValue( pane, out ToolState s ) ? s.LegendObjects : null; }
+                set { _toolState.GetOrCreateValue( pane ).LegendObjects = value; }
+            }
+
+            /// <summary>The pane shows curves (its legend panel lists them) rather than points with legends.</summary>
+            public bool IsCurveGraph
+            {
+                get { return _toolState.TryGetValue( pane, out ToolState s ) && s.IsCurveGraph; }
+                set { _toolState.GetOrCreateValue( pane ).IsCurveGraph = value; }
+            }
+
+            /// <summary>What the pane's legends explain: layers or points.</summary>
+            public ExplainType ExplainType
+            {
+                get { return _toolState.GetOrCreateValue( pane ).ExplainType; }
+                set { _toolState.GetOrCreateValue( pane ).ExplainType = value; }
+            }
+
+            /// <summary>The pane's legend lists, which its legend panel shows.</summary>
+            public Legends.LegendLists LegendLists
+            {
+                get { return _toolState.GetOrCreateValue( pane ).LegendLists; }
             }
 
             /// <summary>The pane's region network (the first <see cref="GraphRegion"/> of its curves), or null.</summary>

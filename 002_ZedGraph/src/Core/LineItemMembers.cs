@@ -46,5 +46,36 @@ namespace ZedGraph
                 set { _state.GetOrCreateValue(line).Legend = value; }
             }
         }
+
+        #region zg-tools
+        private sealed class LabelState
+        {
+            public PointD FontLocation;
+            public System.Drawing.RectangleF TmpFontBound;
+        }
+
+        private static readonly ConditionalWeakTable<LineItem, LabelState> _labelState = new ConditionalWeakTable<LineItem, LabelState>();
+
+        extension(LineItem line)
+        {
+            /// <summary>
+            /// Where the curve's label sits, in the pane's scale values; the label tool moves it.
+            /// </summary>
+            public PointD FontLocation
+            {
+                get { return _labelState.GetOrCreateValue(line).FontLocation; }
+                set { _labelState.GetOrCreateValue(line).FontLocation = value; }
+            }
+
+            /// <summary>
+            /// The pixel box the label was last drawn in.
+            /// </summary>
+            public System.Drawing.RectangleF _tmpFontBound
+            {
+                get { return _labelState.GetOrCreateValue(line).TmpFontBound; }
+                set { _labelState.GetOrCreateValue(line).TmpFontBound = value; }
+            }
+        }
+        #endregion
     }
 }

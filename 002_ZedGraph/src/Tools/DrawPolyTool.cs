@@ -27,7 +27,7 @@ namespace ZedGraph.Tools
                         {
                             // _tmpIndex is checked against the count so a stale index cannot write
                             // past the end of the point list.
-                            if (obj._tmpIndex < obj.Points.Count)
+                            if (obj._tmpIndex < obj.Points.Length)
                             {
                                 // Points are stored relative to Location, so the dragged value is
                                 // offset by it; for example, Location.X 2 and a drag to 5 stores
@@ -78,7 +78,7 @@ namespace ZedGraph.Tools
                 {
                     if (_selectedObj is PolyObj)
                     {
-                        if (((PolyObj)_selectedObj).Points.Count < 3)
+                        if (((PolyObj)_selectedObj).Points.Length < 3)
                         {
                             _pane.GraphObjList.Remove(_selectedObj);
                             _control.Selection.ClearSelection(_control.MasterPane, true);
@@ -117,8 +117,8 @@ namespace ZedGraph.Tools
                     {
                         PolyObj obj = new PolyObj();
                         obj.IsClosedFigure = false;
-                        obj.Points.Add(startXValue, startYValue);
-                        obj.Points.Add(endXValue, endYValue);
+                        obj.Points = [.. obj.Points, new PointD(startXValue, startYValue)];
+                        obj.Points = [.. obj.Points, new PointD(endXValue, endYValue)];
                         // New figures are placed behind the axes.
                         obj.ZOrder = ZOrder.D_BehindAxis;
                         _pane.GraphObjList.Add(obj);
@@ -138,7 +138,7 @@ namespace ZedGraph.Tools
                     {
                         if (_selectedObj != null)
                         {
-                            ((PolyObj)_selectedObj).Points.Add(endXValue, endYValue);
+                            ((PolyObj)_selectedObj).Points = [.. ((PolyObj)_selectedObj).Points, new PointD(endXValue, endYValue)];
                         }
                     }
                     break;
