@@ -113,7 +113,7 @@ namespace ZedGraph.Tools
                     // dragging up or left gives a negative Width or Height.
                     if (startXValue != endXValue || startYValue != endYValue)
                     {
-                        BoxObj obj = new BoxObj(startXValue, startYValue, endXValue - startXValue, endYValue - startYValue);
+                        BoxObj obj = NewBox(startXValue, startYValue, endXValue - startXValue, endYValue - startYValue);
                         obj.ZOrder = ZOrder.D_BehindAxis;
                         _pane.GraphObjList.Add(obj);
                         // The new box becomes the selection in both this tool and the control.
@@ -123,6 +123,14 @@ namespace ZedGraph.Tools
                     }
                     break;
             }            
+        }
+
+        /// <summary>
+        /// The object that a drag adds: a box here, an ellipse for the ellipse tool.
+        /// </summary>
+        protected virtual BoxObj NewBox(double x, double y, double width, double height)
+        {
+            return new BoxObj(x, y, width, height);
         }
     }
 }

@@ -10,24 +10,9 @@ namespace ZedGraph.Tools
         {
         }
 
-        public override void ApplyItem(double startXValue, double startYValue,
-            double endXValue, double endYValue)
+        protected override BoxObj NewBox(double x, double y, double width, double height)
         {
-            switch (_actionType)
-            {
-                case ActionType.New:
-                    // A click without movement creates no ellipse.
-                    if (startXValue != endXValue || startYValue != endYValue)
-                    {
-                        EllipseObj obj = new EllipseObj(startXValue, startYValue, endXValue - startXValue, endYValue - startYValue);
-                        obj.ZOrder = ZOrder.D_BehindAxis;
-                        _pane.GraphObjList.Add(obj);
-                        _selectedObj = obj;
-                        _selectedObj.IsSelected = true;
-                        _control.Selection.Select(_control.MasterPane, obj);
-                    }
-                    break;
-            }
+            return new EllipseObj(x, y, width, height);
         }
     }
 }
