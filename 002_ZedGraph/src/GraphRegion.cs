@@ -35,6 +35,9 @@ namespace ZedGraph
 			base.GetObjectData(info, context);
 
 			info.AddValue("smoothTension", _smoothTension);
+			// The packaged CurveItem saves the points as a copy in a PointPairList, so the
+			// vertices are saved as they are.
+			info.AddValue("vertices", this.List);
 			// Regions hold references to the same edges and corners, so the formatter must keep
 			// object identity for them to stay linked.
 			info.AddValue("regions", _regions);
@@ -44,6 +47,7 @@ namespace ZedGraph
 		protected GraphRegion(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 			_smoothTension = info.GetSingle("smoothTension");
+			_points = (VertexList)info.GetValue("vertices", typeof(VertexList));
 			_regions = (CloseRegions)info.GetValue("regions", typeof(CloseRegions));
 			_selectedRegion = (ClosedRegion)info.GetValue("selectedRegion", typeof(ClosedRegion));
 		}

@@ -346,5 +346,30 @@ namespace ToolTests
                 Assert.InRange( line.FontLocation.Y, 5.9, 6.1 );
             }
         }
+    
+        [Fact]
+        public void ARegionNetworkAndALegendPanelSurviveABinarySave()
+        {
+            using ( ToolControl c = new ToolControl() )
+            {
+                GraphRegion region = BuildSplitNetwork( c );
+                region.SmoothTension = 0.3f;
+                c.GraphPane.GraphObjList.Add( new LegendListsObj( new RectangleF( 1, 2, 30, 40 ) ) { LegendWidth = 22, RowPadding = 3 } );
+                System.Runtime.Serialization.Formatters.Binary.BinaryFormatter f = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                System.IO.MemoryStream ms = new System.IO.MemoryStream();
+                f.Serialize( ms, c.GraphPane );
+                ms.Position = 0;
+                GraphPane copy = (GraphPane)f.Deserialize( ms );
+                GraphRegion r2 = copy.GetLineRegion();
+                Assert.Equal( 4, r2.List.Count );
+                Assert.Equal( 0.3f, r2.SmoothTension );
+                Assert.Equal( 3, r2.List[1].Edges.Count );
+                Assert.Same( r2.List[1], r2.List[1].Edges[0].GetOtherVertex( r2.List[1].Edges[0].GetOtherVertex( r2.List[1] ) ) );
+                LegendListsObj l2 = Assert.IsType<LegendListsObj>( copy.GraphObjList[0] );
+                Assert.Equal( new RectangleF( 1, 2, 30, 40 ), l2.Rect );
+                Assert.Equal( 22, l2.LegendWidth );
+                Assert.Equal( 3, l2.RowPadding );
+            }
+        }
     }
 }
