@@ -275,6 +275,9 @@ namespace ToolTests
                 Assert.InRange( line.Location.X, 1.9, 2.1 );
                 Assert.InRange( line.Location.Y, 3.9, 4.1 );
                 Assert.Equal( 3, line.Location.Width, 6 );
+                // a press on empty space deselects it
+                c.Click( c.Pix( 8, 8 ) );
+                Assert.False( line.IsSelected );
             }
         }
 
