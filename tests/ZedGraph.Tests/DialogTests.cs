@@ -599,5 +599,57 @@ namespace DialogTests
                 }
             }
         }
+            public static TheoryData<string, string> Openings => new TheoryData<string, string>
+        {
+            { "text", "FontSet" }, { "arrow", "ArrowSet" }, { "poly", "PolySet" }, { "line", "LineObjDlg" },
+            { "box", "EllipseSet" }, { "legends", "LegendListSet" }, { "region", "ValueRegionProperty" }, { "", "PropertySetDlg" },
+        };
+
+        [Theory]
+        [MemberData(nameof(Openings))]
+        public void DialogOpenerOpensTheDialogOfTheSelectedObject(string kind, string dialog)
+        {
+            using (ZedGraphControl control = new ZedGraphControl { Size = new Size(400, 300) })
+            {
+                GraphPane pane = control.GraphPane;
+                Selection selection = new Selection();
+                GraphObj obj = kind == "text" ? new TextObj("t", 1, 1) : kind == "arrow" ? new ArrowObj(0, 0, 1, 1)
+                    : kind == "poly" ? new PolyObj(new[] { new PointD(0, 0), new PointD(1, 1) }) : kind == "line" ? new LineObj(0, 0, 1, 1)
+                    : kind == "box" ? new BoxObj(0, 1, 1, 1) : kind == "legends" ? new LegendListsObj(new RectangleF(0, 0, 50, 50)) : (GraphObj)null;
+                if (obj != null)
+                {
+                    pane.GraphObjList.Add(obj);
+                    selection.GraphObjs.Add(obj);
+                }
+                if (kind == "region")
+                {
+                    LineItem closed = pane.AddCurve("r", new double[] { 0, 1, 1 }, new double[] { 0, 0, 1 }, Color.Black);
+                    closed.Line.StepType = StepType.Closed;
+                    selection.Add(closed);
+                }
+                string opened = null;
+                Ui.OnNextDialog(dlg => { opened = dlg.GetType().Name; Ui.Click(dlg, "btnOk"); });
+                DialogOpener.Open(control, pane, selection);
+                Assert.Equal(dialog, opened);
+            }
+        }
+
+        [Fact]
+        public void LegendListSetWritesBorderFillAndFontOfTheLegendPanel()
+        {
+            LegendListsObj legends = new LegendListsObj(new RectangleF(0, 0, 50, 50));
+            using (ZedGraphControl control = Selected(legends, out Selection selection))
+            using (LegendListSet dlg = new LegendListSet(control.ResourceManager, selection))
+            {
+                dlg.Show();
+                Ui.Get<BorderPropertyControl>(dlg, "borderProperty").LineWidth = 3;
+                Ui.Get<ColorPicker>(Ui.Get<FillPropertyControl>(dlg, "fillProperty"), "ultraColorPicker1").Color = Color.Khaki;
+                Ui.Get<CheckBox>(Ui.Get<TextPropertyControl>(dlg, "textProperty"), "chkBold").Checked = true;
+                Ui.Click(dlg, "btnOk");
+                Assert.Equal(3f, legends.Border.Width);
+                Assert.Equal(Color.Khaki.ToArgb(), legends.Fill.Color.ToArgb());
+                Assert.True(legends.Font.IsBold);
+            }
+        }
     }
 }
