@@ -57,7 +57,14 @@ namespace FrmTests
             return (frmProperties)typeof(ZedGraphControl).GetField("_propertiesWindow", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         }
 
-        public void Dispose() { Form.Dispose(); }
+        /// <summary>Closes the chart and drops the shared properties window, so each test starts with a new one.</summary>
+        public void Dispose()
+        {
+            Form.Dispose();
+            FieldInfo shared = typeof(ZedGraphControl).GetField("_propertiesWindow", BindingFlags.NonPublic | BindingFlags.Static);
+            ((Form)shared.GetValue(null))?.Dispose();
+            shared.SetValue(null, null);
+        }
     }
 
     /// <summary>Reaches a window's designer fields and raises their events.</summary>

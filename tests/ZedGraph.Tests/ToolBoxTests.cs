@@ -23,6 +23,8 @@ namespace FrmTests
                 Assert.True(c.Ctl.ZoomMode);
                 Assert.False(c.Ctl.IsEnableVZoom);
                 Assert.True(Ui.Get<ToolStripButton>(box, "tsbVZoom").Checked);
+                Ui.Press(box, "tsbZoom", "MouseUp");
+                Assert.True(c.Ctl.ZoomMode && c.Ctl.IsEnableVZoom);
 
                 Ui.Press(box, "tsbPan", "MouseUp");
                 Assert.False(c.Ctl.ZoomMode);

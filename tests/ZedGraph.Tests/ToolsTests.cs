@@ -65,6 +65,11 @@ namespace ToolTests
                 Assert.InRange( y.Min, 3.8, 4.2 ); Assert.InRange( y.Max, 7.8, 8.2 );
                 c.ZoomOut( c.GraphPane );
                 Assert.Equal( 10, c.GraphPane.XAxis.Scale.Max, 3 );
+                // With vertical zoom off the drag narrows X alone.
+                c.IsEnableVZoom = false;
+                c.Drag( c.Pix( 2, 8 ), c.Pix( 6, 4 ) );
+                Assert.InRange( c.GraphPane.XAxis.Scale.Max, 5.8, 6.2 );
+                Assert.Equal( 10, c.GraphPane.YAxis.Scale.Max, 3 );
             }
         }
 

@@ -13,8 +13,8 @@ namespace ZedGraph.Tools
         {
 
         }
-        private bool _isEnableHZoom = true;
-        private bool _isEnableVZoom = true;
+        private bool _isEnableHZoom { get { return _control.IsEnableHZoom; } }
+        private bool _isEnableVZoom { get { return _control.IsEnableVZoom; } }
 
 
         protected override bool OnActive()
