@@ -14,7 +14,7 @@ namespace ZedGraph
     /// </summary>
     public class ZedGraphControl : ZedGraphCore::ZedGraph.ZedGraphControl
     {
-        #region zg-tools
+        #region Mouse tools
         private GraphTool _tool;
 
         /// <summary>
@@ -177,7 +177,7 @@ namespace ZedGraph
         }
         #endregion
 
-        #region zg-frm
+        #region Tool box and properties window
         /// <summary>Kinds of curve the user draws: a line, or a marker with a label.</summary>
         public enum CurveType { Line, Marker }
 
@@ -435,7 +435,7 @@ namespace ZedGraph
         }
         #endregion
 
-        #region zg-dialogs
+        #region Property dialogs
         private System.Resources.ResourceManager _resourceManager;
 
         /// <summary>

@@ -7,7 +7,7 @@ namespace ZedGraph
     /// </summary>
     public static class AxisMembers
     {
-        #region zg-dialogs
+        #region Property dialogs
         private sealed class FormulaBox { public string Value; }
 
         private static readonly ConditionalWeakTable<Axis, FormulaBox> _formulas = new ConditionalWeakTable<Axis, FormulaBox>();

@@ -9,7 +9,7 @@ namespace ZedGraph
     /// </summary>
     public static class CurveItemMembers
     {
-        #region zg-frm
+        #region Tool box and properties window
         /// <summary>What kind of drawn curve a curve is: the control's line or marker, or an indicator.</summary>
         private sealed class CustomKind { public bool Line, Marker, Indicator; }
 
@@ -43,7 +43,7 @@ namespace ZedGraph
         }
         #endregion
 
-        #region zg-tools
+        #region Mouse tools
         private sealed class EditState { public bool IsEditing; }
 
         private static readonly ConditionalWeakTable<CurveItem, EditState> _editStates = new ConditionalWeakTable<CurveItem, EditState>();

@@ -9,7 +9,7 @@ namespace ZedGraph
     /// </summary>
     public static class FillMembers
     {
-        #region zg-dialogs
+        #region Property dialogs
         private static readonly FieldInfo _colorList = typeof(Fill).GetField("_colorList", BindingFlags.NonPublic | BindingFlags.Instance);
         private static readonly FieldInfo _angle = typeof(Fill).GetField("_angle", BindingFlags.NonPublic | BindingFlags.Instance);
 

@@ -8,7 +8,7 @@ namespace ZedGraph
     /// </summary>
     public static class GraphPaneMembers
     {
-        #region zg-frm
+        #region Tool box and properties window
         private static readonly ConditionalWeakTable<GraphPane, object> _selectedPanes = new ConditionalWeakTable<GraphPane, object>();
 
         extension(GraphPane pane)
@@ -26,7 +26,7 @@ namespace ZedGraph
         }
         #endregion
 
-        #region zg-core
+        #region Library core
         private class State
         {
             public GraphPaneType PaneType = GraphPaneType.Coord;
@@ -68,7 +68,7 @@ namespace ZedGraph
         }
         #endregion
 
-        #region zg-tools
+        #region Mouse tools
         private sealed class ToolState
         {
             public ZedGraphControl ZedControl;
@@ -150,7 +150,7 @@ namespace ZedGraph
         }
         #endregion
 
-        #region zg-dialogs
+        #region Property dialogs
         extension(GraphPane pane)
         {
             /// <summary>

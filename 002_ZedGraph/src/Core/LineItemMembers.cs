@@ -47,7 +47,7 @@ namespace ZedGraph
             }
         }
 
-        #region zg-tools
+        #region Mouse tools
         private sealed class LabelState
         {
             public PointD FontLocation;

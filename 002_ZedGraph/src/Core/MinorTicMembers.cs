@@ -9,7 +9,7 @@ namespace ZedGraph
     /// </summary>
     public static class MinorTicMembers
     {
-        #region zg-dialogs
+        #region Property dialogs
         private sealed class ColorBox { public Color Value; }
 
         /// <summary>The colour a hidden tic had, given back when it is shown again.</summary>
