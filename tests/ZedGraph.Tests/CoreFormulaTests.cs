@@ -18,6 +18,8 @@ public class CoreFormulaTests
     [Theory]
     [InlineData("2+3*4", 14)]
     [InlineData("(1+2)*3", 9)]
+    [InlineData("2-3*4+5", -5)]
+    [InlineData("8-2*3-1", 1)]
     [InlineData("2*-3", -6)]
     [InlineData("pow(2,3)+M1", 18)]
     [InlineData("log(100,10)", 2)]

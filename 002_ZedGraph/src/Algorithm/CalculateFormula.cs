@@ -229,7 +229,7 @@ namespace ZedGraph.Algorithm
 				{
 					if(type !=(int)MathEvalCode.RIGHT)
 					{
-						if(IsHighPriority(Convert.ToInt32(m_stkOperator.Peek()),type1))
+						if(IsHighPriority(Convert.ToInt32(m_stkOperator.Peek()),type))
 						{
 							type1 =Convert.ToInt32(m_stkOperator.Pop());
 						
