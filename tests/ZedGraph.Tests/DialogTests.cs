@@ -278,6 +278,22 @@ namespace DialogTests
         }
 
         [Fact]
+        public void TextPropertyControlWritesThePickedFamily()
+        {
+            TextPropertyControl c = new TextPropertyControl();
+            using (Form f = Ui.Host(c))
+            {
+                c.FontSpec = new FontSpec();
+                FontPicker picker = Ui.Get<FontPicker>(c, "fontPicker1");
+                string family = picker.Items[3].ToString();
+                picker.SelectedIndex = 3;
+                FontSpec written = new FontSpec();
+                c.UpdateFont(written);
+                Assert.Equal(family, written.Family);
+            }
+        }
+
+        [Fact]
         public void ArrowSetWritesTheArrow()
         {
             ArrowObj arrow = new ArrowObj(Color.Black, 12, 0, 0, 1, 1);

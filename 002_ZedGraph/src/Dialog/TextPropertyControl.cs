@@ -22,6 +22,7 @@ namespace ZedGraph.Dialog
         private CheckBox chkUnderline;
         private ColorPicker colorPicker1;
         private FontSpec _fontSpec;
+        private string _family;
 
         public TextPropertyControl()
         {
@@ -36,6 +37,9 @@ namespace ZedGraph.Dialog
             chkItalic = new CheckBox();
             chkUnderline = new CheckBox();
             colorPicker1 = new ColorPicker();
+            // Taken as the picker reports it: the picker then moves the name to the top, and under
+            // Mono its selected index stays, pointing at a neighbouring family.
+            fontPicker1.ValueChanged += (s, e) => _family = fontPicker1.Text;
             SuspendLayout();
             label1.AutoSize = true;
             label1.Location = new Point(3, 9);
@@ -111,8 +115,8 @@ namespace ZedGraph.Dialog
         {
             if (fontSpec != null)
             {
-                if (fontPicker1.SelectedItem != null)
-                    fontSpec.Family = fontPicker1.SelectedItem.ToString();
+                if (_family != null)
+                    fontSpec.Family = _family;
                 fontSpec.Size = (float)numSize.Value;
                 fontSpec.IsBold = chkBold.Checked;
                 fontSpec.IsItalic = chkItalic.Checked;
