@@ -420,7 +420,7 @@ namespace DialogTests
         }
 
         [Fact]
-        public void AxisPropertyEditsTextLabelsInItsDialog()
+        public void AxisPropertyEditsTextLabelsInItsDialogAndShowsTheirFormulasAgain()
         {
             Axis axis = new GraphPane().XAxis;
             AxisProperty c = new AxisProperty();
@@ -442,6 +442,15 @@ namespace DialogTests
                 Assert.True(c.UpdateAxis(axis));
                 Assert.Equal(AxisType.Text, axis.Type);
                 Assert.Equal(new[] { "Sand", "Shale" }, axis.Scale.TextLabels);
+            }
+            AxisProperty reopened = new AxisProperty();
+            using (Form f = Ui.Host(reopened))
+            {
+                reopened.Axis = axis;
+                object shown = null;
+                Ui.OnNextDialog(dlg => { shown = Ui.Get<DataGridView>(dlg, "gridLabels").Rows[0].Cells[1].Value; dlg.Close(); });
+                Ui.Click(reopened, "btSetting");
+                Assert.Equal("JH", shown);
             }
         }
 

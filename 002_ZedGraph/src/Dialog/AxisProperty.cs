@@ -67,7 +67,7 @@ namespace ZedGraph.Dialog
             {
                 if (_textLabels != null)
                 {
-                    axis.Scale.TextLabels = Array.ConvertAll(_textLabels, t => t.Label);
+                    axis.TextLabels = _textLabels;
                 }
             }
 
@@ -230,10 +230,9 @@ namespace ZedGraph.Dialog
                 formulaControl1.Formula = value.Formula;
 
                 cbAutoScale.Checked = !value.Scale.MinAuto;
-                // The axis holds label texts only; UpdateAxis writes them back only when the type
+                // The axis's array is kept as is, and UpdateAxis writes it back only when the type
                 // is Text.
-                _textLabels = value.Scale.TextLabels == null ? null
-                    : Array.ConvertAll(value.Scale.TextLabels, t => new TextLabel(t, null));
+                _textLabels = value.TextLabels;
             }
         }
 
