@@ -38,6 +38,18 @@ namespace ZedGraph
         /// </summary>
         public IMouseTool MouseTool { get; set; }
 
+        public ZedGraphControl()
+        {
+            typeof( ZedGraphCore::ZedGraph.ZedGraphControl ).GetField( "_selection",
+                BindingFlags.Instance | BindingFlags.NonPublic ).SetValue( this, new GraphSelection() );
+        }
+
+        /// <summary>The packaged control's selection, whose ClearSelection also clears the graph objects.</summary>
+        public new GraphSelection Selection
+        {
+            get { return (GraphSelection)base.Selection; }
+        }
+
         private GraphPane PaneAt( Point pt )
         {
             GraphPane pane = MasterPane.FindPane( pt ) ?? GraphPane;

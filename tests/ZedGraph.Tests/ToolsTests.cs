@@ -110,6 +110,12 @@ namespace ToolTests
                 c.Drag( c.Pix( 4, 4 ), c.Pix( 6, 2 ) );
                 Assert.Empty( c.Selection.GraphObjs );
                 Assert.False( box.IsSelected );
+
+                // so does a click on empty space
+                c.Click( c.Pix( 2, 8 ) );
+                c.Click( c.Pix( 8, 2 ) );
+                Assert.Empty( c.Selection.GraphObjs );
+                Assert.False( box.IsSelected );
             }
         }
 

@@ -50,4 +50,19 @@ namespace ZedGraph
             }
         }
     }
+
+    /// <summary>
+    /// The control's <see cref="Selection"/>: the tools' ClearSelection calls clear the selected
+    /// graph objects as well as the curves.
+    /// </summary>
+    public class GraphSelection : Selection
+    {
+        public new void ClearSelection( MasterPane master, bool sendEvent )
+        {
+            foreach ( GraphObj obj in this.GraphObjs )
+                obj.IsSelected = false;
+            this.GraphObjs.Clear();
+            base.ClearSelection( master, sendEvent );
+        }
+    }
 }
