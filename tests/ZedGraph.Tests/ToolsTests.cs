@@ -200,6 +200,8 @@ namespace ToolTests
 
                 // a double click on a point deletes it; under three points the curve goes
                 c.DoubleClick( c.Pix( 1, 1 ) );
+                // the double click ends the action: a move after it drags no point
+                c.Move( c.Pix( 5, 3 ) );
                 Assert.Equal( 4, curve.Points.Count );
                 Assert.InRange( curve.Points[0].X, 3.8, 4.2 );
                 c.DoubleClick( c.Pix( 4, 6 ) );

@@ -269,6 +269,7 @@ namespace ZedGraph.Tools
                         }
                     }
                 }
+                isActive = false;
             }
             else
                 base.OnEndAction(sender, e);
