@@ -52,7 +52,7 @@ namespace ZedGraph
 
         private GraphPane PaneAt( Point pt )
         {
-            GraphPane pane = MasterPane.FindPane( pt ) ?? GraphPane;
+            GraphPane pane = MasterPane.FindPane( pt );
             if ( pane != null )
                 pane.ZedControl = this;
             return pane;
@@ -88,7 +88,7 @@ namespace ZedGraph
                 return;
             if ( _tool == null )
                 base.OnMouseMove( e );
-            else
+            else if ( pane != null || _tool.IsActive )
                 _tool.OnMouseMove( this, this, pane, e );
         }
 

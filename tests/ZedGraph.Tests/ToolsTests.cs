@@ -120,6 +120,22 @@ namespace ToolTests
         }
 
         [Fact]
+        public void APressOverNoPaneGoesToNoTool()
+        {
+            using ( ToolControl c = new ToolControl() )
+            {
+                c.AddGraphPane( false );
+                c.Redraw();
+                // a zoom drag begun in the gap between the panes zooms neither
+                c.Tool = new ZoomTool( c );
+                GraphPane top = c.MasterPane.PaneList[0];
+                Point gap = new Point( 200, (int)( top.Rect.Bottom + c.MasterPane.PaneList[1].Rect.Top ) / 2 );
+                c.Drag( gap, c.Pix( 6, 4 ) );
+                Assert.Equal( 10, top.XAxis.Scale.Max, 3 );
+            }
+        }
+
+        [Fact]
         public void SelectToolPicksTheClosedRegionUnderThePress()
         {
             using ( ToolControl c = new ToolControl() )
