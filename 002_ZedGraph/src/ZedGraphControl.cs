@@ -299,17 +299,17 @@ namespace ZedGraph
             if (pSelect) SelectGraphPane(pane);
         }
 
-        /// <summary>Puts the pane at the given place in the pane list.</summary>
+        /// <summary>Puts the pane at the given place in the pane list and redraws; the caller lays the panes out.</summary>
         public void AddGraphPane(GraphPane pGraphPane, int pIndex)
         {
             MasterPane.PaneList.Insert(pIndex, pGraphPane);
-            LayoutPanes();
+            Invalidate();
         }
 
         public void RemoveGraphPane(GraphPane pGraphPane)
         {
             MasterPane.PaneList.Remove(pGraphPane);
-            LayoutPanes();
+            Invalidate();
         }
 
         /// <summary>Removes the current pane; the pane that takes its place becomes current.</summary>
@@ -320,6 +320,7 @@ namespace ZedGraph
             int index = MasterPane.PaneList.IndexOf(pane);
             pane.IsSelected = false;
             RemoveGraphPane(pane);
+            LayoutPanes();
             if (MasterPane.PaneList.Count > 0)
                 SelectGraphPane(MasterPane.PaneList[Math.Min(index, MasterPane.PaneList.Count - 1)]);
         }

@@ -35,6 +35,8 @@ namespace FrmTests
                 Ui.Get<ComboBox>(page, "cboDisplayOrder").SelectedIndex = 0;
                 Assert.Same(pane, c.Pane(0));
                 Assert.Same(pane, c.Ctl.CurrentGraphPane);
+                // the rows keep the heights set above
+                Assert.True(c.Pane(1).Rect.Height < height - 30);
             }
         }
 
