@@ -61,7 +61,11 @@ namespace ZedGraph
         protected override void OnPaint( PaintEventArgs e )
         {
             foreach ( GraphPane pane in MasterPane.PaneList )
+            {
                 pane.ZedControl = this;
+                if ( pane.CurveList.Exists( c => c is LineItem line && line.IsLabelPlaced ) )
+                    GraphPaneMembers.JoinDrawing( pane );
+            }
             base.OnPaint( e );
         }
 

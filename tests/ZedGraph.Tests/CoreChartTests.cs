@@ -223,6 +223,23 @@ public class CoreChartTests
     }
 
     [Fact]
+    public void PointList_IsDrawnInThePanesImage()
+    {
+        GraphPane pane = new GraphPane(new RectangleF(0, 0, 400, 300), "", "", "");
+        pane.XAxis.Scale.Min = pane.YAxis.Scale.Min = 0;
+        pane.XAxis.Scale.Max = pane.YAxis.Scale.Max = 10;
+        LegendObj legend = new LegendObj("gas", "R100,100 G50,50 B0.0.255 C40,40");
+        pane.PointList.Add(new LegendPoint(3, 4, 0, 0, legend, new FieldValues()));
+        pane.PointList.Add(new LegendPoint(7, 4, 0, 0, legend, new FieldValues()) { IsVisiable = false });
+        pane.AxisChange();
+        Bitmap bmp = pane.GetImage();
+        Point shown = Point.Round(pane.GeneralTransform(3, 4, CoordType.AxisXYScale));
+        Point hidden = Point.Round(pane.GeneralTransform(7, 4, CoordType.AxisXYScale));
+        Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(shown.X, shown.Y).ToArgb());
+        Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(hidden.X, hidden.Y).ToArgb());
+    }
+
+    [Fact]
     public void LegendPoint_TakesTheLegendOfTheClosedRegionAroundIt()
     {
         GraphPane pane = new GraphPane(new RectangleF(0, 0, 400, 300), "", "", "");

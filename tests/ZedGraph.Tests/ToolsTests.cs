@@ -372,10 +372,15 @@ namespace ToolTests
             {
                 LineItem line = c.GraphPane.AddCurve( "d", new double[] { 1, 2 }, new double[] { 1, 2 }, Color.Red );
                 line.FontLocation = new PointD( 2, 8 );
+                c.Redraw();
+                Assert.Equal( c.Pix( 2, 8 ), Point.Round( line._tmpFontBound.Location ) );
+                Assert.True( line._tmpFontBound.Width > 0 );
                 c.MouseTool = new MoveLegendLabelTool( line );
                 c.Drag( c.Pix( 2, 8 ), c.Pix( 5, 6 ) );
                 Assert.InRange( line.FontLocation.X, 4.9, 5.1 );
                 Assert.InRange( line.FontLocation.Y, 5.9, 6.1 );
+                c.Redraw();
+                Assert.Equal( c.Pix( 5, 6 ), Point.Round( line._tmpFontBound.Location ) );
             }
         }
     

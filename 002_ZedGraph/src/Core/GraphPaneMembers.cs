@@ -1,5 +1,7 @@
+using System;
 using System.Drawing;
 using System.Runtime.CompilerServices;
+using System.Runtime.Serialization;
 
 namespace ZedGraph
 {
@@ -37,6 +39,59 @@ namespace ZedGraph
 
         private static readonly ConditionalWeakTable<GraphPane, State> _state = new ConditionalWeakTable<GraphPane, State>();
 
+        /// <summary>A pane's state comes with its drawing, so its point lists are drawn.</summary>
+        private static State NewState(GraphPane pane)
+        {
+            JoinDrawing(pane);
+            return new State();
+        }
+
+        /// <summary>Puts the pane's <see cref="PaneDrawing"/> in its GraphObjList, once.</summary>
+        internal static void JoinDrawing(GraphPane pane)
+        {
+            if (!pane.GraphObjList.Exists(o => o is PaneDrawing))
+                pane.GraphObjList.Add(new PaneDrawing());
+        }
+
+        /// <summary>
+        /// Draws what the customised pane drew and the packaged one does not: the point lists with
+        /// their labels, and the placed labels of the line items, in front of the curves. It sits in
+        /// the pane's GraphObjList with no box (a NaN location), so the tools never hit it.
+        /// </summary>
+        [Serializable]
+        private sealed class PaneDrawing : GraphObj, ICloneable
+        {
+            public PaneDrawing() : base(double.NaN, double.NaN)
+            {
+                ZOrder = ZOrder.D_BehindAxis;
+                IsClippedToChartRect = true;
+            }
+
+            private PaneDrawing(SerializationInfo info, StreamingContext context) : base(info, context) { }
+
+            object ICloneable.Clone() { return new PaneDrawing(); }
+
+            public override bool PointInBox(PointF pt, PaneBase pane, Graphics g, float scaleFactor) { return false; }
+
+            public override void GetCoords(PaneBase pane, Graphics g, float scaleFactor, out string shape, out string coords)
+            {
+                shape = coords = string.Empty;
+            }
+
+            public override void Draw(Graphics g, PaneBase pane, float scaleFactor)
+            {
+                GraphPane graphPane = (GraphPane)pane;
+                foreach (PointList list in new[] { graphPane.PointList, graphPane.GetDataList(ExplainedDataType.Achieve), graphPane.NearWellPointList })
+                {
+                    list.Draw(g, graphPane, scaleFactor);
+                    list.DrawFont(g, graphPane, scaleFactor);
+                }
+                foreach (CurveItem curve in graphPane.CurveList)
+                    if (curve is LineItem line && line.IsVisible)
+                        line.DrawLabel(g, graphPane, scaleFactor);
+            }
+        }
+
         extension(GraphPane pane)
         {
             /// <summary>
@@ -45,8 +100,8 @@ namespace ZedGraph
             /// </summary>
             public GraphPaneType PaneType
             {
-                get { return _state.GetOrCreateValue(pane).PaneType; }
-                set { _state.GetOrCreateValue(pane).PaneType = value; }
+                get { return _state.GetValue(pane, NewState).PaneType; }
+                set { _state.GetValue(pane, NewState).PaneType = value; }
             }
 
             /// <summary>
@@ -54,7 +109,7 @@ namespace ZedGraph
             /// </summary>
             public PointList NearWellPointList
             {
-                get { return _state.GetOrCreateValue(pane).NearWell; }
+                get { return _state.GetValue(pane, NewState).NearWell; }
             }
 
             /// <summary>
@@ -62,7 +117,7 @@ namespace ZedGraph
             /// </summary>
             public PointList GetDataList(ExplainedDataType dataType)
             {
-                State state = _state.GetOrCreateValue(pane);
+                State state = _state.GetValue(pane, NewState);
                 return dataType == ExplainedDataType.Achieve ? state.Achieve : state.Explaining;
             }
         }

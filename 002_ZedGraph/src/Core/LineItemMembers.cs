@@ -63,7 +63,7 @@ namespace ZedGraph
             /// </summary>
             public PointD FontLocation
             {
-                get { return _labelState.GetOrCreateValue(line).FontLocation; }
+                get { return _labelState.TryGetValue(line, out LabelState s) ? s.FontLocation : default(PointD); }
                 set { _labelState.GetOrCreateValue(line).FontLocation = value; }
             }
 
@@ -72,8 +72,29 @@ namespace ZedGraph
             /// </summary>
             public System.Drawing.RectangleF _tmpFontBound
             {
-                get { return _labelState.GetOrCreateValue(line).TmpFontBound; }
+                get { return _labelState.TryGetValue(line, out LabelState s) ? s.TmpFontBound : default(System.Drawing.RectangleF); }
                 set { _labelState.GetOrCreateValue(line).TmpFontBound = value; }
+            }
+
+            /// <summary>The curve's label has been placed (<see cref="FontLocation"/> set).</summary>
+            internal bool IsLabelPlaced
+            {
+                get { return _labelState.TryGetValue(line, out _); }
+            }
+
+            /// <summary>
+            /// Draws a placed label: the curve's label text with its top left at
+            /// <see cref="FontLocation"/> (in the legend's font where the label has none), and keeps
+            /// the box it took in <see cref="_tmpFontBound"/>.
+            /// </summary>
+            internal void DrawLabel(System.Drawing.Graphics g, GraphPane pane, float scaleFactor)
+            {
+                if (!_labelState.TryGetValue(line, out LabelState s))
+                    return;
+                FontSpec font = line.Label.FontSpec ?? pane.Legend.FontSpec;
+                System.Drawing.PointF pt = pane.GeneralTransform(s.FontLocation.X, s.FontLocation.Y, CoordType.AxisXYScale);
+                font.Draw(g, pane, line.Label.Text, pt.X, pt.Y, AlignH.Left, AlignV.Top, scaleFactor);
+                s.TmpFontBound = new System.Drawing.RectangleF(pt, font.MeasureString(g, line.Label.Text, scaleFactor));
             }
         }
         #endregion
