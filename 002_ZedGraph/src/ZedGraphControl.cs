@@ -63,7 +63,7 @@ namespace ZedGraph
             foreach ( GraphPane pane in MasterPane.PaneList )
             {
                 pane.ZedControl = this;
-                if ( pane.CurveList.Exists( c => c is LineItem line && line.IsLabelPlaced ) )
+                if ( pane.CurveList.Exists( c => c is LineItem line && ( line.IsLabelPlaced || line.Line.StepType == StepType.Closed ) ) )
                     GraphPaneMembers.JoinDrawing( pane );
             }
             base.OnPaint( e );

@@ -362,6 +362,13 @@ namespace ToolTests
                 Assert.Same( region, region.Line.Label.ValueRegion );
                 Assert.NotNull( region.Legend );
                 Assert.False( region.IsEditing );
+                // drawn closed: filled out past the edge from the last corner back to the first, not down to the axis
+                c.Redraw();
+                Bitmap image = c.GraphPane.GetImage();
+                Point inside = c.Pix( 1.5, 5 ), below = c.Pix( 5, 0.5 );
+                Color fill = image.GetPixel( inside.X, inside.Y );
+                Assert.True( fill.G > fill.R + 40, fill.ToString() );
+                Assert.Equal( Color.White.ToArgb(), image.GetPixel( below.X, below.Y ).ToArgb() );
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
@@ -54,16 +55,23 @@ namespace ZedGraph
         }
 
         /// <summary>
-        /// Draws what the customised pane drew and the packaged one does not: the point lists with
-        /// their labels, and the placed labels of the line items, in front of the curves. It sits in
-        /// the pane's GraphObjList with no box (a NaN location), so the tools never hit it.
+        /// Draws what the customised pane drew and the packaged one does not: behind the curves its
+        /// closed lines (<see cref="StepType.Closed"/>); in front of them the point lists with their
+        /// labels, and the placed labels of the line items. It sits in the pane's GraphObjList with
+        /// no box (a NaN location), so the tools never hit it, and draws in two passes of the pane's
+        /// draw by moving itself from <see cref="ZOrder.E_BehindCurves"/> to
+        /// <see cref="ZOrder.D_BehindAxis"/> and back.
         /// </summary>
         [Serializable]
         private sealed class PaneDrawing : GraphObj, ICloneable
         {
+            /// <summary>The lines of the closed lines drawn, hidden from the packaged curve drawing.</summary>
+            [NonSerialized]
+            private List<Line> _hidden;
+
             public PaneDrawing() : base(double.NaN, double.NaN)
             {
-                ZOrder = ZOrder.D_BehindAxis;
+                ZOrder = ZOrder.E_BehindCurves;
                 IsClippedToChartRect = true;
             }
 
@@ -81,6 +89,25 @@ namespace ZedGraph
             public override void Draw(Graphics g, PaneBase pane, float scaleFactor)
             {
                 GraphPane graphPane = (GraphPane)pane;
+                if (ZOrder == ZOrder.E_BehindCurves)
+                {
+                    _hidden = new List<Line>();
+                    for (int i = graphPane.CurveList.Count - 1; i >= 0; i--)
+                    {
+                        if (graphPane.CurveList[i] is LineItem line && line.IsVisible && line.Line.IsVisible
+                            && line.Line.StepType == StepType.Closed)
+                        {
+                            line.DrawClosed(g, graphPane, scaleFactor);
+                            line.Line.IsVisible = false;
+                            _hidden.Add(line.Line);
+                        }
+                    }
+                    ZOrder = ZOrder.D_BehindAxis;
+                    return;
+                }
+                if (_hidden != null)
+                    _hidden.ForEach(line => line.IsVisible = true);
+                ZOrder = ZOrder.E_BehindCurves;
                 foreach (PointList list in new[] { graphPane.PointList, graphPane.GetDataList(ExplainedDataType.Achieve), graphPane.NearWellPointList })
                 {
                     list.Draw(g, graphPane, scaleFactor);

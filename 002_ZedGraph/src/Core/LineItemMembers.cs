@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Runtime.CompilerServices;
 using ZedGraph.Legends;
 
@@ -95,6 +98,42 @@ namespace ZedGraph
                 System.Drawing.PointF pt = pane.GeneralTransform(s.FontLocation.X, s.FontLocation.Y, CoordType.AxisXYScale);
                 font.Draw(g, pane, line.Label.Text, pt.X, pt.Y, AlignH.Left, AlignV.Top, scaleFactor);
                 s.TmpFontBound = new System.Drawing.RectangleF(pt, font.MeasureString(g, line.Label.Text, scaleFactor));
+            }
+
+            /// <summary>
+            /// Draws a closed line (<see cref="StepType.Closed"/>): the outline through its points back
+            /// to the first (a closed curve with the line's tension when smooth, else a polygon),
+            /// filled inside with the line's fill and stroked with its pen, and its region label in
+            /// the middle. Under three points there is no outline.
+            /// </summary>
+            internal void DrawClosed(Graphics g, GraphPane pane, float scaleFactor)
+            {
+                Scale xScale = line.GetXAxis(pane).Scale, yScale = line.GetYAxis(pane).Scale;
+                List<PointF> points = new List<PointF>();
+                for (int i = 0; i < line.Points.Count; i++)
+                    if (!line.Points[i].IsInvalid)
+                        points.Add(new PointF(xScale.Transform(line.IsOverrideOrdinal, i, line.Points[i].X),
+                            yScale.Transform(line.IsOverrideOrdinal, i, line.Points[i].Y)));
+                if (points.Count < 3)
+                    return;
+                using (GraphicsPath path = new GraphicsPath(FillMode.Winding))
+                {
+                    if (line.Line.IsSmooth)
+                        path.AddClosedCurve(points.ToArray(), line.Line.SmoothTension);
+                    else
+                        path.AddPolygon(points.ToArray());
+                    RectangleF bounds = path.GetBounds();
+                    if (line.Line.Fill.IsVisible)
+                        using (Brush brush = line.Line.Fill.MakeBrush(bounds))
+                            g.FillPath(brush, path);
+                    using (Pen pen = line.Line.GetPen(pane, scaleFactor))
+                        g.DrawPath(pen, path);
+                    if (line.Line.Label != null)
+                    {
+                        line.Line.Label.Location = new PointF(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2);
+                        line.Line.Label.Draw(g, pane, scaleFactor);
+                    }
+                }
             }
         }
         #endregion

@@ -8,8 +8,8 @@ namespace ZedGraph
         extension( StepType )
         {
             /// <summary>
-            /// A region outline: a line whose last point joins its first; the packaged Line draws
-            /// it as a plain (smooth) line.
+            /// A region outline: a line whose last point joins its first; the pane's drawing
+            /// (GraphPaneMembers) draws it closed in place of the packaged Line.
             /// </summary>
             public static StepType Closed
             {
