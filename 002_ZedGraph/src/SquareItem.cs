@@ -407,6 +407,10 @@ namespace ZedGraph
         public static double COS60 = 0.5;
 	    public override void Draw( Graphics g, GraphPane pane, int pos, float scaleFactor )
 		{
+            // The value and side labels lie outside the chart rectangle, to which the pane clips the
+            // curves: the square draws over the whole pane, then gives the clip back.
+            Region clip = g.Clip;
+            g.SetClip(pane.Rect);
             PointF[] points;
             if (GetVertexPoints(pane, out points, pos, scaleFactor))
             {
@@ -427,6 +431,7 @@ namespace ZedGraph
                     }
                 }
             }
+            g.Clip = clip;
         }
         private void DrawGrid(Graphics g, Pen ticP, GraphPane pane, PointF[] points, float scaleFactor)
         {

@@ -476,6 +476,10 @@ namespace ZedGraph {
         /// <param name="pos"></param>
         /// <param name="scaleFactor"></param>
         public override void Draw( Graphics g, GraphPane pane, int pos, float scaleFactor ) {
+            // The labels and, on a wide chart, the apex lie outside the chart rectangle, to which the
+            // pane clips the curves: the triangle draws over the whole pane, then gives the clip back.
+            Region clip = g.Clip;
+            g.SetClip( pane.Rect );
             PointF[] points;
             if (GetVertexPoints( pane, out points, pos, scaleFactor )) {
                 using (Pen pen=_border.GetPen( pane, scaleFactor ))
@@ -488,6 +492,7 @@ namespace ZedGraph {
                     DrawGrid( g, pane, points, scaleFactor );
                 }
             }
+            g.Clip = clip;
         }
 
         /// <summary>

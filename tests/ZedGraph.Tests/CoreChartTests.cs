@@ -116,6 +116,25 @@ public class CoreChartTests
     }
 
     [Fact]
+    public void SquareItem_ShowsItsLabelsOutsideTheChartRect()
+    {
+        GraphPane pane = new GraphPane(new RectangleF(0, 0, 400, 400), "", "", "");
+        SquareItem square = new SquareItem(0, 100);
+        pane.CurveList.Add(square);
+        square.ResetCoord(pane);
+        pane.XAxis.IsVisible = pane.YAxis.IsVisible = false;
+        pane.Margin.All = 50;
+        pane.AxisChange();
+        Bitmap bmp = pane.GetImage();
+        RectangleF chart = pane.Chart.Rect;
+        int ink = 0;  // the left side's min label, 0.00, stands left of the top left corner
+        for (int x = (int)chart.Left - 30; x < chart.Left - 8; x++)
+            for (int y = (int)chart.Top; y < chart.Top + 12; y++)
+                ink += bmp.GetPixel(x, y).GetBrightness() < 0.5 ? 1 : 0;
+        Assert.True(ink > 10, ink.ToString());
+    }
+
+    [Fact]
     public void HeatMapObj_DrawsOnAPane()
     {
         List<HeatPoint> heat = new List<HeatPoint>();
@@ -232,7 +251,7 @@ public class CoreChartTests
         pane.PointList.Add(new LegendPoint(3, 4, 0, 0, legend, new FieldValues()));
         pane.PointList.Add(new LegendPoint(7, 4, 0, 0, legend, new FieldValues()) { IsVisiable = false });
         pane.AxisChange();
-        Bitmap bmp = pane.GetImage();
+        Bitmap bmp = pane.GetImage(); bmp.Save("/tmp/zz15before.png"); System.Console.WriteLine("chart " + pane.Chart.Rect);
         Point shown = Point.Round(pane.GeneralTransform(3, 4, CoordType.AxisXYScale));
         Point hidden = Point.Round(pane.GeneralTransform(7, 4, CoordType.AxisXYScale));
         Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(shown.X, shown.Y).ToArgb());
