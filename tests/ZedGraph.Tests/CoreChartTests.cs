@@ -251,7 +251,7 @@ public class CoreChartTests
         pane.PointList.Add(new LegendPoint(3, 4, 0, 0, legend, new FieldValues()));
         pane.PointList.Add(new LegendPoint(7, 4, 0, 0, legend, new FieldValues()) { IsVisiable = false });
         pane.AxisChange();
-        Bitmap bmp = pane.GetImage(); bmp.Save("/tmp/zz15before.png"); System.Console.WriteLine("chart " + pane.Chart.Rect);
+        Bitmap bmp = pane.GetImage();
         Point shown = Point.Round(pane.GeneralTransform(3, 4, CoordType.AxisXYScale));
         Point hidden = Point.Round(pane.GeneralTransform(7, 4, CoordType.AxisXYScale));
         Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(shown.X, shown.Y).ToArgb());
