@@ -676,8 +676,8 @@ namespace ConnectorAbtracCloud
                 }
             }
 
-            // Forced imports also advance the client maximum, so a company built only for a job
-            // can raise the stored version.
+            // Forced imports (manual runs only) also advance the client maximum; OnAfterImport
+            // does not store it after a manual run.
             if (client.RowVersion > _max_client_timestamp)
             {
                 _max_client_timestamp = client.RowVersion;
@@ -842,7 +842,7 @@ namespace ConnectorAbtracCloud
             }
 
             // check if this contact already exists in the client, skip duplicate entries
-            Contact contact = import_model.Contacts.FirstOrDefault(c => c.Email == abtrac_contact.Email);
+            Contact contact = string.IsNullOrWhiteSpace(abtrac_contact.Email) ? null : import_model.Contacts.FirstOrDefault(c => c.Email == abtrac_contact.Email);
             if (contact == null)
             {
 
@@ -887,10 +887,15 @@ namespace ConnectorAbtracCloud
 
         /// <summary>
         /// This runs after the import. It stores the highest row version seen across all four
-        /// entity types as the next run's single threshold.
+        /// entity types as the next run's single threshold. A manual run imports only the filtered
+        /// entities, so it leaves the stored version as it is.
         /// </summary>
         public override void OnAfterImport()
         {
+            if (_connector_run_type == ConnectorRunType.Manual)
+            {
+                return;
+            }
             // update the last runtime on the connector
             ConnectorConfigInfo settings = _connector_instance.configuration.FirstOrDefault(x => x.name == "Last Sync Version");
             if (settings == null)

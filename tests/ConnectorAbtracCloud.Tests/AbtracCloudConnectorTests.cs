@@ -264,12 +264,30 @@ namespace ConnectorAbtracCloud.Tests
             manual.Single(s => s.Name == AbtracCloudDescriber.MANUAL_CLIENT_NAME).Value = "Gamma Co";
             manual.Single(s => s.Name == AbtracCloudDescriber.MANUAL_CLIENT_CONTACT_EMAIL).Value = "nina@none.test";
 
-            ModelRoot model = Engine(Info(), ConnectorRunType.Manual, manual).ExtractData();
+            ConnectorInfo info = Info();
+            AbtracCloudConnectorEngine engine = Engine(info, ConnectorRunType.Manual, manual);
+            ModelRoot model = engine.ExtractData();
+            engine.OnAfterImport();
 
             // J-OLD's client Acme comes with it, and each company brings its contacts.
             Assert.True(model.IsTestMode);
             Assert.Equal(new[] { "Gamma Co", "Acme Pty", "carl@gamma.test", "alice@acme.test", "nina@none.test", "J-OLD" }, Names(model));
             Assert.Same(model.Companies[1], model.Projects[0].Associations.Single().AssociatedEntity);
+            // The stored version stays, so the next incremental run still imports J-200 (160) and the rest.
+            Assert.Equal("100", Sql("SELECT Value FROM ConnectorConfig WHERE ID = 1"));
+        }
+
+        [Fact]
+        public void ContactsWithoutEmail_StayApart()
+        {
+            File.WriteAllText(Path.Combine(_folder, "clientcontacts.json"), @"[
+  { ""ClientContactID"": 12, ""ClientID"": 1, ""RowVersion"": 200, ""FirstName"": ""Ann"", ""SecondName"": ""One"" },
+  { ""ClientContactID"": 13, ""ClientID"": 1, ""RowVersion"": 200, ""FirstName"": ""Bob"", ""SecondName"": ""Two"" } ]");
+
+            ModelRoot model = Engine(Info()).ExtractData();
+
+            Assert.Equal(new[] { "Ann", "Bob" }, model.Contacts.Select(c => c.FirstName));
+            Assert.Equal(new[] { "12", "13" }, model.Contacts.Select(c => Attr(c, "Contact Abtrac ID")));
         }
 
         [Fact]
