@@ -15,7 +15,7 @@ namespace ZedGraph
 		/// <summary>
 		/// Current schema value that defines the version of the serialized data
 		/// </summary>
-		public const int schema2 = 20;
+		public const int schema2 = 21;
 
         #region Default Structure
 
@@ -68,6 +68,13 @@ namespace ZedGraph
         public DiscreteColorScale(Scale rhs, Axis owner)
             : base(rhs, owner)
         {
+            DiscreteColorScale dcs = rhs as DiscreteColorScale;
+            if (dcs != null)
+            {
+                _colorBarWidth = dcs._colorBarWidth;
+                _colorBarGap = dcs._colorBarGap;
+                _colors = dcs._colors;
+            }
         }
 		/// <summary>
 		/// Create a copy of this ValueHandler object
@@ -290,6 +297,9 @@ namespace ZedGraph
 			// The value is read only to require it: GetInt32 throws a SerializationException when
 			// the entry is missing, so data without schema2 does not deserialize.
 			info.GetInt32("schema2");
+            _colorBarWidth = info.GetSingle("colorBarWidth");
+            _colorBarGap = info.GetSingle("colorBarGap");
+            _colors = (Color[])info.GetValue("colors", typeof(Color[]));
         }
 
         /// <summary>
@@ -306,6 +316,9 @@ namespace ZedGraph
 			// Written under the same key the deserializing constructor reads. Raise schema2 when
 			// the stored data changes.
 			info.AddValue("schema2", schema2);
+            info.AddValue("colorBarWidth", _colorBarWidth);
+            info.AddValue("colorBarGap", _colorBarGap);
+            info.AddValue("colors", _colors);
         }
         #endregion
         /// <summary>

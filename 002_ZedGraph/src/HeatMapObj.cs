@@ -472,9 +472,18 @@ namespace ZedGraph
         /// <param name="rhs">The <see cref="HeatMapObj"/> object from which to copy</param>
         public HeatMapObj(HeatMapObj rhs) : base(rhs)
         {
-            // The point list is shared with the source object, not copied, and the other fields
-            // are not copied here.
+            // The point list and the outline arrays are shared with the source object, not copied;
+            // the labels are copied.
             this.HeatPoints = rhs.HeatPoints;
+            _minIntensity = rhs._minIntensity; _maxIntensity = rhs._maxIntensity; _midIntensity = rhs._midIntensity;
+            _lPoints = rhs._lPoints; _rPoints = rhs._rPoints; _bPoints = rhs._bPoints; _tPoints = rhs._tPoints; _clippingPoints = rhs._clippingPoints;
+            _minLabel = _midLabel = _maxLabel = rhs._minLabel.Clone();
+            _titleLabel = rhs._titleLabel.Clone();
+            _palette = rhs._palette; _climbTolerance = rhs._climbTolerance; SizeFactor = rhs.SizeFactor;
+            _scaleMaxEfficiencyToMaxPalette = rhs._scaleMaxEfficiencyToMaxPalette; _customOverviewHeatmap = rhs._customOverviewHeatmap;
+            ShowEfficiencyHeatmapLegend = rhs.ShowEfficiencyHeatmapLegend; ShowLegendTitle = rhs.ShowLegendTitle; LegendTitleText = rhs.LegendTitleText;
+            EfficiencyLegendHeightPercentage = rhs.EfficiencyLegendHeightPercentage; HeatmapLegendWidth = rhs.HeatmapLegendWidth; HeatmapLegendPadding = rhs.HeatmapLegendPadding;
+            _borderColor = rhs._borderColor; Border = rhs.Border; BorderSmoothingType = rhs.BorderSmoothingType;
         }
 
         /// <summary>
@@ -504,6 +513,17 @@ namespace ZedGraph
             // The stored schema value is read but not used to branch.
             int sch2 = info.GetInt32("schema2");      
             _heatPoints =(List<HeatPoint>)info.GetValue("heatPoints", typeof(List<HeatPoint>));
+            _minIntensity = info.GetDouble("minIntensity"); _maxIntensity = info.GetDouble("maxIntensity"); _midIntensity = info.GetDouble("midIntensity");
+            _lPoints = (PointF[])info.GetValue("lPoints", typeof(PointF[])); _rPoints = (PointF[])info.GetValue("rPoints", typeof(PointF[]));
+            _bPoints = (PointF[])info.GetValue("bPoints", typeof(PointF[])); _tPoints = (List<PointF>)info.GetValue("tPoints", typeof(List<PointF>));
+            _clippingPoints = (PointF[])info.GetValue("clippingPoints", typeof(PointF[]));
+            _minLabel = _midLabel = _maxLabel = (FontSpec)info.GetValue("label", typeof(FontSpec));
+            _titleLabel = (FontSpec)info.GetValue("titleLabel", typeof(FontSpec));
+            _palette = (Bitmap)info.GetValue("palette", typeof(Bitmap)); _climbTolerance = info.GetDouble("climbTolerance"); SizeFactor = info.GetDouble("sizeFactor");
+            _scaleMaxEfficiencyToMaxPalette = info.GetBoolean("scaleMax"); _customOverviewHeatmap = info.GetBoolean("customOverview");
+            ShowEfficiencyHeatmapLegend = info.GetBoolean("showLegend"); ShowLegendTitle = info.GetBoolean("showLegendTitle"); LegendTitleText = info.GetString("legendTitle");
+            EfficiencyLegendHeightPercentage = info.GetDouble("legendHeight"); HeatmapLegendWidth = info.GetSingle("legendWidth"); HeatmapLegendPadding = info.GetSingle("legendPadding");
+            _borderColor = (Color)info.GetValue("borderColor", typeof(Color)); Border = info.GetInt32("border"); BorderSmoothingType = info.GetInt32("borderSmoothing");
         }
 
         /// <summary>
@@ -517,12 +537,22 @@ namespace ZedGraph
             base.GetObjectData(info, context);
             info.AddValue("schema2", schema2);
             info.AddValue("heatPoints", _heatPoints);         
+            info.AddValue("minIntensity", _minIntensity); info.AddValue("maxIntensity", _maxIntensity); info.AddValue("midIntensity", _midIntensity);
+            info.AddValue("lPoints", _lPoints); info.AddValue("rPoints", _rPoints); info.AddValue("bPoints", _bPoints); info.AddValue("tPoints", _tPoints);
+            info.AddValue("clippingPoints", _clippingPoints);
+            info.AddValue("label", _minLabel);
+            info.AddValue("titleLabel", _titleLabel);
+            info.AddValue("palette", _palette); info.AddValue("climbTolerance", _climbTolerance); info.AddValue("sizeFactor", SizeFactor);
+            info.AddValue("scaleMax", _scaleMaxEfficiencyToMaxPalette); info.AddValue("customOverview", _customOverviewHeatmap);
+            info.AddValue("showLegend", ShowEfficiencyHeatmapLegend); info.AddValue("showLegendTitle", ShowLegendTitle); info.AddValue("legendTitle", LegendTitleText);
+            info.AddValue("legendHeight", EfficiencyLegendHeightPercentage); info.AddValue("legendWidth", HeatmapLegendWidth); info.AddValue("legendPadding", HeatmapLegendPadding);
+            info.AddValue("borderColor", _borderColor); info.AddValue("border", _border); info.AddValue("borderSmoothing", BorderSmoothingType);
         }
 
         /// <summary>
         /// Current schema value that defines the version of the serialized file
         /// </summary>
-        public const int schema2 = 10;
+        public const int schema2 = 11;
         #endregion  
 
         private void RebuildPen()
@@ -560,11 +590,12 @@ namespace ZedGraph
 
             graphRect.Intersect(imageSpace);
 
-            // This skips drawing when the rectangle still has huge coordinates or there are no
-            // points. Without this check, the bitmap and the transforms could be given unusable
-            // sizes.
+            // This skips drawing when the rectangle still has huge coordinates, is less than a
+            // pixel wide or high (the object lies outside the pane), or there are no points.
+            // Without this check, the bitmap and the transforms could be given unusable sizes.
             if (Math.Abs(graphRect.Left) < 1e5 && Math.Abs(graphRect.Top) < 1e5 &&
-                      Math.Abs(graphRect.Right) < 1e5 && Math.Abs(graphRect.Bottom) < 1e5 && HeatPoints.Count > 0)
+                      Math.Abs(graphRect.Right) < 1e5 && Math.Abs(graphRect.Bottom) < 1e5 && HeatPoints.Count > 0 &&
+                      (int)graphRect.Width > 0 && (int)graphRect.Height > 0)
             {
                 // The shaded bitmap is cached and rebuilt only after InvalidateBitmap, so changes
                 // to the points, size or scale need that call to take effect.
@@ -589,13 +620,11 @@ namespace ZedGraph
                             double normalFactor = ((originalPoint.Intensity - (_minIntensity + 10)) / (_maxIntensity - (_minIntensity + 10)))*100;
                             if (normalFactor < 1) { normalFactor = 1; }
                             if (normalFactor > 100) { normalFactor = 100; }
-                            // The clamp is written back into the shared HeatPoint, so the stored
-                            // intensities change after the first draw in this mode.
-                            originalPoint.Intensity = normalFactor;
                             
+                            // The normalised value runs to 100, so max scaling maps 100 to 255.
                             // Without max scaling, intensity 0–100 is mapped linearly to about
                             // 0–250, and values above 99.85 are snapped to 255.
-                            double adjustedIntensity = _scaleMaxEfficiencyToMaxPalette?(denom * Math.Pow(originalPoint.Intensity, 3)):((originalPoint.Intensity > (double)(99.85)) ? 255 : (2.5 * originalPoint.Intensity));                                                        
+                            double adjustedIntensity = _scaleMaxEfficiencyToMaxPalette?(255 * Math.Pow(normalFactor / 100, 3)):((normalFactor > (double)(99.85)) ? 255 : (2.5 * normalFactor));                                                        
                             // Zero is raised to 1 so that the grey value becomes 254 and not 255,
                             // which the palette map renders as transparent.
                             if(adjustedIntensity == 0) { adjustedIntensity = 1.0; }
@@ -655,7 +684,7 @@ namespace ZedGraph
                     GraphPane graphPane = (GraphPane)pane;
                     int _legendWidth = (int)(HeatmapLegendWidth*scaleFactor);
                     // A non-positive percentage falls back to the full chart height.
-                    int _legendHeight = (int)(graphPane.Chart.Rect.Height * ((EfficiencyLegendHeightPercentage > 0) ? EfficiencyLegendHeightPercentage/100 : 1)*scaleFactor);
+                    int _legendHeight = (int)(graphPane.Chart.Rect.Height * ((EfficiencyLegendHeightPercentage > 0) ? EfficiencyLegendHeightPercentage/100 : 1));
                     float _legendPadding = HeatmapLegendPadding*scaleFactor;
                     float _location_y = graphPane.Chart.Rect.Y+_legendPadding;
                     float _location_x = graphPane.Chart.Rect.X + graphPane.Chart.Rect.Width - _legendPadding;
@@ -795,14 +824,14 @@ namespace ZedGraph
         {
             Bitmap palette = _palette != null ? _palette : Resources.image3;
 
-            // One entry is made per palette column, so the palette must be at least 256 pixels
-            // wide for index 255 below. Grey level i takes the colour of column i in the top row.
-            ColorMap[] colorMap = new ColorMap[palette.Width];
+            // One entry is made per grey level. Grey level i takes the colour of the top row's
+            // column at i/256 of the palette's width, so the palette may be of any width.
+            ColorMap[] colorMap = new ColorMap[256];
             for (int i = 0; i < colorMap.Length; i++)
             {
                 colorMap[i] = new ColorMap();
                 colorMap[i].OldColor = Color.FromArgb(i, i, i);
-                colorMap[i].NewColor = Color.FromArgb(Alpha, palette.GetPixel(i, 0));            
+                colorMap[i].NewColor = Color.FromArgb(Alpha, palette.GetPixel(i * palette.Width / 256, 0));            
             }
             // Pure white, the cleared background and anything outside the clip, is mapped to
             // transparent.

@@ -137,7 +137,9 @@ namespace ZedGraph
 			}
 			else if ( _min <= 0.0 )
 			{
-				_min = 0.1;
+				// No higher than the max, so a max below 0.1 keeps the range upright; a min equal
+				// to the max is widened below.
+				_min = Math.Min( 0.1, _max );
 			}
 			else if ( _max <= 0.0 )
 			{

@@ -31,10 +31,10 @@ public class SimpleDataHandler : PolicyAgent
 		bool ok = false;
 		_pane = pane;
 		_control = control;
-		_pane.ClearCurves();
 
 		// The first curve decides the layout: three formulas for a triangular item, four for a
-		// square one, otherwise the X and Y axis formulas.
+		// square one, otherwise the X and Y axis formulas. Only an X/Y pane has its curves
+		// cleared; a triangular or square pane keeps its item, which draws its points.
 		if ( pane.CurveList.Count > 0 && pane.CurveList[0] is TriagonalItem )
 		{
 			_triagonalItem = (TriagonalItem)pane.CurveList[0];
@@ -57,6 +57,7 @@ public class SimpleDataHandler : PolicyAgent
 		}
 		else
 		{
+			_pane.ClearCurves();
 			_formulax = AutoValueMaker.ConvertFormula( _pane.XAxis.Formula, _control.AvailableTables, _pane.ExplainType, out ok );
 			if ( ok )
 				_formulay = AutoValueMaker.ConvertFormula( _pane.YAxis.Formula, _control.AvailableTables, _pane.ExplainType, out ok );
@@ -98,9 +99,7 @@ public class SimpleDataHandler : PolicyAgent
 			calculator = new CalculateFormula( new CalculateFormula.GetSymbolValue( GetSymbolValue ), data );
 			ok = calculator.Calculate( _formulax, out x );
 			ok = calculator.Calculate( _formulay, out y ) && ok;
-			// Plain X/Y points also count as failed when either coordinate is exactly zero, which
-			// drops points at zero.
-			return ok && x != 0d && y != 0d;
+			return ok;
 		}
 	}
 

@@ -19,12 +19,8 @@ namespace ZedGraph
         /// Version number written with each serialized item; the reading constructor reads it but
         /// does not branch on it.
         /// </summary>
-        public const int schema2 = 10;
+        public const int schema2 = 11;
 
-        /// <summary>
-        /// The label is not serialized, so a deserialized item has a null CoordLabel and Draw would
-        /// fail on it.
-        /// </summary>
         private Label _label;
         private double _maxRange, _minRange;
         private double _angle;
@@ -87,6 +83,7 @@ namespace ZedGraph
             _minRange = info.GetDouble("minrange");
             _angle    = info.GetDouble("angle");
             _formula  = info.GetString("formula");
+            _label    = (Label)info.GetValue("label", typeof(Label));
         }
 
         /// <summary>
@@ -104,6 +101,7 @@ namespace ZedGraph
             info.AddValue("minrange", _minRange);
             info.AddValue("angle", _angle);
             info.AddValue("formula", _formula);
+            info.AddValue("label", _label);
         }
         #endregion
 
@@ -147,18 +145,17 @@ namespace ZedGraph
 
         public PointF ValueToScreen(double value)
         {
-            // Values at or beyond either bound, including the minimum itself, yield PointF.Empty
-            // instead of a point.
-            if (value > _minRange && value < _maxRange)
+            // Values beyond either bound yield PointF.Empty instead of a point.
+            if (value >= _minRange && value <= _maxRange)
             {
                 float rx = tmp_ptStart.X - tmp_ptEnd.X;
                 float ry = tmp_ptStart.Y - tmp_ptEnd.Y;
                 float rLen = (float)Math.Sqrt(rx * rx + ry * ry);
 
-                // Distance is value divided by the span, so a non-zero MinRange does not shift the
-                // origin: with span 0 to 200 on a 100-pixel spoke, a value of 50 lies 25 pixels
+                // Distance is the value's share of the span above the minimum, which lies at the
+                // centre: with span 100 to 200 on a 100-pixel spoke, a value of 150 lies 50 pixels
                 // out.
-                float valueLen = rLen * ((float)(value / (_maxRange - _minRange)));
+                float valueLen = rLen * ((float)((value - _minRange) / (_maxRange - _minRange)));
                 
 
 

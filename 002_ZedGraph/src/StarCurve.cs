@@ -121,6 +121,7 @@ namespace ZedGraph
             }
 
             // PointF.Empty marks "no previous vertex", so the first point gets only a marker. A
+            // value off its axis (PointF.Empty) gets no segment into or out of it and no marker. A
             // later vertex that maps exactly to (0,0) is also treated as having no predecessor,
             // and no segment is drawn into it.
             PointF last = PointF.Empty;
@@ -134,11 +135,13 @@ namespace ZedGraph
                 double value = _points[i];
 
                 tmp_Location = coord.ValueToScreen(value);
-                if (last != PointF.Empty)
+                if (last != PointF.Empty && tmp_Location != PointF.Empty)
                 {
                     g.DrawLine(pen, last, tmp_Location);
                 }
                 last = tmp_Location;
+                if (tmp_Location == PointF.Empty)
+                    continue;
 
                 // The marker box is a fixed 10x10 pixels centred on the vertex, e.g. a vertex at
                 // (100,50) gives the box (95,45)-(105,55). The size does not follow scaleFactor;

@@ -280,4 +280,84 @@ public class CoreChartTests
         Assert.Same(region.Legend, points[0].Legend);
         Assert.Null(points[1].Legend);
     }
+
+    // Three curves of five points at x = 1, 5, 9 with intensities 21 to 49, on a black chart of 0 to 10.
+    static GraphPane HeatPane(Func<List<HeatPoint>, HeatMapObj> make, int width = 400, int height = 300)
+    {
+        List<HeatPoint> heat = new List<HeatPoint>();
+        for (int r = 0; r < 3; r++)
+            for (int y = 1; y < 10; y += 2)
+                heat.Add(new HeatPoint(1 + 4 * r, y, 20 + 10 * r + y, r, false));
+        GraphPane pane = new GraphPane(new RectangleF(0, 0, width, height), "", "", "");
+        pane.Chart.Fill = new Fill(Color.Black);
+        pane.XAxis.Scale.Min = pane.YAxis.Scale.Min = 0;
+        pane.XAxis.Scale.Max = pane.YAxis.Scale.Max = 10;
+        pane.GraphObjList.Add(make(heat));
+        pane.AxisChange();
+        return pane;
+    }
+
+    static Bitmap Palette(int width, Func<int, Color> color)
+    {
+        Bitmap palette = new Bitmap(width, 1);
+        for (int x = 0; x < width; x++)
+            palette.SetPixel(x, 0, color(x));
+        return palette;
+    }
+
+    [Fact]
+    public void HeatMapObj_CustomOverviewScalesIntoAWidePaletteAndKeepsItsData()
+    {
+        // grey level g (high intensity dark) takes column 2g, whose red is g
+        Bitmap palette = Palette(512, x => Color.FromArgb(x / 2, 0, 0));
+        HeatMapObj map = null;
+        GraphPane pane = HeatPane(heat => map = new HeatMapObj(heat, palette) { CustomOverviewHeatmap = true });
+        Bitmap bmp = pane.GetImage();
+        Assert.Equal(39, map.HeatPoints[9].Intensity);  // (5, 9) keeps its data
+        // normalised (39 - 31) / (49 - 31) = 0.44, cubed 0.088 of 255: grey 233, drawn at alpha 200
+        PointF p = pane.GeneralTransform(5, 8.7, CoordType.AxisXYScale);
+        Assert.InRange(bmp.GetPixel((int)p.X, (int)p.Y).R, 175, 190);
+    }
+
+    [Fact]
+    public void HeatMapObj_DrawsOutsideThePaneAndAsACopyOrLoadedCopy()
+    {
+        Bitmap red = Palette(256, x => Color.Red);
+        HeatMapObj map = null;
+        GraphPane pane = HeatPane(heat => map = new HeatMapObj(heat, red));
+        pane.XAxis.Scale.Min = 30;
+        pane.XAxis.Scale.Max = 40;
+        pane.GetImage();  // the map lies left of the pane
+        foreach (HeatMapObj copy in new[] { map.Clone(), RoundTrip(map) })
+        {
+            GraphPane other = HeatPane(heat => copy);
+            Bitmap bmp = other.GetImage();
+            PointF p = other.GeneralTransform(5, 5, CoordType.AxisXYScale);
+            Assert.Equal(200, bmp.GetPixel((int)p.X, (int)p.Y).R);
+        }
+    }
+
+    [Fact]
+    public void HeatMapObj_LegendBarEndsInsideTheChartOnALargePane()
+    {
+        GraphPane pane = HeatPane(heat => new HeatMapObj(heat, Palette(256, x => Color.Red)), 1200, 900);
+        Bitmap bmp = pane.GetImage();
+        RectangleF chart = pane.Chart.Rect;
+        int x = (int)chart.Right - 40;  // in the bar, left of the chart's right edge by its padding
+        Assert.True(bmp.GetPixel(x, (int)chart.Bottom - 40).G < 50);  // red bar
+        Assert.True(bmp.GetPixel(x, (int)chart.Bottom + 5).G > 200);  // white pane below the chart
+    }
+
+    [Fact]
+    public void StarCoordItem_PlacesValuesFromItsMinimumAndKeepsItsLabel()
+    {
+        StarCoordItem item = RoundTrip(new StarCoordItem("Gas", 200, 0, "") { MinRange = 100 });
+        Assert.Equal("Gas", item.CoordLabel.Text);
+        using (Bitmap bmp = new Bitmap(300, 300))
+        using (Graphics g = Graphics.FromImage(bmp))
+            item.Draw(g, new GraphPane(), 1, new PointF(50, 150), 100);
+        Assert.Equal(new PointF(50, 150), item.ValueToScreen(100));  // the minimum at the centre
+        Assert.Equal(new PointF(100, 150), item.ValueToScreen(150));
+        Assert.Equal(new PointF(150, 150), item.ValueToScreen(200));  // the maximum at the spoke's end
+    }
 }
