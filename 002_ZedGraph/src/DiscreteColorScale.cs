@@ -294,12 +294,14 @@ namespace ZedGraph
         protected DiscreteColorScale(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-			// The value is read only to require it: GetInt32 throws a SerializationException when
-			// the entry is missing, so data without schema2 does not deserialize.
-			info.GetInt32("schema2");
-            _colorBarWidth = info.GetSingle("colorBarWidth");
-            _colorBarGap = info.GetSingle("colorBarGap");
-            _colors = (Color[])info.GetValue("colors", typeof(Color[]));
+			// GetInt32 throws a SerializationException when the entry is missing, so data without
+			// schema2 does not deserialize. The colour bar is stored from schema 21 on.
+			if (info.GetInt32("schema2") >= 21)
+			{
+                _colorBarWidth = info.GetSingle("colorBarWidth");
+                _colorBarGap = info.GetSingle("colorBarGap");
+                _colors = (Color[])info.GetValue("colors", typeof(Color[]));
+			}
         }
 
         /// <summary>

@@ -510,20 +510,23 @@ namespace ZedGraph
         /// </param>
         protected HeatMapObj(SerializationInfo info, StreamingContext context): base(info, context)
         {           
-            // The stored schema value is read but not used to branch.
+            // Data of schema 10 and before holds the points alone.
             int sch2 = info.GetInt32("schema2");      
             _heatPoints =(List<HeatPoint>)info.GetValue("heatPoints", typeof(List<HeatPoint>));
-            _minIntensity = info.GetDouble("minIntensity"); _maxIntensity = info.GetDouble("maxIntensity"); _midIntensity = info.GetDouble("midIntensity");
-            _lPoints = (PointF[])info.GetValue("lPoints", typeof(PointF[])); _rPoints = (PointF[])info.GetValue("rPoints", typeof(PointF[]));
-            _bPoints = (PointF[])info.GetValue("bPoints", typeof(PointF[])); _tPoints = (List<PointF>)info.GetValue("tPoints", typeof(List<PointF>));
-            _clippingPoints = (PointF[])info.GetValue("clippingPoints", typeof(PointF[]));
-            _minLabel = _midLabel = _maxLabel = (FontSpec)info.GetValue("label", typeof(FontSpec));
-            _titleLabel = (FontSpec)info.GetValue("titleLabel", typeof(FontSpec));
-            _palette = (Bitmap)info.GetValue("palette", typeof(Bitmap)); _climbTolerance = info.GetDouble("climbTolerance"); SizeFactor = info.GetDouble("sizeFactor");
-            _scaleMaxEfficiencyToMaxPalette = info.GetBoolean("scaleMax"); _customOverviewHeatmap = info.GetBoolean("customOverview");
-            ShowEfficiencyHeatmapLegend = info.GetBoolean("showLegend"); ShowLegendTitle = info.GetBoolean("showLegendTitle"); LegendTitleText = info.GetString("legendTitle");
-            EfficiencyLegendHeightPercentage = info.GetDouble("legendHeight"); HeatmapLegendWidth = info.GetSingle("legendWidth"); HeatmapLegendPadding = info.GetSingle("legendPadding");
-            _borderColor = (Color)info.GetValue("borderColor", typeof(Color)); Border = info.GetInt32("border"); BorderSmoothingType = info.GetInt32("borderSmoothing");
+            if (sch2 >= 11)
+            {
+                _minIntensity = info.GetDouble("minIntensity"); _maxIntensity = info.GetDouble("maxIntensity"); _midIntensity = info.GetDouble("midIntensity");
+                _lPoints = (PointF[])info.GetValue("lPoints", typeof(PointF[])); _rPoints = (PointF[])info.GetValue("rPoints", typeof(PointF[]));
+                _bPoints = (PointF[])info.GetValue("bPoints", typeof(PointF[])); _tPoints = (List<PointF>)info.GetValue("tPoints", typeof(List<PointF>));
+                _clippingPoints = (PointF[])info.GetValue("clippingPoints", typeof(PointF[]));
+                _minLabel = _midLabel = _maxLabel = (FontSpec)info.GetValue("label", typeof(FontSpec));
+                _titleLabel = (FontSpec)info.GetValue("titleLabel", typeof(FontSpec));
+                _palette = (Bitmap)info.GetValue("palette", typeof(Bitmap)); _climbTolerance = info.GetDouble("climbTolerance"); SizeFactor = info.GetDouble("sizeFactor");
+                _scaleMaxEfficiencyToMaxPalette = info.GetBoolean("scaleMax"); _customOverviewHeatmap = info.GetBoolean("customOverview");
+                ShowEfficiencyHeatmapLegend = info.GetBoolean("showLegend"); ShowLegendTitle = info.GetBoolean("showLegendTitle"); LegendTitleText = info.GetString("legendTitle");
+                EfficiencyLegendHeightPercentage = info.GetDouble("legendHeight"); HeatmapLegendWidth = info.GetSingle("legendWidth"); HeatmapLegendPadding = info.GetSingle("legendPadding");
+                _borderColor = (Color)info.GetValue("borderColor", typeof(Color)); Border = info.GetInt32("border"); BorderSmoothingType = info.GetInt32("borderSmoothing");
+            }
         }
 
         /// <summary>

@@ -16,8 +16,7 @@ namespace ZedGraph
     public class StarCoordItem : ISerializable
     {
         /// <summary>
-        /// Version number written with each serialized item; the reading constructor reads it but
-        /// does not branch on it.
+        /// Version number written with each serialized item; the label is read from schema 11 on.
         /// </summary>
         public const int schema2 = 11;
 
@@ -83,7 +82,8 @@ namespace ZedGraph
             _minRange = info.GetDouble("minrange");
             _angle    = info.GetDouble("angle");
             _formula  = info.GetString("formula");
-            _label    = (Label)info.GetValue("label", typeof(Label));
+            if (sch >= 11)
+                _label = (Label)info.GetValue("label", typeof(Label));
         }
 
         /// <summary>
