@@ -676,5 +676,132 @@ namespace DialogTests
                 Assert.True(legends.Font.IsBold);
             }
         }
+
+        [Fact]
+        public void AxisPropertyKeepsADateAxisAndRefusesAnEmptyRange()
+        {
+            Axis axis = new GraphPane().XAxis;
+            axis.Type = AxisType.Date;
+            AxisProperty c = new AxisProperty();
+            using (Form f = Ui.Host(c))
+            {
+                c.Axis = axis;
+                Assert.True(c.UpdateAxis(axis));
+                Assert.Equal(AxisType.Date, axis.Type);
+                Ui.Get<TextBox>(c, "tbAxisMin").Text = "";
+                Ui.Get<TextBox>(c, "tbAxisName").Text = "Depth";
+                string message = null;
+                Ui.OnNextDialog(box => { message = box.Text; box.Close(); });
+                Assert.False(c.UpdateAxis(axis));
+                Assert.NotNull(message);
+                Assert.NotEqual("Depth", axis.Title.Text);
+            }
+        }
+
+        [Fact]
+        public void FillPropertyControlLoadsA180DegreeGradient()
+        {
+            using (FillPropertyControl c = new FillPropertyControl())
+            {
+                c.Line = new Line { Fill = new Fill(Color.Red, Color.Blue, 180f) };
+                Assert.Equal(180m, Ui.Get<NumericUpDown>(c, "numericAngle").Value);
+            }
+        }
+
+        [Fact]
+        public void EllipseSetCancelLeavesTheBox()
+        {
+            BoxObj box = new BoxObj(1, 1, 2, 2, Color.Black, Color.White);
+            float width = box.Border.Width;
+            using (ZedGraphControl control = Selected(box, out Selection selection))
+            using (EllipseSet dlg = new EllipseSet(control.ResourceManager, selection))
+            {
+                dlg.Show();
+                Ui.Get<BorderPropertyControl>(dlg, "borderPropertyControl1").LineWidth = width + 4;
+                Ui.Click(dlg, "btnCancel");
+                Assert.Equal(width, box.Border.Width);
+            }
+        }
+
+        [Fact]
+        public void CurveItemSetDlgSetsAllLinesBesideABar()
+        {
+            GraphPane pane = new GraphPane();
+            pane.AddBar("bar", new double[] { 0, 1 }, new double[] { 1, 2 }, Color.Green);
+            LineItem line = pane.AddCurve("a", new double[] { 0, 1 }, new double[] { 0, 1 }, Color.Red);
+            using (CurveItemSetDlg dlg = new CurveItemSetDlg())
+            {
+                dlg.SetCurveList(pane);
+                dlg.Show();
+                Ui.Get<CurveItemListBox>(dlg, "curveItemListBox1").SelectedIndex = 0;
+                Ui.OnNextDialog(set =>
+                {
+                    Ui.Get<BorderPropertyControl>(set, "borderProperty").LineWidth = 4;
+                    Ui.Click(set, "btnOk");
+                });
+                Ui.Click(dlg, "button1");
+                Assert.Equal(4f, line.Line.Width);
+            }
+        }
+
+        [Fact]
+        public void LegendSelectorSelectsTheAssignedLegend()
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(Library);
+            using (LegendSelector dlg = new LegendSelector(doc.DocumentElement))
+            {
+                dlg.LegendObj = new LegendObj("Shale", "R100,100 B0.0.255 C10,10");
+                dlg.Show();
+                Assert.Equal("Shale", Ui.Get<TreeView>(dlg, "treeView1").SelectedNode.Text);
+            }
+        }
+
+        [Fact]
+        public void LegendFilterDlgRunsOnePassAtATimeAndDeletesOnTheUiThread()
+        {
+            using (ZedGraphControl control = new ZedGraphControl())
+            {
+                GraphPane pane = control.GraphPane;
+                for (int i = 0; i < 3; i++)
+                {
+                    FieldValues ds = new FieldValues();
+                    ds.Add("CW", new FieldValue("CW", "S1"));
+                    pane.PointList.Add(new LegendPoint(1, 2, 0, 0, null, ds));
+                }
+                using (LegendFilterDlg dlg = new LegendFilterDlg(control, pane))
+                {
+                    dlg.Show();
+                    Button close = Ui.Get<Button>(dlg, "button1");
+                    void Pump(Func<bool> until)
+                    {
+                        for (int i = 0; i < 200 && !until(); i++)
+                        {
+                            System.Threading.Thread.Sleep(10);
+                            Application.DoEvents();
+                        }
+                    }
+                    // With no field chosen the list is empty: the dialog can still be closed.
+                    Ui.Click(dlg, "btOK");
+                    Ui.Click(dlg, "btDelData");
+                    int pumped = 0;
+                    Pump(() => ++pumped > 20);
+                    Assert.True(close.Enabled);
+                    Ui.Get<ComboBox>(dlg, "cbFields").SelectedIndex = 1;
+                    Ui.Get<ListView>(dlg, "lvFilter").Items[0].Checked = false;
+                    Ui.Click(dlg, "btDelData");
+                    Pump(() => pane.PointList.Count < 3);
+                    Assert.False(Ui.Get<Button>(dlg, "btOK").Enabled || Ui.Get<Button>(dlg, "btDelData").Enabled);
+                    // A point goes only while the UI thread runs its messages.
+                    System.Threading.Thread.Sleep(10);
+                    Application.DoEvents();
+                    int count = pane.PointList.Count;
+                    System.Threading.Thread.Sleep(150);
+                    Assert.Equal(count, pane.PointList.Count);
+                    Pump(() => close.Enabled);
+                    Assert.Empty(pane.PointList);
+                }
+            }
+        }
     }
 }

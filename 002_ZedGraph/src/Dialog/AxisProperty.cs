@@ -57,12 +57,22 @@ namespace ZedGraph.Dialog
         }
 
         /// <summary>
-        /// Copies the controls into the axis. Returns false and shows a message if the label format
-        /// string is invalid.
+        /// Copies the controls into the axis. Returns false and shows a message if the range or the
+        /// label format string is invalid.
         /// </summary>
         public bool UpdateAxis(Axis axis)
         {
-            axis.Type = this.AxisType;
+            double min, max;
+            if (!double.TryParse(tbAxisMin.Text, out min) || !double.TryParse(tbAxisMax.Text, out max))
+            {
+                System.Windows.Forms.MessageBox.Show("请输入正确的坐标轴范围");
+                return false;
+            }
+            // A type the combo does not list (e.g. Date) leaves it empty, and the axis keeps it.
+            if (cbAxisType.SelectedIndex >= 0)
+            {
+                axis.Type = this.AxisType;
+            }
             if (this.AxisType == ZedGraph.AxisType.Text)
             {
                 if (_textLabels != null)
@@ -72,8 +82,8 @@ namespace ZedGraph.Dialog
             }
 
             // Formatting a sample value throws FormatException for an invalid format string. For
-            // example, "0.00" passes and "Z" fails. This is the only case that returns false, but
-            // by then Type and the text labels have already been written to the axis.
+            // example, "0.00" passes and "Z" fails. By then Type and the text labels have already
+            // been written to the axis.
             try
             {
                 float aa;
@@ -112,11 +122,9 @@ namespace ZedGraph.Dialog
             SetDirByString(axis.MajorTic, cbMajorTicDir.Text);
             SetDirByString(axis.MinorTic, cbMinorTicDir.Text);
 
-            // These parse with the current culture, the same culture the loader's ToString used.
-            // Empty or non-numeric text throws here, and nothing catches it, so every field set
-            // above is already changed when it does.
-            axis.Scale.Min = double.Parse(tbAxisMin.Text);
-            axis.Scale.Max = double.Parse(tbAxisMax.Text);
+            // Parsed above with the current culture, the same culture the loader's ToString used.
+            axis.Scale.Min = min;
+            axis.Scale.Max = max;
             axis.Formula = formulaControl1.Formula;
 
             axis.Title.Text = tbAxisName.Text;

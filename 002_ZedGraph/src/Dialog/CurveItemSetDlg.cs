@@ -198,27 +198,28 @@ namespace ZedGraph.Dialog
         }
 
         /// <summary>
-        /// The selected curve, or else the first one, seeds the dialog. With an empty list the
-        /// dialog opens with its own defaults and saves nothing. Every entry is cast to LineItem,
-        /// so another CurveItem type throws InvalidCastException.
+        /// The selected line, or else the first curve if it is a line, seeds the dialog. With no
+        /// such line the dialog opens with its own defaults. Only line curves are saved; other
+        /// CurveItem types are left as they are.
         /// </summary>
         private void btSettingAll_Click(object sender, EventArgs e)
         {
             LineItemSetDlg dlg = new LineItemSetDlg();
-            if (curveItemListBox1.SelectedItem != null)
+            if (curveItemListBox1.SelectedItem is LineItem)
             {
                 dlg.InitFromLineItem((LineItem)curveItemListBox1.SelectedItem);
             }
-            else if (curveItemListBox1.Items.Count > 0)
+            else if (curveItemListBox1.Items.Count > 0 && curveItemListBox1.Items[0] is LineItem)
             {
                 dlg.InitFromLineItem((LineItem)curveItemListBox1.Items[0]);
             }
             if (dlg.ShowDialog(this) == DialogResult.OK)
             {
 
-                foreach (ZedGraph.LineItem li in curveItemListBox1.Items)
+                foreach (CurveItem curve in curveItemListBox1.Items)
                 {
-                    dlg.SaveToLineItem(li, true);
+                    if (curve is LineItem)
+                        dlg.SaveToLineItem((LineItem)curve, true);
                 }
                 curveItemListBox1.Invalidate();
             }

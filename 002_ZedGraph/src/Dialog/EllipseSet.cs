@@ -21,7 +21,8 @@ namespace ZedGraph.Dialog
         public BoxObj Ellipse
         {
             // The setter binds the property controls to the given box's own Border and Fill
-            // objects.
+            // objects, and keeps a copy of the box for the live border edits, so Cancel leaves
+            // the box as it was.
             get
             {
                 return this._ellipse;
@@ -36,7 +37,7 @@ namespace ZedGraph.Dialog
                 // on init having created it.
                 this._ellipse.Border = value.Border;
                 this._line.Fill = value.Fill;
-                this._ellipse = value;
+                this._ellipse = value.Clone();
             }
         }
 

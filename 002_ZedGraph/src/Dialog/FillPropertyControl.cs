@@ -92,8 +92,7 @@ namespace ZedGraph.Dialog
                        // Transparency is read from colour 1's alpha only. Its range of 0 to 255
                        // matches the track bar's Maximum.
                        trackBar1.Value = ultraColorPicker1.Color.A;
-                       // numericAngle keeps the NumericUpDown default range of 0 to 100, so an
-                       // angle outside that range throws ArgumentOutOfRangeException.
+                       // numericAngle takes -360 to 360 degrees.
                        numericAngle.Value = (decimal)_line.Fill.Angle;
                     }
                 }

@@ -88,6 +88,16 @@ namespace ZedGraph.Dialog
             0,
             65536});
             this.numericAngle.Location = new System.Drawing.Point(65, 80);
+            this.numericAngle.Maximum = new decimal(new int[] {
+            360,
+            0,
+            0,
+            0});
+            this.numericAngle.Minimum = new decimal(new int[] {
+            360,
+            0,
+            0,
+            -2147483648});
             this.numericAngle.Name = "numericAngle";
             this.numericAngle.Size = new System.Drawing.Size(120, 21);
             this.numericAngle.TabIndex = 2;

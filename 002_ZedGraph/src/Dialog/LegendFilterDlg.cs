@@ -218,8 +218,8 @@ namespace ZedGraph.Dialog
         private void DelLegends(object _opt)
         {
 
-            EnableCloseButton(false);
             if (GetItemCount() == 0) return;
+            EnableCloseButton(false);
             // Maps each listed value to its checked state. Hashtable.Add throws on a duplicate
             // key, so the listed texts must be unique.
             Hashtable filterTable = new Hashtable(GetItemCount());
@@ -245,7 +245,9 @@ namespace ZedGraph.Dialog
                     // such field, or with an unlisted value, are kept.
                     if (filtered != null && (bool)filtered == false)
                     {
-                        pointList.Remove(lp);
+                        // Removed on the UI thread, so the chart never paints a list that is
+                        // changing under it.
+                        this.Invoke(new MethodInvoker(delegate { pointList.Remove(lp); }));
                     }
                 }
 
@@ -261,8 +263,8 @@ namespace ZedGraph.Dialog
         private void SetLegends(object _opt)
         {
 
-            EnableCloseButton(false);
             if (GetItemCount() == 0) return;
+            EnableCloseButton(false);
             Hashtable filterTable = new Hashtable(GetItemCount());
             int i = 0;
             ListViewItem lvi;
@@ -303,7 +305,8 @@ namespace ZedGraph.Dialog
             }
             else
             {
-                button1.Enabled = enable;
+                // The hide and delete buttons stay disabled with it, so one pass runs at a time.
+                button1.Enabled = btOK.Enabled = btDelData.Enabled = enable;
                 // Re-enabling marks the end of a pass, so the chart is repainted to show the
                 // changes.
                 if (enable)

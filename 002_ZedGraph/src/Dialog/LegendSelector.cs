@@ -16,10 +16,11 @@ namespace ZedGraph.Dialog
 	{
         #region Variables
         /// <summary>
-        /// Legend passed in through the LegendObj setter; CreateTree only reselects its node if
-        /// this is set before the tree is built, and the constructor builds the tree first.
+        /// Legend passed in through the LegendObj setter; CreateTree reselects its node when the
+        /// dialog loads, after the caller has set it.
         /// </summary>
         LegendObj _selectedLegend = null;
+        XmlNode _resource;
 		#endregion
 		
 		/// <summary>
@@ -43,11 +44,12 @@ namespace ZedGraph.Dialog
 			// Fills the symbol combo before any BorderType assignment can select an entry in it.
 			symbolTypeCombo1.Init();
             
-            CreateTree(resource, treeView1.Nodes);
+            _resource = resource;
 		}
 
         private void LegendSelector_Load(object sender, EventArgs e)
         {
+            CreateTree(_resource, treeView1.Nodes);
         }
 
         /// <summary>
