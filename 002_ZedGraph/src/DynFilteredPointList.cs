@@ -60,8 +60,6 @@ namespace ZedGraph
 							x = _x[index2];
 							y = _y[index2];
 						}
-						x = _x[_filtdInds[index]];
-						y = _y[_filtdInds[index]];
 					}
 					return new PointPair( x, y, double.MaxValue, null );
 				}
@@ -231,6 +229,7 @@ namespace ZedGraph
 			PointPair ret = new PointPair( _x[last], _y[last] );
 			_x.RemoveAt( last );
 			_y.RemoveAt( last );
+			_filtdInds.RemoveAll( i => i == last );
 			return ret;
 		}
 		public void RemoveAt( int index )
@@ -239,6 +238,11 @@ namespace ZedGraph
 				throw new ArgumentOutOfRangeException();
 			_x.RemoveAt( index );
 			_y.RemoveAt( index );
+			// The filtered indices follow the samples: the removed one goes, later ones move down.
+			_filtdInds.RemoveAll( i => i == index );
+			for( int i = 0; i < _filtdInds.Count; ++i )
+				if( _filtdInds[i] > index )
+					--_filtdInds[i];
 		}
 		public void Clear()
 		{

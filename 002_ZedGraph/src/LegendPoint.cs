@@ -184,15 +184,23 @@ namespace ZedGraph
         }
 
         /// <summary>
-        /// The copy shares the same legend object but gets its own clone of the data source, mask
-        /// border and mask fill.
+        /// The copy shares the same legend object but gets its own clone of the data source (when
+        /// there is one), fonts, mask border and mask fill, and keeps the display settings.
         /// </summary>
         public LegendPoint(LegendPoint lp)
-            : this(lp.X, lp.Y, lp.Z, lp.Z1, lp._legend, (Legends.FieldValues)lp._dataSource.Clone())
+            : this(lp.X, lp.Y, lp.Z, lp.Z1, lp._legend, lp._dataSource == null ? null : (Legends.FieldValues)lp._dataSource.Clone())
         {
             _fontLocation = lp._fontLocation;
             _maskBorder = lp._maskBorder.Clone();
             _maskFill = lp._maskFill.Clone();
+            _pointFont = lp._pointFont.Clone();
+            _wellFont = lp._wellFont.Clone();
+            _depthFont = lp._depthFont.Clone();
+            _isShowWell = lp._isShowWell;
+            _isShowDepth = lp._isShowDepth;
+            _isShowLayerNO = lp._isShowLayerNO;
+            _isVisiable = lp._isVisiable;
+            _showTriagonal = lp._showTriagonal;
         }
 
         /// <summary>
@@ -372,8 +380,8 @@ namespace ZedGraph
                 float forceHeight = _legend.ForceHeight;
                 PointPair pp = item.CalcValue(_x, _y, _z, _z1);
                 PointF pt = item.MapSquareValue(pane, pp, points);
-                // Same never-placed test as the triangle case, with Z1 included for the
-                // four-component square values.
+                // Same never-placed test as the triangle case; Z1 only enters the mapped
+                // position of the four-component square values.
                 if (_fontLocation.X == _x && _fontLocation.Y == _y)
                 {
                     Double x, y;
@@ -454,22 +462,21 @@ namespace ZedGraph
         }
 
         /// <summary>
-        /// Unlike the other draw methods, this one reads _legend without a null check, so the point
-        /// must have a legend.
+        /// A point without a legend has no marker, so its labels start at the label anchor itself.
         /// </summary>
         public void DrawFont(Graphics g, GraphPane pane, PointF pt, PointF ptFont, float scaleFactor)
         {
             if (!IsVisiable) return;
             if (float.IsNaN(ptFont.X) || float.IsNaN(ptFont.Y) || float.IsNaN(pt.X) || float.IsNaN(pt.Y))
                 return;
-            float forceWidth = _legend.ForceWidth;
-            float forceHeight = _legend.ForceHeight;
+            float forceWidth = _legend != null ? _legend.ForceWidth : 0;
+            float forceHeight = _legend != null ? _legend.ForceHeight : 0;
             if (_isShowWell || _isShowDepth)
             {
                 SizeF size = GetFontSize(g, scaleFactor);
                 // The label box starts half a marker width to the right of the label anchor so it
                 // does not cover the marker.
-                _tmpFontBound = new RectangleF(ptFont.X + _legend.ForceWidth / 2 * scaleFactor, ptFont.Y, size.Width, size.Height);
+                _tmpFontBound = new RectangleF(ptFont.X + forceWidth / 2 * scaleFactor, ptFont.Y, size.Width, size.Height);
                 // Paint order matters: the mask fill first, then the leader line, then the text,
                 // and the border last so it stays on top.
                 _maskFill.Draw(g, _tmpFontBound);
@@ -592,6 +599,8 @@ namespace ZedGraph
             info.AddValue("x", _x);
             info.AddValue("y", _y);
             info.AddValue("z", _z);
+            info.AddValue("z1", _z1);
+            info.AddValue("showtriagonal", _showTriagonal);
             info.AddValue("legend", _legend);
             info.AddValue("dataSource", _dataSource);
             info.AddValue("pointfont", _pointFont);
@@ -627,6 +636,13 @@ namespace ZedGraph
             _isShowDepth = info.GetBoolean("isshowdepth");
             _isShowLayerNO = info.GetBoolean("isshowlayerno");
             _isVisiable = info.GetBoolean("isvisiable");
+            // Z1 and the helper-line flag are read when the stream holds them; streams saved
+            // before they were written keep 0 and off.
+            foreach (SerializationEntry entry in info)
+            {
+                if (entry.Name == "z1") _z1 = info.GetDouble("z1");
+                if (entry.Name == "showtriagonal") _showTriagonal = info.GetBoolean("showtriagonal");
+            }
             // Font location and mask are read back when the stream holds them (the customised
             // core's FontSpec schema above 10). Otherwise they are rebuilt with the same defaults
             // as the main constructor.

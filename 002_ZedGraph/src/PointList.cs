@@ -81,6 +81,10 @@ namespace ZedGraph
                 this.Add((LegendPoint)o.Clone());
             }
             _isVisiable = list.IsVisiable;
+            _minX = list.MinX;
+            _maxX = list.MaxX;
+            _minY = list.MinY;
+            _maxY = list.MaxY;
         }
 
         ////构造函数
@@ -503,7 +507,7 @@ namespace ZedGraph
                         LegendPoint p = this[index];
                         PointF pt = p.TransformCoordPoint(graphPane);
                         PointF pt1 = p.TransformCoordPoint(graphPane, p.FontLocation);
-                        RectangleF rectf = p.Legend.GetBound(pt.X, pt.Y, scaleFactor);
+                        RectangleF rectf = p.Legend == null ? RectangleF.Empty : p.Legend.GetBound(pt.X, pt.Y, scaleFactor);
                         if (rectf.Contains(mousePt))
                         {
                             return true;
@@ -527,7 +531,7 @@ namespace ZedGraph
                         LegendPoint p = this[index];
                         PointF pt = p.TransformTriagonalPoint(graphPane, pItem, _tmpPoints);
                         PointF pt1 = p.TransformCoordPoint(graphPane, p.FontLocation);
-                        RectangleF rectf = p.Legend.GetBound(pt.X, pt.Y, scaleFactor);
+                        RectangleF rectf = p.Legend == null ? RectangleF.Empty : p.Legend.GetBound(pt.X, pt.Y, scaleFactor);
                         if (rectf.Contains(mousePt))
                         {
                             return true;
@@ -548,7 +552,7 @@ namespace ZedGraph
                         LegendPoint p = this[index];
                         PointF pt = p.TransformSquarePoint(graphPane, sItem, _tmpPoints);
                         PointF pt1 = p.TransformCoordPoint(graphPane, p.FontLocation);
-                        RectangleF rectf = p.Legend.GetBound(pt.X, pt.Y, scaleFactor);
+                        RectangleF rectf = p.Legend == null ? RectangleF.Empty : p.Legend.GetBound(pt.X, pt.Y, scaleFactor);
                         if (rectf.Contains(mousePt))
                         {
                             return true;

@@ -280,4 +280,53 @@ public class CoreChartTests
         Assert.Same(region.Legend, points[0].Legend);
         Assert.Null(points[1].Legend);
     }
+
+    [Fact]
+    public void PointList_DrawsAndFindsAPointWithoutALegend()
+    {
+        GraphPane pane = new GraphPane(new RectangleF(0, 0, 400, 300), "", "", "");
+        pane.XAxis.Scale.Min = pane.YAxis.Scale.Min = 0;
+        pane.XAxis.Scale.Max = pane.YAxis.Scale.Max = 10;
+        Table table = new Table();
+        table.Rows.Add(new[] { "2", "3", "4" });  // no legend for layer 2
+        table.Rows.Add(new[] { "1", "7", "4" });
+        pane.PointList.AddLegendPoints(table, new Agent(), "CH", -1, false);
+        pane.AxisChange();
+        using (Bitmap bmp = pane.GetImage())
+        using (Graphics g = Graphics.FromImage(bmp))
+        {
+            int index;
+            Assert.True(pane.PointList.FindPoint(pane.GeneralTransform(7, 4, CoordType.AxisXYScale), pane, g, 1, out index));
+            Assert.Equal(1, index);
+        }
+    }
+
+    [Fact]
+    public void PointList_CopyKeepsTheDataRange()
+    {
+        PointList points = new PointList();
+        points.AddLegendPoint(1, 8, 0, 0, null, new FieldValues());
+        points.AddLegendPoint(5, 2, 0, 0, null, new FieldValues());
+        PointList copy = new PointList(points);
+        Assert.Equal(new[] { 1.0, 5, 2, 8 }, new[] { copy.MinX, copy.MaxX, copy.MinY, copy.MaxY });
+    }
+
+    [Fact]
+    public void DynFilteredPointList_ReadsTheRemainingSamplesAfterARemove()
+    {
+        List<double> xs = new List<double>(), ys = new List<double>();
+        DynFilteredPointList list = new DynFilteredPointList(xs, ys);
+        for (int x = 0; x < 10; x++)
+            list.Add(x, x * 10);
+        list.FilterData(0, 9, -1, false);
+        list.RemoveAt(2);
+        list.Remove();
+        double[] read = new double[list.Count];
+        for (int i = 0; i < read.Length; i++)
+            read[i] = list[i].Y;
+        Assert.Equal(new double[] { 0, 10, 30, 40, 50, 60, 70, 80 }, read);
+        xs.RemoveAt(7);  // the caller's own lists shrink
+        ys.RemoveAt(7);
+        Assert.True(list[7].IsMissing);
+    }
 }

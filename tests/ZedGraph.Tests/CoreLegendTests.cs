@@ -100,4 +100,51 @@ public class CoreLegendTests
         Assert.Equal(expected, found == null ? null : found.Name);
         Assert.Same(depths, lists.Find("QSJS-ZZJS"));
     }
+
+    [Fact]
+    public void LegendObj_RightAlignedEndsAtThePoint()
+    {
+        LegendObj legend = new LegendObj("gas", "R10,10 G5,5 B0.0.255 C5,5") { AlignH = ZedGraph.Legends.AlignH.Right };
+        Assert.Equal(new RectangleF(88, 94, 12, 12), legend.GetBound(100, 100, 1));
+        Bitmap bmp = Paint(g => legend.Draw(g, 50, 50, 1));
+        Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(44, 50).ToArgb());
+        Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(68, 50).ToArgb());
+    }
+
+    [Fact]
+    public void LegendObj_CloneAndXmlKeepTypeAlignmentAndLine()
+    {
+        LegendObj legend = new LegendObj("gas", Shape) { Type = ZedGraph.Legends.LegendType.Line, AlignH = ZedGraph.Legends.AlignH.Right,
+            AlignV = ZedGraph.Legends.AlignV.Bottom, LineType = System.Drawing.Drawing2D.DashStyle.Dash, LineWidth = 5 };
+        XmlDocument doc = new XmlDocument();
+        doc.AppendChild(doc.CreateElement("ROOT"));
+        legend.SaveToXml(doc.DocumentElement);
+        LegendObj fromXml = new LegendObj("", "", false);
+        fromXml.LoadFromXml(doc.DocumentElement);
+        foreach (LegendObj copy in new[] { (LegendObj)legend.Clone(), fromXml })
+        {
+            Assert.Equal(ZedGraph.Legends.LegendType.Line, copy.Type);
+            Assert.Equal(ZedGraph.Legends.AlignH.Right, copy.AlignH);
+            Assert.Equal(ZedGraph.Legends.AlignV.Bottom, copy.AlignV);
+            Assert.Equal(System.Drawing.Drawing2D.DashStyle.Dash, copy.LineType);
+            Assert.Equal(5, copy.LineWidth);
+        }
+    }
+
+    [Fact]
+    public void LegendPoint_CloneAndBinaryRoundTripKeepZ1AndDisplaySettings()
+    {
+        LegendPoint point = new LegendPoint(30, 40, 50, 20) { IsShowWell = true, isShowLayerNO = false, IsVisiable = false, IsShowTriagonal = true };
+        point.WellFont.Size = 20;
+        MemoryStream stream = new MemoryStream();
+        new BinaryFormatter().Serialize(stream, point);
+        stream.Position = 0;
+        foreach (LegendPoint copy in new[] { (LegendPoint)point.Clone(), (LegendPoint)new BinaryFormatter().Deserialize(stream) })
+        {
+            Assert.Equal(20, copy.Z1);
+            Assert.True(copy.IsShowWell && copy.IsShowTriagonal);
+            Assert.False(copy.isShowLayerNO || copy.IsVisiable);
+            Assert.Equal(20, copy.WellFont.Size);
+        }
+    }
 }

@@ -271,7 +271,12 @@ namespace ZedGraph.Legends
         /// <param name="obj"></param>
         public LegendObj(LegendObj obj):this(obj.Name,obj.Formula,obj.ForcePen,obj.ForceBrush,obj.BorderType,obj.BorderBackColor,
             obj.ForceWidth,obj.ForceHeight,obj.Type)
-        { }
+        {
+            _alignH=obj.AlignH;
+            _alignV=obj.AlignV;
+            _lineType=obj.LineType;
+            _lineWidth=obj.LineWidth;
+        }
         /// <summary>
         /// 简单构造函数
         /// </summary>
@@ -417,7 +422,8 @@ namespace ZedGraph.Legends
                     left = -_forceWidth * scaleFactor / 2;
                     break;
                 case AlignH.Right:
-                    left = _forceWidth * scaleFactor;
+                    // Right moves the rect left by its full width, so its right edge sits on x.
+                    left = -_forceWidth * scaleFactor;
                     break;
                 default:
                     break;
@@ -462,7 +468,7 @@ namespace ZedGraph.Legends
                         left = -_forceWidth * scaleFactor * 10 / 2;//起点的横坐标
                         break;
                     case AlignH.Right:
-                        left = _forceWidth * scaleFactor * 10;
+                        left = -_forceWidth * scaleFactor * 10;
                         break;
                     default:
                         break;
@@ -549,6 +555,11 @@ namespace ZedGraph.Legends
 			xe.SetAttribute("BORDERBKCOLOR","#"+_borderBackColor.A.ToString("X2")+_borderBackColor.R.ToString("X2")+_borderBackColor.G.ToString("X2")+_borderBackColor.B.ToString("X2"));
 			xe.SetAttribute("FORMULA",_formula.ToString());
 			xe.SetAttribute("BORDERTYPE",_borderType.ToString());
+			xe.SetAttribute("TYPE",_type.ToString());
+			xe.SetAttribute("ALIGNH",_alignH.ToString());
+			xe.SetAttribute("ALIGNV",_alignV.ToString());
+			xe.SetAttribute("LINETYPE",_lineType.ToString());
+			xe.SetAttribute("LINEWIDTH",_lineWidth.ToString());
 			
 			return xe;
 		}
@@ -561,8 +572,8 @@ namespace ZedGraph.Legends
 		{
 			//节点定位
 			xn=xn.SelectSingleNode("LEGENDOBJ");
-			// Throws if the LEGENDOBJ child or any attribute is missing, since the node and
-			// attribute lookups are used without checks.
+			// Throws if the LEGENDOBJ child or any attribute up to BORDERTYPE is missing, since the
+			// node and attribute lookups are used without checks.
 			_forceWidth=float.Parse(xn.Attributes["FORCEWIDTH"].Value);
 			_forceHeight=float.Parse(xn.Attributes["FORCEHEIGHT"].Value);
 			_name=xn.Attributes["NAME"].Value;
@@ -575,6 +586,16 @@ namespace ZedGraph.Legends
 			// The name must match a SymbolType member exactly, as written by SaveToXml through
 			// ToString.
 			_borderType=(SymbolType)System.Enum.Parse(typeof(SymbolType),xn.Attributes["BORDERTYPE"].Value);
+			// Files saved before the legend type, alignment and line were written keep this
+			// object's own values for them.
+			if(xn.Attributes["TYPE"]!=null)
+			{
+				_type=(LegendType)System.Enum.Parse(typeof(LegendType),xn.Attributes["TYPE"].Value);
+				_alignH=(AlignH)System.Enum.Parse(typeof(AlignH),xn.Attributes["ALIGNH"].Value);
+				_alignV=(AlignV)System.Enum.Parse(typeof(AlignV),xn.Attributes["ALIGNV"].Value);
+				_lineType=(DashStyle)System.Enum.Parse(typeof(DashStyle),xn.Attributes["LINETYPE"].Value);
+				_lineWidth=float.Parse(xn.Attributes["LINEWIDTH"].Value);
+			}
 			// The command buffer depends on the formula just loaded, so it is rebuilt last.
 			BuildCmd();
 			// The method ends in true whenever no exception is thrown.
