@@ -57,8 +57,7 @@ namespace ZedGraph {
         /// <summary>Method is used to find the power of a complex time vector signal such as a voltage or current.</summary>
         /// <returns></returns>
         public double Power() {
-            // Only the real part counts here; the imaginary part has no effect on the result.
-            return this.real * this.real;
+            return this.real * this.real + this.imag * this.imag;
         }
         #endregion
         #region Operators

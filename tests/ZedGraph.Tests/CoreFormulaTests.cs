@@ -39,6 +39,7 @@ public class CoreFormulaTests
     [InlineData("pow(2)")]      // too few arguments
     [InlineData("sin(1")]       // no closing bracket
     [InlineData("4/(2-2)")]     // division by zero
+    [InlineData("()")]          // empty brackets
     public void CalculateFormula_RejectsABadFormula(string formula)
     {
         double result;
@@ -64,6 +65,7 @@ public class CoreFormulaTests
     [InlineData("1+")]
     [InlineData("")]
     [InlineData("q*2")]
+    [InlineData("(")]
     public void Interpreter2_FlagsABadFormula(string formula)
     {
         Assert.Equal(0, Interpreter2.DoFormula(formula).Value);
@@ -101,5 +103,65 @@ public class CoreFormulaTests
         fvs.Add("C1GZIZ", new FieldValue("C1GZIZ", "1"));
         Assert.True(AutoValueMaker.ContainField(fvs, tables, "QCSJB.C1GZIZ*2"));
         Assert.False(AutoValueMaker.ContainField(fvs, tables, "QCSJB.C1GZIZ+YXB.DEN"));
+    }
+
+    [Fact]
+    public void AutoValueMaker_JoinsEachFurtherTableWithItsOwnClause()
+    {
+        SimplyTables tables = AutoValueMaker.CovertLinkedTables("A,a,JH,JS,a,B,b,JH,JS,b,C,c,JH,JS,c");
+        tables[0].Add("X", new FieldName("X", "x", "XL", true, 0));
+        tables[1].Add("Y", new FieldName("Y", "y", "YL", true, 0));
+        tables[2].Add("Z", new FieldName("Z", "z", "ZL", true, 0));
+        SimplyTable first;
+        bool ok;
+        Assert.EndsWith("Where 1=1 And A.JH=B.JH and A.JS=B.JS And A.JH=C.JH and A.JS=C.JS",
+            AutoValueMaker.GetSQLFromFormula("A.X+B.Y+C.Z", tables, ExplainType.Points, out first, out ok));
+    }
+
+    [Fact]
+    public void Interpreter2_ParsesABracketedFormulaAfterAnUnbalancedOne()
+    {
+        Interpreter2.DoFormula("(1+2");
+        Assert.True(Interpreter2.Error);
+        Assert.Equal(3, Interpreter2.DoFormula("(1+2)").Value);
+        Assert.False(Interpreter2.Error);
+    }
+
+    [Fact]
+    public void Formulas_ReadDottedDecimalsUnderACommaCulture()
+    {
+        System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            double result;
+            Assert.True(new CalculateFormula(Symbol, null).Calculate("1.5*2", out result));
+            Assert.Equal(3, result, 9);
+            Assert.Equal(3, Interpreter2.DoFormula("1.5*2").Value, 9);
+        }
+        finally
+        {
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+        }
+    }
+
+    [Fact]
+    public void Spline_SolvesTheEndRowsAndFitsAClosedCurveAsItsTransposed()
+    {
+        PointPairList fit = new PointPairList();
+        SmoothCurve.SPLine(new PointPairList(new double[] { 0, 1, 2 }, new double[] { 0, 1, 0 }), fit, 1, 1);
+        Assert.Equal(0.725, fit[1].Y, 9);  // second derivatives -1.2, -2.4, -1.2
+
+        PointPairList closed = new PointPairList(), transposed = new PointPairList();
+        SmoothCurve.SPLine(new PointPairList(new double[] { 0, 1, 1, 0 }, new double[] { 0, 0, 1, 1 }), closed, 2, 0);
+        SmoothCurve.SPLine(new PointPairList(new double[] { 0, 0, 1, 1 }, new double[] { 0, 1, 1, 0 }), transposed, 2, 0);
+        for (int i = 0; i < closed.Count; i++)
+            Assert.Equal(transposed[i].Y, closed[i].X, 9);
+    }
+
+    [Fact]
+    public void Complex_PowerIsTheSquaredMagnitude()
+    {
+        Assert.Equal(25, new Complex(3, 4).Power(), 9);
     }
 }

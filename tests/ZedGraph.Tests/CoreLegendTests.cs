@@ -100,4 +100,32 @@ public class CoreLegendTests
         Assert.Equal(expected, found == null ? null : found.Name);
         Assert.Same(depths, lists.Find("QSJS-ZZJS"));
     }
+
+    [Fact]
+    public void ShapeParser_FindsTheCanvasSizeAnywhereOnTheLine()
+    {
+        ShapeParser.Reset();
+        Assert.Equal(new SizeF(40, 20), ShapeParser.GetCanvasSize("G5,5 R40,20 S3,3"));
+        Assert.Equal(new SizeF(60, 30), ShapeParser.GetCanvasSize("R60,30"));
+        Assert.Equal(new SizeF(80, 40), ShapeParser.GetCanvasSize("R80,40\r\nS3,3"));
+        System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            Assert.Equal(new SizeF(40.5f, 20), ShapeParser.GetCanvasSize("R40.5,20"));
+        }
+        finally
+        {
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+        }
+    }
+
+    [Fact]
+    public void ShapeParser_DrawsABezierThroughItsPoints()
+    {
+        ShapeParser.Reset();
+        ShapeParser.g_pen = new Pen(Color.Black, 3);
+        Bitmap bmp = Paint(g => ShapeParser.DrawBezier(g, RectangleF.Empty, "10,50,40,50,60,50,90,50"));
+        Assert.Equal(Color.Black.ToArgb(), bmp.GetPixel(50, 50).ToArgb());
+    }
 }

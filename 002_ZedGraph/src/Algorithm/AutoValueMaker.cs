@@ -236,13 +236,13 @@ namespace ZedGraph.Algorithm
                     {
                         ZedGraph.Dialog.SimplyTable sty = (ZedGraph.Dialog.SimplyTable)uniqueTables[i];
                         whereJoin = whereJoin + string.Format
-                            ("And {0}.{1}={2}.{3} and {0}.{4}={2}.{5}", stx.Name, stx.JhField,
+                            (" And {0}.{1}={2}.{3} and {0}.{4}={2}.{5}", stx.Name, stx.JhField,
                             sty.Name, sty.JhField, stx.JsField, sty.JsField);
                     }
                 }
                 retSt=stx;
                 bOK= true;
-                return string.Format("select {0}.{1} {1},{0}.{2} {2}{3} from {4} Where 1=1 {5}", 
+                return string.Format("select {0}.{1} {1},{0}.{2} {2}{3} from {4} Where 1=1{5}", 
                     stx.Name, stx.JhField, stx.JsField, extFields, fromTables, whereJoin);
             }
             return "";

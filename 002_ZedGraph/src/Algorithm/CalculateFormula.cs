@@ -204,6 +204,12 @@ namespace ZedGraph.Algorithm
 			bool bOk = false;
 			//当前计算符
 			int type1 =Convert.ToInt32(m_stkOperator.Pop());
+			// No value to reduce, for example in "()", means the formula is malformed.
+			if(m_stkData.Count==0)
+			{
+				m_strErrorMessage="表达式格式不正确";
+				return false;
+			}
 			double dValue1 =Convert.ToDouble(m_stkData.Pop());
 			while(true)
 			{
@@ -302,7 +308,7 @@ namespace ZedGraph.Algorithm
 			try 
 			{
 				bOk  = true;
-				double dValue = Double.Parse(variable);
+				double dValue = Double.Parse(variable,System.Globalization.CultureInfo.InvariantCulture);
 				return dValue;
 			}
 			catch

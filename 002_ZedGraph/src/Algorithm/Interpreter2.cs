@@ -79,12 +79,12 @@ namespace ZedGraph.Algorithm
                 // Only one enclosing pair is removed, and only when the first bracket closes at
                 // the last character. "(a)+(b)" is kept, because its first bracket closes at index
                 // 2.
-                if (Op.StartsWith("(") && GetKlammer(Op, 0) == Op.Length - 1)
+                if (Op.Length > 1 && Op.StartsWith("(") && GetKlammer(Op, 0) == Op.Length - 1)
                     Op = Op.Substring(1, Op.Length - 2);
                 #endregion
 
                 #region Zuteilung einer Formel (Zahl & Variable)
-                if (double.TryParse(Op, System.Globalization.NumberStyles.Float, null, out res))
+                if (double.TryParse(Op, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out res))
                     return new VFNumberElement(res);
                 if (Op.Length == 2 && Op == "PI")
                     return new VFNumberElement(Math.PI);
@@ -218,7 +218,8 @@ namespace ZedGraph.Algorithm
         }
 
         /// <summary>
-        /// Clears the error flag and parses. An empty string yields 0 with Error set.
+        /// Clears the error flag and the bracket depth, and parses. An empty string yields 0 with
+        /// Error set.
         /// </summary>
         public static VFFormelElement DoFormula(string formel)
         {
@@ -230,6 +231,7 @@ namespace ZedGraph.Algorithm
             else
             {
                 _fehler = false;
+                klammer = 0;
                 return Zuteilung(formel);
             }
         }

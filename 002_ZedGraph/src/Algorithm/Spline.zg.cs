@@ -29,15 +29,14 @@ namespace ZedGraph.Algorithm
             // reset LOGI to 0 whenever the matrix changes.
             if(LOGI==0)
             {
-			    // This always yields 1 and fails as NaN when C[0] is 0.
-			    C[0]=C[0]/C[0];
+			    C[0]=C[0]/B[0];
 			    for(i=1;i < n;i++)
 			    {
 				    B[i]=B[i]-A[i]*C[i-1];
 				    C[i]=C[i]/B[i];
 			    }
 			    A[0]=0;
-			    A[n-1]=0;
+			    C[n-1]=0;
                 LOGI = 1;			
             }
  	        // Forward pass divides by the factored diagonal, so a zero in B gives infinities
@@ -227,10 +226,11 @@ namespace ZedGraph.Algorithm
                     pair=new PointPair();pair.Y=R;
                     pDestList.Add(pair);
                 }
-                // LOGI is reset because D was overwritten by the Y solve, while A, B and C were
-                // already factored for the same T. The X pass then fills the X values of the
-                // points that the Y pass added.
+                // LOGI is reset and D cleared because D was overwritten by the Y solve, while A, B
+                // and C were already factored for the same T. The X pass then fills the X values
+                // of the points that the Y pass added.
                 LOGI=0;Y=0;
+                Array.Clear(D,0,N);
                 for(int i=0;i<M1;i++)
                 {
                     M=i/(SM+1);

@@ -45,12 +45,14 @@ namespace ZedGraph.Legends
             RectangleF rCanvas = new RectangleF(0, 0, 30, 10);
             int nDepth = 0;
             string strCmd = "";
+            // The added space ends the last command like the others.
+            realFormula += " ";
 
             for (int i = 0; i < realFormula.Length; i++)
             {
-                // Spaces split commands only at parenthesis depth zero, so spaces inside a group
-                // stay part of one command.
-                if (nDepth == 0 && realFormula[i] == ' ')
+                // Spaces and line breaks split commands only at parenthesis depth zero, so spaces
+                // inside a group stay part of one command.
+                if (nDepth == 0 && (realFormula[i] == ' ' || realFormula[i] == '\r' || realFormula[i] == '\n'))
                 {
                     if (strCmd != "" && strCmd[0] == 'R' )
                     {
@@ -60,6 +62,7 @@ namespace ZedGraph.Legends
 
                         return g_canvas;
                     }
+                    strCmd = "";
                 }
                 else
                 {
@@ -757,8 +760,7 @@ namespace ZedGraph.Legends
             int iPos = 0;
             int iPoint = 0;
             string[] split = strParam.Split(",".ToCharArray());
-            // Unused slots in the 20-point array stay at (0,0), and DrawBeziers is given all 20
-            // points.
+            // At most 20 points are read, and DrawBeziers is given only those read.
             PointF[] points = new PointF[20];
             for (iPos = 0; iPos < split.Length - 1 && iPoint < 20; iPos += 2, iPoint++)
             {
@@ -766,6 +768,7 @@ namespace ZedGraph.Legends
             }
             if (iPos >= 3)
             {
+                Array.Resize(ref points, iPoint);
                 g.DrawBeziers(g_pen, points);
             }
             return (true);
@@ -1170,7 +1173,7 @@ namespace ZedGraph.Legends
 				if ( p[0] == 'X' ) return ( g_x );
 				if ( p[0] == 'Y' ) return ( g_y );
 			}
-			return ( float.Parse( p ) );
+			return ( float.Parse( p, System.Globalization.CultureInfo.InvariantCulture ) );
 		}
 
 		public static void PushDC( Graphics g )
