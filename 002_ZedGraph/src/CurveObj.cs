@@ -170,7 +170,7 @@ namespace ZedGraph
 		/// <summary>
 		/// Current schema value that defines the version of the serialized file
 		/// </summary>
-		public const int schema3 = 1;
+		public const int schema3 = 2;
 
 		/// <summary>
 		/// Constructor for deserializing objects
@@ -184,12 +184,12 @@ namespace ZedGraph
 		{
 			// The schema value is just a file version parameter.  You can use it to make future versions
 			// backwards compatible as new member variables are added to classes
-			info.GetInt32( "schema3" );
+			int sch = info.GetInt32( "schema3" );
 
-			// The line is not read back here, and GetObjectData does not write it either; the base
-			// line style depends on unshown base code.
 			this._points = (PointD[])info.GetValue( "points", typeof( PointD[] ) );
 			this._tension = info.GetSingle( "tension" );
+			// Streams of schema 1 hold no line, so they get the default black line.
+			this._line = sch >= 2 ? (LineBase)info.GetValue( "line", typeof( LineBase ) ) : new LineBase( Color.Black );
 		}
 
 		/// <summary>
@@ -204,6 +204,7 @@ namespace ZedGraph
 			info.AddValue( "schema3", schema3 );
 			info.AddValue( "points", this._points );
 			info.AddValue( "tension", Tension );
+			info.AddValue( "line", this._line );
 		}
 		#endregion
 

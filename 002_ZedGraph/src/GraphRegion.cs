@@ -102,17 +102,15 @@ namespace ZedGraph
             {
                 if (this.MapPoint(pane, vertex1.Point, vertex1.Index, out tmp))
                 {
-                    // The hit box defaults to 6 scaled pixels. Its width always stays at that
-                    // default, but when a symbol is set its offset becomes half the symbol size.
-                    // Example: scale 1 and symbol size 10 give a box that starts 5 px up and left
-                    // of the corner and is 6 px wide.
+                    // The hit box is centred on the corner and reaches 6 scaled pixels each way,
+                    // or half the symbol size when a symbol is set. Example: scale 1 and symbol
+                    // size 10 give a box from 5 px up and left to 5 px down and right.
                     float size = 6f * pane.CalcScaleFactor();
-                    float num2 = size;
                     if (this._symbol != null)
                     {
                         size = (this._symbol.Size * pane.CalcScaleFactor()) / 2f;
                     }
-                    RectangleF ef = new RectangleF(tmp.X - size, tmp.Y - size, num2, num2);
+                    RectangleF ef = new RectangleF(tmp.X - size, tmp.Y - size, 2 * size, 2 * size);
                     if (ef.Contains(ptMouse))
                     {
                         return vertex1;
@@ -269,13 +267,13 @@ namespace ZedGraph
                 for (int i = 0; i < list2.Count; i++)
                 {
                     // Points whose screen position fails to map are skipped, so count can be lower
-                    // than the array length.
+                    // than the array length; an edge with fewer than two mapped points is not drawn.
                     if (this.MapPoint(pane, list2[i], 0, out ef))
                     {
                         arrLines[count++] = ef;
                     }
                 }
-                return true;
+                return count >= 2;
             }
             count = 0;
             arrLines = null;

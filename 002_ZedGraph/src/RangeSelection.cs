@@ -199,8 +199,10 @@ namespace ZedGraph
 			}
 			set
 			{
-				// Setting Pt1 before Pt2 lets the swap logic keep them in order for any width of
-				// zero or more.
+				// The old Pt2 is dropped first, so the Pt1 setter never swaps it in; setting Pt1
+				// before Pt2 then lets the swap logic keep them in order for any width.
+				if ( IsEditable )
+					this._pt2 = new PointF( (float)value.X, (float)value.Y );
 				this.Pt1 = new PointF( (float)value.X, (float)value.Y );
 				this.Pt2 = new PointF( (float)( value.X + value.Width ),
 											(float)( value.Y + value.Height ) );

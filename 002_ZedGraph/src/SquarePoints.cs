@@ -15,7 +15,7 @@ namespace ZedGraph
         /// </summary>
         public SquarePoints()
         {
-            _points = new PointPair[4];
+            _points = new PointPair[] { new PointPair(), new PointPair(), new PointPair(), new PointPair() };
         }
 
         public SquarePoints(double minX, double maxX)
@@ -30,9 +30,10 @@ namespace ZedGraph
         public SquarePoints(PointPair[] points)
             : this()
         {
-            // Only the references are copied, so the new list shares its PointPair objects with
-            // the source array. The source array must contain no more than four entries.
-            points.CopyTo(_points, 0);
+            // Each point is copied, so the new list shares no PointPair objects with the source
+            // array. The source array must contain no more than four entries.
+            for (int i = 0; i < points.Length; i++)
+                _points[i] = new PointPair(points[i]);
         }
 
         public int Count

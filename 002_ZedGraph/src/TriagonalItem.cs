@@ -182,7 +182,7 @@ namespace ZedGraph {
             PointPair[] vs = CalcTriangleValue(x1, x2, x3);
             // Intersects the line through the first two tangent crossings with the base line y = 0
             // and returns that point as the chart location for the triple.
-            return Algorithm.MathCalculate.GetCrossPoint(vs[0].X, vs[0].Y, _max, 0, vs[1].X, vs[1].Y, 0, 0);
+            return Algorithm.MathCalculate.GetCrossPoint(vs[0].X, vs[0].Y, _max, 0, vs[1].X, vs[1].Y, _min, 0);
         }
 
         /// <summary>
@@ -208,8 +208,8 @@ namespace ZedGraph {
             PointD v = new PointD(x3 / 2 + _min, x3 * SIN60 / 2);
             PointD v1 = new PointD(_max, x3 * SIN60 / 2);
             PointD v2 = new PointD((len - x1) / 2 + _min, (len - x1) * SIN60 / 2);
-            PointD v3 = new PointD((len - x1), 0);
-            PointD v4 = new PointD(x2, 0);
+            PointD v3 = new PointD((len - x1) + _min, 0);
+            PointD v4 = new PointD(x2 + _min, 0);
             PointD v5 = new PointD(_max - (len - x2) / 2, (len - x2) * SIN60 / 2);
 
             // Each result is the crossing of two of the three constant-ratio lines; for a triple
@@ -266,7 +266,7 @@ namespace ZedGraph {
         /// <summary>
         /// 缺省构造函数
         /// </summary>
-        public TriagonalItem() : base(string.Empty) {
+        public TriagonalItem() : this(0, 100) {
             _formula1 = new TextLabel("C3/∑C", "QCSJB.C3GZIZ/(QCSJB.C1GZIZ+QCSJB.C2GZIZ+QCSJB.C3GZIZ+QCSJB.IC4GZIZ+QCSJB.NC4GZIZ)");
             _formula3 = new TextLabel("C2/∑C", "QCSJB.C2GZIZ/(QCSJB.C1GZIZ+QCSJB.C2GZIZ+QCSJB.C3GZIZ+QCSJB.IC4GZIZ+QCSJB.NC4GZIZ)");
             _formula2 = new TextLabel("C4/∑C", "(QCSJB.IC4GZIZ+QCSJB.NC4GZIZ)/(QCSJB.C1GZIZ+QCSJB.C2GZIZ+QCSJB.C3GZIZ+QCSJB.IC4GZIZ+QCSJB.NC4GZIZ)");
@@ -503,16 +503,16 @@ namespace ZedGraph {
         /// <param name="points"></param>
         /// <param name="scaleFactor"></param>
         private void DrawGrid(Graphics g,GraphPane pane,PointF[] points,float scaleFactor) {
-            // Each step draws the three grid lines for one tick value; the loop runs below _max so
-            // the border itself is not redrawn.
-            for (double x = _majorTic; x < _max; x += _majorTic) {
-                PointPair pt1 = new PointPair(x * COS60, x * SIN60 / 2);
+            // Each step draws the three grid lines for one tick value, x counted from _min; the
+            // loop runs below the range width so the border itself is not redrawn.
+            for (double x = _majorTic; x < _max - _min; x += _majorTic) {
+                PointPair pt1 = new PointPair(_min + x * COS60, x * SIN60 / 2);
                 PointF ptf1 = MapTriangleValue(pane, pt1, points);
-                PointPair pt2 = new PointPair(x, 0);
+                PointPair pt2 = new PointPair(_min + x, 0);
                 PointF ptf2 = MapTriangleValue(pane, pt2, points);
-                PointPair pt3 = new PointPair(_max - pt1.X, pt1.Y);
+                PointPair pt3 = new PointPair(_min + _max - pt1.X, pt1.Y);
                 PointF ptf3 = MapTriangleValue(pane, pt3, points);
-                PointPair pt4 = new PointPair(_max - (_max - x) * COS60, (_max - x) * SIN60 / 2);
+                PointPair pt4 = new PointPair(_max - (_max - _min - x) * COS60, (_max - _min - x) * SIN60 / 2);
                 PointF ptf4 = MapTriangleValue(pane, pt4, points);
 
                 _gridLine.DrawSegment(g, pane, ptf1.X, ptf1.Y, ptf2.X, ptf2.Y, scaleFactor);

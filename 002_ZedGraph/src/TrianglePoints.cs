@@ -17,7 +17,7 @@ namespace ZedGraph {
         /// 缺省构造函数
         /// </summary>
         public TrianglePoints() {
-            _points = new PointPair[3];
+            _points = new PointPair[] { new PointPair(), new PointPair(), new PointPair() };
         }
 
         /// <summary>
@@ -52,9 +52,10 @@ namespace ZedGraph {
         /// parameter cannot be null.</param>
         /// <seealso cref="Clone" />
         public TrianglePoints(PointPair[] points) : this() {
-            // Copies references to the PointPair objects, so the clone shares them with the source
-            // list; points must hold at most three entries.
-            points.CopyTo(_points, 0);
+            // Copies each PointPair, so the clone shares none with the source list; points must
+            // hold at most three entries.
+            for (int i = 0; i < points.Length; i++)
+                _points[i] = new PointPair(points[i]);
         }
 
         /// <summary>

@@ -12,11 +12,12 @@ namespace ZedGraph
     {
         #region ISerializable Support
         /// <summary>
-        /// Writes an element with an empty tag name and never attaches it to the parent.
+        /// Writes an empty element, as the other point lists do, and attaches it to the parent.
         /// </summary>
         public XmlElement SaveToXml(XmlNode parent)
         {
-            XmlElement elem = parent.OwnerDocument.CreateElement("");
+            XmlElement elem = parent.OwnerDocument.CreateElement("DATASOURCEPOINTLIST");
+            parent.AppendChild(elem);
             return elem;
         } 
         

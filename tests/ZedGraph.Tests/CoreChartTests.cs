@@ -280,4 +280,63 @@ public class CoreChartTests
         Assert.Same(region.Legend, points[0].Legend);
         Assert.Null(points[1].Legend);
     }
+
+    [Fact]
+    public void TriagonalItem_PlacesAndDrawsFromANonzeroMinimumAndWithoutARange()
+    {
+        PointPair p = new TriagonalItem(100, 200).CalcValue(2, 3, 5);  // a triple not summing to the range
+        Assert.Equal(155, p.X, 9);
+        Assert.Equal(25 * Math.Sqrt(3), p.Y, 9);
+        foreach (TriagonalItem item in new[] { new TriagonalItem(100, 200), new TriagonalItem() })
+        {
+            GraphPane pane = new GraphPane(new RectangleF(0, 0, 400, 400), "", "", "");
+            pane.CurveList.Add(item);
+            item.ResetCoord(pane);
+            pane.Chart.Border.IsVisible = pane.XAxis.IsVisible = pane.YAxis.IsVisible = false;
+            pane.AxisChange();
+            Bitmap bmp = pane.GetImage();
+            PointF left = pane.GeneralTransform(item.Min, 0, CoordType.AxisXYScale);
+            PointF right = pane.GeneralTransform(item.Max, 0, CoordType.AxisXYScale);
+            float apex = left.Y - (right.X - left.X) * (float)Math.Sqrt(3) / 2;
+            Assert.True(bmp.GetPixel((int)(left.X * 3 + right.X) / 4, (int)(left.Y + apex) / 2).GetBrightness() < 0.5);  // the left side
+            int grid = 0;  // light green grid pixels left of or above the triangle
+            for (int x = 0; x < bmp.Width; x++)
+                for (int y = 0; y < left.Y; y++)
+                    if (x < left.X - 2 || y < apex - 2)
+                        grid += bmp.GetPixel(x, y).G > bmp.GetPixel(x, y).R + 40 ? 1 : 0;
+            Assert.Equal(0, grid);
+        }
+    }
+
+    [Fact]
+    public void TriangleAndSquarePoints_TakeWritesWhenNewAndCloneDeeply()
+    {
+        TrianglePoints tri = new TrianglePoints();
+        tri[1] = new PointPair(5, 0);
+        ((TrianglePoints)tri.Clone())[1] = new PointPair(7, 0);
+        Assert.Equal(5, tri[1].X);
+        SquarePoints square = new SquarePoints();
+        square[1] = new PointPair(5, 0);
+        ((SquarePoints)square.Clone())[1] = new PointPair(7, 0);
+        Assert.Equal(5, square[1].X);
+    }
+
+    [Fact]
+    public void CurveObjKeepsItsLineThroughABinaryRoundTripAndVertexListSavesToXml()
+    {
+        CurveObj curve = RoundTrip(new CurveObj(new[] { new PointD(1, 1), new PointD(5, 8), new PointD(9, 2) }, Color.Red));
+        Assert.Equal(Color.Red.ToArgb(), curve.Line.Color.ToArgb());
+        System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+        doc.AppendChild(doc.CreateElement("ROOT"));
+        new VertexList().SaveToXml(doc.DocumentElement);
+        Assert.Equal(1, doc.DocumentElement.ChildNodes.Count);
+    }
+
+    [Fact]
+    public void RangeSelection_TakesARectLyingRightOfItsRange()
+    {
+        RangeSelection range = new RangeSelection(new GraphPane(), new PointF(10, 0), new PointF(50, 0), Color.Blue);
+        range.Rect = new Rectangle(80, 0, 40, 10);
+        Assert.Equal(new[] { 80f, 120f }, new[] { range.Pt1.X, range.Pt2.X });
+    }
 }

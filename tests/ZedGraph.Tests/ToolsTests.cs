@@ -415,5 +415,20 @@ namespace ToolTests
                 Assert.Equal( 3, l2.RowPadding );
             }
         }
+
+        [Fact]
+        public void ARegionNetworkFindsACornerAroundItAndDrawsWhenZoomedFarIn()
+        {
+            using ( ToolControl c = new ToolControl() )
+            {
+                GraphRegion region = BuildSplitNetwork( c );
+                float d = 3 * c.GraphPane.CalcScaleFactor();  // within half the corner symbol (size 7)
+                PointF corner = c.GraphPane.GeneralTransform( 0, 10, CoordType.AxisXYScale );
+                Assert.NotNull( region.GetVertex( c.GraphPane, new PointF( corner.X + d, corner.Y + d ) ) );
+                c.GraphPane.XAxis.Scale.Min = 4.99999;  // every corner maps beyond a million pixels
+                c.GraphPane.XAxis.Scale.Max = 5.00001;
+                c.GraphPane.GetImage().Dispose();
+            }
+        }
     }
 }
