@@ -10,7 +10,7 @@ namespace ZedGraph
         /// Names are matched to ClickAction by position, so reordering either list changes which
         /// label a value gets.
         /// </summary>
-        public static string[] ClickActionToolName = new string[] { "None", "Zoom", "Statistics", "User Defined" };
+        public static string[] ClickActionToolName = new string[] { "None", "Zoom", "Statistics", "User Defined", "Draw" };
 
         private static string GetName(ClickAction action)
         {

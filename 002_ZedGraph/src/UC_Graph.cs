@@ -194,6 +194,8 @@ namespace ZedGraph
 		{
 			//graphPane用于更改图表本身的属性（字体的颜色等）
 			GraphPane graphPane = zedGraphControl.GraphPane;
+			// A repeated Show draws the new readings in place of the old curves.
+			graphPane.CurveList.Clear();
 
 			//设置图谱的Title和X,Y轴的Title
 			graphPane.Title.Text=this.title;

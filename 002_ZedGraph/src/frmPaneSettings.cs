@@ -98,6 +98,9 @@ namespace ZedGraph
     {
       mSelectedGraphPane = pGraphPane;
       int pDisplayOrderIndexTemp = pDisplayOrderIndex;
+      // Loading the pane's values into the controls must not write them back to the graph.
+      bool vAutoUpdate = mAutoUpdate;
+      mAutoUpdate = false;
 
       nudHeight.Minimum = 0;
       nudHeight.Maximum = 5000;
@@ -137,6 +140,7 @@ namespace ZedGraph
         ccpBorderColor.Color = Color.Empty;
         ccpBackgroundColor.Color = Color.White;
       }
+      mAutoUpdate = vAutoUpdate;
     }
 
     #region Events
@@ -184,12 +188,14 @@ namespace ZedGraph
 
       if (mSelectedGraphPane != null)
       {
-        if (nudHeight.Value != decimal.Parse(mSelectedGraphPane.Rect.Height.ToString()))
+        // The shown height includes the scaled border inflation on each side, as SetGraphPane loads it.
+        float inflate = (float)(mSelectedGraphPane.Border.InflateFactor * mSelectedGraphPane.CalcScaleFactor());
+        if (nudHeight.Value != decimal.Parse((mSelectedGraphPane.Rect.Height + 2 * inflate).ToString()))
         {
 
           // The height change is shared among the other panes. For example, with 4 panes and 300
           // set to 240, the difference is 60 and each other pane grows by 20.
-          decimal vHeightDifference = decimal.Parse(mSelectedGraphPane.Rect.Height.ToString()) - nudHeight.Value;
+          decimal vHeightDifference = decimal.Parse((mSelectedGraphPane.Rect.Height + 2 * inflate).ToString()) - nudHeight.Value;
           if (mZedGraphControl.MasterPane.PaneList.Count > 1) vHeightDifference = vHeightDifference / (mZedGraphControl.MasterPane.PaneList.Count - 1);
 
           float vPaneTop = 0;
@@ -200,7 +206,7 @@ namespace ZedGraph
             GraphPane pGraphPane = mZedGraphControl.MasterPane.PaneList[i];
             RectangleF vRect = new RectangleF(pGraphPane.Rect.Location, pGraphPane.Rect.Size);
             // Panes are restacked from top 0, each starting where the previous one ended.
-            if (pGraphPane.IsSelected) vRect = new RectangleF(new PointF(vRect.X, vPaneTop), new SizeF(pGraphPane.Rect.Width, float.Parse(nudHeight.Value.ToString())));
+            if (pGraphPane.IsSelected) vRect = new RectangleF(new PointF(vRect.X, vPaneTop), new SizeF(pGraphPane.Rect.Width, float.Parse(nudHeight.Value.ToString()) - 2 * inflate));
             else vRect = new RectangleF(new PointF(vRect.X, vPaneTop), new SizeF(pGraphPane.Rect.Width, pGraphPane.Rect.Height + float.Parse(vHeightDifference.ToString())));
             vPaneTop += vRect.Height;
             pGraphPane.ReSize(this.CreateGraphics(), vRect);

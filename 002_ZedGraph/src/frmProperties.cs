@@ -179,7 +179,9 @@ namespace ZedGraph
                 // flags.
                 this.tsbLine.Checked = _ZedGraphControl.DrawLine;
                 this.tsbMarker.Checked = _ZedGraphControl.DrawMarker;
-                ((IPropertiesPage)mDynamicPropertiesForms[0]).SelectionChange(null);
+                // Before Load there are no hosted pages to tell.
+                if (mDynamicPropertiesForms.Count > 0)
+                    ((IPropertiesPage)mDynamicPropertiesForms[0]).SelectionChange(null);
             }
         }
         #endregion

@@ -534,6 +534,9 @@ namespace ZedGraph
 		private void btnSave_Click(object sender, System.EventArgs e)
 		{
             TextObj lTextObj = null;
+            // With no marker chosen there is nothing to save.
+            if (mMarker == null)
+                return;
 
             // The first save creates the label object. Later saves edit the existing one in place.
             if (mMarker.Tag == null)
@@ -567,7 +570,7 @@ namespace ZedGraph
            ((TextObj)ZedGraphControl.GlobalMarkerProperties.Tag).IsVisible = chkDisplayText.Checked;
            if (mMarker != null)
            {
-               if (mMarker.IsCustomMarker)
+               if (mMarker.IsCustomMarker && mMarker.Tag != null)
                {
                    ((TextObj)mMarker.Tag).IsVisible = ((TextObj)ZedGraphControl.GlobalMarkerProperties.Tag).IsVisible; 
                    if(!mAllowSave) mZedGraphControl.Refresh();
@@ -581,7 +584,7 @@ namespace ZedGraph
             ((TextObj)ZedGraphControl.GlobalMarkerProperties.Tag).Text = txtLabel.Text;
             if (mMarker != null)
             {
-                if (mMarker.IsCustomMarker)
+                if (mMarker.IsCustomMarker && mMarker.Tag != null)
                 {
                     ((TextObj)mMarker.Tag).Text = ((TextObj)ZedGraphControl.GlobalMarkerProperties.Tag).Text;
                     if(!mAllowSave) mZedGraphControl.Refresh();
@@ -597,7 +600,7 @@ namespace ZedGraph
         }
         void IPropertiesPage.PaneChange(GraphPane pSelectedPane)
         {
-            
+            mCurrentPane = pSelectedPane;
         }
         void IPropertiesPage.ControlChange(ZedGraphControl pZedGraphControl)
         {

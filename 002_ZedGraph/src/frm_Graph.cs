@@ -113,8 +113,8 @@ namespace ZedGraph
 		{
 			string strDetectName=String.Empty;
 			string strSql="SELECT DETECT_NAME from T_BA_GATHER_POINT where GATHER_POINT_CODE=@GATHER_POINT_CODE and  PUB_VALIDLY='Y'";
-			SqlDataReader sdr=SqlHelper.ExecuteReader(this.connectionString, CommandType.Text,strSql, CreateParameter("@GATHER_POINT_CODE", this.strGATHER_POINT_CODE));
-			while(sdr.Read()) strDetectName=sdr[0].ToString();
+			using(SqlDataReader sdr=SqlHelper.ExecuteReader(this.connectionString, CommandType.Text,strSql, CreateParameter("@GATHER_POINT_CODE", this.strGATHER_POINT_CODE)))
+				while(sdr.Read()) strDetectName=sdr[0].ToString();
 			// An empty or missing name falls back to the default Y-axis title.
 			if(strDetectName.Equals(String.Empty)) strDetectName="检测值";
 			return strDetectName;

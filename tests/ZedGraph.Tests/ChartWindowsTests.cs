@@ -79,6 +79,11 @@ namespace ZedGraphTests
                     Assert.Equal(times, new[] { curve.Points[0].X, curve.Points[1].X });
                     Assert.Equal(expected[c].Item2, new[] { curve.Points[0].Y, curve.Points[1].Y });
                 }
+                // a second Show draws the new readings in place of the old curves
+                uc.RealValue = new[] { 3.0, 4.0 };
+                uc.Show();
+                Assert.Equal(expected.Length, pane.CurveList.Count);
+                Assert.Equal(3.0, pane.CurveList[0].Points[0].Y);
             }
         }
 

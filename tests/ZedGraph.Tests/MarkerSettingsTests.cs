@@ -56,5 +56,37 @@ namespace FrmTests
                 }
             }
         }
+
+        [Fact]
+        public void ThePageTakesNoMarkerOrAnUnlabelledOne()
+        {
+            using (FrmChart c = new FrmChart())
+            using (frmMarkerSettings page = new frmMarkerSettings(c.Ctl))
+            {
+                IPropertiesPage p = page;
+                CurveItem curve = c.Pane(0).CurveList[0];
+                curve.IsCustomMarker = true;
+                Ui.Press(page, "btnSave", "Click");
+                p.PaneChange(c.Pane(0));
+                p.SelectionChange(curve);
+                Ui.Press(page, "btnSave", "Click");
+                Assert.Same(curve.Tag, Assert.Single(c.Pane(0).GraphObjList));
+
+                curve.Tag = null;
+                p.SetAutoUpdate(true);
+                string text = ((TextObj)ZedGraphControl.GlobalMarkerProperties.Tag).Text;
+                try
+                {
+                    Ui.Get<TextBox>(page, "txtLabel").Text = "Peak";
+                    Ui.Press(page, "chkDisplayText", "Click");
+                    Assert.Null(curve.Tag);
+                }
+                finally
+                {
+                    Ui.Get<TextBox>(page, "txtLabel").Text = text;
+                    if (!Ui.Get<CheckBox>(page, "chkDisplayText").Checked) Ui.Press(page, "chkDisplayText", "Click");
+                }
+            }
+        }
     }
 }

@@ -60,5 +60,25 @@ namespace FrmTests
                 }
             }
         }
+
+        [Fact]
+        public void LoadingAPaneOrSavingItUnchangedLeavesThePanesAsTheyWere()
+        {
+            using (FrmChart c = new FrmChart())
+            using (ZedGraphControl other = new ZedGraphControl())
+            {
+                c.Window();
+                c.Click(c.Pix(0, 5, 5));
+                Color border = ZedGraphControl.GlobalPaneProperties.Border.Color;
+                other.ShowPropertiesWindow();
+                Assert.Equal(border, ZedGraphControl.GlobalPaneProperties.Border.Color);
+
+                c.Pane(0).Border.InflateFactor = 2;
+                float height = c.Pane(0).Rect.Height;
+                using (frmPaneSettings page = new frmPaneSettings(c.Ctl))
+                    Ui.Press(page, "btnSave", "Click");
+                Assert.Equal(height, c.Pane(0).Rect.Height);
+            }
+        }
     }
 }

@@ -71,5 +71,17 @@ namespace FrmTests
                 Assert.Single(c.Pane(0).CurveList, k => k.IsCustomMarker);
             }
         }
+
+        [Fact]
+        public void ClearingTheSelectionBeforeTheWindowLoadsResyncsItsButtons()
+        {
+            using (FrmChart c = new FrmChart())
+            using (frmProperties window = new frmProperties(c.Ctl))
+            {
+                c.Ctl.DrawLine = true;
+                c.Ctl.Selection.ClearSelection(c.Ctl.MasterPane);
+                Assert.True(Ui.Get<ToolStripButton>(window, "tsbLine").Checked);
+            }
+        }
     }
 }

@@ -415,5 +415,20 @@ namespace ToolTests
                 Assert.Equal( 3, l2.RowPadding );
             }
         }
+
+        [Fact]
+        public void DragPointToolInsertsBesideAnInnerSegment()
+        {
+            using ( ToolControl c = new ToolControl() )
+            {
+                LineItem curve = c.GraphPane.AddCurve( "d", new double[] { 1, 5, 5, 1 }, new double[] { 1, 1, 5, 5 }, Color.Red );
+                c.Redraw();
+                c.Tool = new DragPointTool( c );
+                c.Click( c.Pix( 5, 5 ) );
+                c.DoubleClick( c.Pix( 3, 0.8 ) );
+                Assert.Equal( 5, curve.Points.Count );
+                Assert.InRange( curve.Points[1].X, 2.8, 3.2 );
+            }
+        }
     }
 }

@@ -223,9 +223,10 @@ namespace ZedGraph.Tools
                                 double dis = MathCalculate.DistanceLine(
                                    new PointD(points[index].X, points[index].Y),
                                    new PointD(points[0].X, points[0].Y),
-                                   new PointD(pointPair.X, pointPair.Y), out region);
+                                   new PointD(pointPair.X, pointPair.Y), out edge);
                                 if (minDis > dis)
                                 {
+                                    region = edge;
                                     // Only three edge values of the closing segment change where
                                     // the point goes; any other value is left in region for the
                                     // insert switch below.
