@@ -417,6 +417,21 @@ namespace ToolTests
         }
 
         [Fact]
+        public void DragPointToolInsertsBesideAnInnerSegment()
+        {
+            using ( ToolControl c = new ToolControl() )
+            {
+                LineItem curve = c.GraphPane.AddCurve( "d", new double[] { 1, 5, 5, 1 }, new double[] { 1, 1, 5, 5 }, Color.Red );
+                c.Redraw();
+                c.Tool = new DragPointTool( c );
+                c.Click( c.Pix( 5, 5 ) );
+                c.DoubleClick( c.Pix( 3, 0.8 ) );
+                Assert.Equal( 5, curve.Points.Count );
+                Assert.InRange( curve.Points[1].X, 2.8, 3.2 );
+            }
+        }
+
+        [Fact]
         public void ARegionNetworkFindsACornerAroundItAndDrawsWhenZoomedFarIn()
         {
             using ( ToolControl c = new ToolControl() )
