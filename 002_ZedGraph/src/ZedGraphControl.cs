@@ -230,8 +230,8 @@ namespace ZedGraph
             set { _drawMarker = value; if (value) _drawLine = false; ApplyModes(); }
         }
 
-        /// <summary>A drag zooms to the dragged rectangle; vertical zoom is on again until a caller turns it off.</summary>
-        public bool ZoomMode { get { return _zoomMode; } set { _zoomMode = value; IsEnableVZoom = true; ApplyModes(); } }
+        /// <summary>A drag zooms to the dragged rectangle; turning it on turns vertical zoom on again until a caller turns it off.</summary>
+        public bool ZoomMode { get { return _zoomMode; } set { _zoomMode = value; if (value) IsEnableVZoom = true; ApplyModes(); } }
 
         /// <summary>A drag moves the graph.</summary>
         public bool PanMode { get { return _panMode; } set { _panMode = value; ApplyModes(); } }

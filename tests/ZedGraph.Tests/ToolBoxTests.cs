@@ -26,8 +26,9 @@ namespace FrmTests
                 Ui.Press(box, "tsbZoom", "MouseUp");
                 Assert.True(c.Ctl.ZoomMode && c.Ctl.IsEnableVZoom);
 
+                c.Ctl.IsEnableVZoom = false;  // as UC_Graph sets it
                 Ui.Press(box, "tsbPan", "MouseUp");
-                Assert.False(c.Ctl.ZoomMode);
+                Assert.False(c.Ctl.ZoomMode || c.Ctl.IsEnableVZoom);
                 Assert.IsType<MovePanelTool>(c.Ctl.Tool);
                 Ui.Press(box, "tsbPan", "MouseUp");
                 Assert.False(c.Ctl.PanMode);
