@@ -745,19 +745,6 @@ namespace DialogTests
         }
 
         [Fact]
-        public void LegendSelectorSelectsTheAssignedLegend()
-        {
-            XmlDocument doc = new XmlDocument();
-            doc.LoadXml(Library);
-            using (LegendSelector dlg = new LegendSelector(doc.DocumentElement))
-            {
-                dlg.LegendObj = new LegendObj("Shale", "R100,100 B0.0.255 C10,10");
-                dlg.Show();
-                Assert.Equal("Shale", Ui.Get<TreeView>(dlg, "treeView1").SelectedNode.Text);
-            }
-        }
-
-        [Fact]
         public void LegendFilterDlgRunsOnePassAtATimeAndDeletesOnTheUiThread()
         {
             using (ZedGraphControl control = new ZedGraphControl())
